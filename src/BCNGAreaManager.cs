@@ -1,0 +1,77 @@
+using System;
+using System.Xml;
+using UnityEngine;
+
+/// <summary>
+/// Clones template children listed in the ngarea XML to set positions and uniform scales, then
+/// shows all children.
+/// </summary>
+public class BCNGAreaManager : MonoBehaviour
+{
+	private string[] etags;
+	private Vector3[] obpos;
+	private float[] oscales;
+
+	private void OnEnable()
+	{
+		BCGetObjects();
+	}
+
+	private void BCGetObjects()
+	{
+		TextAsset textAsset = Resources.Load("ngarea", typeof(TextAsset)) as TextAsset;
+		XmlDocument xmlDocument = new XmlDocument();
+		xmlDocument.LoadXml(textAsset.text);
+		XmlNodeList xmlNodeList = xmlDocument.SelectNodes("/scene0");
+		int num = 0;
+		XmlNode xmlNode = xmlNodeList.Item(0);
+		// The arrays are sized to the child count, so a skipped child leaves a trailing empty
+		// entry.
+		etags = new string[xmlNode.ChildNodes.Count];
+		obpos = new Vector3[etags.Length];
+		oscales = new float[etags.Length];
+		foreach (XmlNode xmlNode2 in xmlNode)
+		{
+			try
+			{
+				etags[num] = xmlNode2.ChildNodes.Item(0).InnerText;
+				// Values are stored as integers in hundredths, so 250 becomes 2.5.
+				obpos[num].x = (float)int.Parse(xmlNode2.ChildNodes.Item(1).InnerText) / 100f;
+				obpos[num].y = (float)int.Parse(xmlNode2.ChildNodes.Item(2).InnerText) / 100f;
+				obpos[num].z = (float)int.Parse(xmlNode2.ChildNodes.Item(3).InnerText) / 100f;
+				oscales[num] = (float)int.Parse(xmlNode2.ChildNodes.Item(4).InnerText) / 100f;
+				num++;
+			}
+			catch (XmlException)
+			{
+			}
+		}
+		BCSetObjects();
+	}
+
+	private void BCSetObjects()
+	{
+		for (int i = 0; i < etags.Length; i++)
+		{
+			Transform transform = base.transform.Find(etags[i]);
+			// The clone is placed under the template's parent using local coordinates, so the zero
+			// world position is replaced.
+			Transform transform2 = UnityEngine.Object.Instantiate(transform, new Vector3(0f, 0f, 0f), Quaternion.identity) as Transform;
+			transform2.parent = transform.parent;
+			transform2.localPosition = obpos[i];
+			transform2.localRotation = transform.localRotation;
+			transform2.localScale = new Vector3(oscales[i], oscales[i], oscales[i]);
+			// Marked static after placement because these clones are not moved afterwards.
+			transform2.gameObject.isStatic = true;
+		}
+		BCAllOfThem();
+	}
+
+	private void BCAllOfThem()
+	{
+		foreach (Transform transform in base.transform)
+		{
+			transform.gameObject.SetActive(value: true);
+		}
+	}
+}

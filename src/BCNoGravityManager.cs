@@ -1,0 +1,120 @@
+using System;
+using System.Xml;
+using UnityEngine;
+
+/// <summary>
+/// Builds one zero-gravity layout from the XML data "nogravity" plus the set number, then shows
+/// each piece as it nears the midpoint.
+/// </summary>
+public class BCNoGravityManager : MonoBehaviour
+{
+	public Transform midpoint;
+	private int xsetid;
+	private string[] etags;
+	private Vector3[] obpos;
+
+	private void OnEnable()
+	{
+		xsetid = UnityEngine.Random.Range(0, 4);
+		int @int = PlayerPrefs.GetInt("tutype");
+		// When the tutorial type is below 5, set 9 is used in place of the random sets 0 to 3.
+		if (@int < 5)
+		{
+			xsetid = 9;
+		}
+		BCGetObjects();
+	}
+
+	public void BCCreateSet()
+	{
+		xsetid = UnityEngine.Random.Range(0, 4);
+		BCGetObjects();
+	}
+
+	private void BCGetObjects()
+	{
+		TextAsset textAsset = Resources.Load("nogravity" + xsetid, typeof(TextAsset)) as TextAsset;
+		XmlDocument xmlDocument = new XmlDocument();
+		xmlDocument.LoadXml(textAsset.text);
+		XmlNodeList xmlNodeList = xmlDocument.SelectNodes("/scene0");
+		int num = 0;
+		XmlNode xmlNode = xmlNodeList.Item(0);
+		// Children that fail to parse leave trailing entries, whose empty tag makes Find return
+		// null.
+		etags = new string[xmlNode.ChildNodes.Count];
+		obpos = new Vector3[etags.Length];
+		foreach (XmlNode xmlNode2 in xmlNode)
+		{
+			try
+			{
+				etags[num] = xmlNode2.ChildNodes.Item(0).InnerText;
+				obpos[num].x = (float)int.Parse(xmlNode2.ChildNodes.Item(1).InnerText) / 100f;
+				obpos[num].y = (float)int.Parse(xmlNode2.ChildNodes.Item(2).InnerText) / 100f;
+				obpos[num].z = (float)int.Parse(xmlNode2.ChildNodes.Item(3).InnerText) / 100f;
+				num++;
+			}
+			catch (XmlException)
+			{
+			}
+		}
+		BCSetObjects();
+	}
+
+	private void BCSetObjects()
+	{
+		for (int i = 0; i < etags.Length; i++)
+		{
+			Transform transform = base.transform.Find(etags[i]);
+			Transform transform2 = UnityEngine.Object.Instantiate(transform, new Vector3(0f, 0f, 0f), Quaternion.identity) as Transform;
+			transform2.parent = transform.parent;
+			transform2.localPosition = obpos[i];
+			transform2.localRotation = transform.localRotation;
+			// lquad is mirrored on x and z and rquad on x only, so each side faces inward.
+			if (etags[i].Equals("lquad"))
+			{
+				transform2.localScale = new Vector3(-1f, 1f, -1f);
+			}
+			else if (etags[i].Equals("rquad"))
+			{
+				transform2.localScale = new Vector3(-1f, 1f, 1f);
+			}
+			else
+			{
+				transform2.localScale = new Vector3(1f, 1f, 1f);
+			}
+		}
+	}
+
+	private void Update()
+	{
+		foreach (Transform transform in base.transform)
+		{
+			int num = (int)Vector3.Distance(transform.position, midpoint.position);
+			// Pieces turn on within 3072 units of the midpoint and are never turned off here.
+			if (Mathf.Abs(num) < 3072 && !transform.gameObject.activeSelf)
+			{
+				transform.gameObject.SetActive(value: true);
+			}
+		}
+	}
+
+	public void BCPlayEffect()
+	{
+		base.audio.Play();
+	}
+
+	/// <summary>
+	/// Destroys only the active pieces; inactive templates stay so a new set can be cloned from
+	/// them.
+	/// </summary>
+	public void BCFroClear()
+	{
+		foreach (Transform transform in base.transform)
+		{
+			if (transform.gameObject.activeSelf)
+			{
+				UnityEngine.Object.Destroy(transform.gameObject);
+			}
+		}
+	}
+}

@@ -1,0 +1,80 @@
+using System;
+using System.Xml;
+using UnityEngine;
+
+public class BCPlatformManager : MonoBehaviour
+{
+	public Transform midpoint;
+	private string[] etags;
+	private Vector3[] obpos;
+
+	/// <summary>
+	/// Awake is empty, so this class never calls BCGetObjects itself.
+	/// </summary>
+	private void Awake()
+	{
+	}
+
+	private void BCGetObjects()
+	{
+		TextAsset textAsset = Resources.Load("herodata", typeof(TextAsset)) as TextAsset;
+		XmlDocument xmlDocument = new XmlDocument();
+		xmlDocument.LoadXml(textAsset.text);
+		XmlNodeList xmlNodeList = xmlDocument.SelectNodes("/scene0");
+		int num = 0;
+		XmlNode xmlNode = xmlNodeList.Item(0);
+		etags = new string[xmlNode.ChildNodes.Count];
+		obpos = new Vector3[etags.Length];
+		foreach (XmlNode xmlNode2 in xmlNode)
+		{
+			try
+			{
+				etags[num] = xmlNode2.ChildNodes.Item(0).InnerText;
+				// Unlike the other loaders, positions here are whole units, not hundredths.
+				obpos[num].x = int.Parse(xmlNode2.ChildNodes.Item(1).InnerText);
+				obpos[num].y = int.Parse(xmlNode2.ChildNodes.Item(2).InnerText);
+				obpos[num].z = int.Parse(xmlNode2.ChildNodes.Item(3).InnerText);
+				num++;
+			}
+			catch (XmlException)
+			{
+			}
+		}
+		BCSetObjects();
+	}
+
+	private void BCSetObjects()
+	{
+		for (int i = 0; i < etags.Length; i++)
+		{
+			Transform transform = base.transform.Find(etags[i]);
+			Transform transform2 = UnityEngine.Object.Instantiate(transform, new Vector3(0f, 0f, 0f), Quaternion.identity) as Transform;
+			transform2.parent = transform.parent;
+			transform2.localPosition = obpos[i];
+			transform2.localRotation = transform.localRotation;
+		}
+		// The templates "armed" and "shiled" are destroyed after cloning, so only their copies
+		// remain.
+		UnityEngine.Object.Destroy(base.transform.Find("armed").gameObject);
+		UnityEngine.Object.Destroy(base.transform.Find("shiled").gameObject);
+	}
+
+	private void Update()
+	{
+		foreach (Transform transform in base.transform)
+		{
+			int num = (int)Vector3.Distance(transform.position, midpoint.position);
+			// SetActive is called every frame for every child within 768 units, including ones
+			// already active.
+			if (Mathf.Abs(num) < 768)
+			{
+				transform.gameObject.SetActive(value: true);
+			}
+		}
+	}
+
+	public void BCPlayEffect()
+	{
+		base.audio.Play();
+	}
+}

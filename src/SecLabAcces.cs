@@ -1,0 +1,57 @@
+using UnityEngine;
+using System.Xml;
+
+/// <summary>
+/// Places access pieces from labsecond/scacce along local x at unit scale, then shows all children,
+/// templates included.
+/// </summary>
+public class SecLabAcces : MonoBehaviour {
+
+	private string[] etags;
+	private Vector3[] obpos;
+	
+	void OnEnable(){
+		BCGetObjects();
+	}
+	void BCGetObjects(){
+		
+		TextAsset tstAssets = (TextAsset)Resources.Load("labsecond/scacce", typeof(TextAsset));
+		XmlDocument doc=new XmlDocument();
+		doc.LoadXml(tstAssets.text);
+		XmlNodeList nl=doc.SelectNodes("/scene0");
+		int iss=0;
+		XmlNode node=nl.Item(0);
+		etags=new string[node.ChildNodes.Count];
+		obpos=new Vector3[etags.Length];
+		//Create ObjPrefabs
+		foreach(XmlNode chitm in node){
+			try{
+				etags[iss]=chitm.ChildNodes.Item(0).InnerText;
+				obpos[iss].x=int.Parse(chitm.ChildNodes.Item(1).InnerText)/100.0f;
+				iss++;
+			}
+			catch(XmlException esa){
+				
+			}
+		}
+		BCSetObjects();
+	}
+	void BCSetObjects(){
+		for(int iss=0;iss<etags.Length;iss++){
+			Transform prefa=transform.Find(etags[iss]);
+			Transform obAso=(Transform)Instantiate(prefa,
+			                                       new Vector3(0,0,0),Quaternion.identity);
+			obAso.parent=prefa.parent;
+			obAso.localPosition=obpos[iss];
+			obAso.localRotation=prefa.localRotation;
+			obAso.localScale=new Vector3(1,1,1);
+			obAso.gameObject.isStatic=true;
+		}
+		BCAllOfThem();
+	}
+	void BCAllOfThem(){
+		foreach(Transform chara in transform){
+			chara.gameObject.SetActive(true);
+		}
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries no data or behaviour of its own.
+/// </summary>
+public class ShopCardParams : MonoBehaviour {}
