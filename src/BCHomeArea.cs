@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BCHomeArea : MonoBehaviour {
+
+	public static int letstoevent;
+	public Transform manager;
+
+	void Start(){
+		manager.SendMessage("BCCheckDailyGoals");
+	}
+}

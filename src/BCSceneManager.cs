@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BCSceneManager : MonoBehaviour {
+
+	public static int stareaid;
+	public static float speedrate;
+}
