@@ -20,6 +20,7 @@ namespace Example
 		{
 			this.output = output;
 			MainScene.Register();
+			Engine.FrameEnded = SceneKit.PlayClips;
 		}
 
 		/// <summary>Loads main and plays the home canvas's opening animation event.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Example
@@ -39,6 +40,33 @@ namespace Example
 		public static T Add<T>(Transform t) where T : Component
 		{
 			return t.GetComponent<T>() ?? t.gameObject.AddComponent<T>();
+		}
+
+		static readonly List<Tuple<Animator, string, Action>> clips = new List<Tuple<Animator, string, Action>>();
+		static readonly Dictionary<Animator, int> seen = new Dictionary<Animator, int>();
+
+		/// <summary>
+		/// What a clip of the animator does when it plays that state (the part the engine's animations
+		/// would do): show or hide panels, fire its animation events.
+		/// </summary>
+		public static void OnState(Animator animator, string state, Action play)
+		{
+			clips.Add(Tuple.Create(animator, state, play));
+		}
+
+		public static void ClearClips() { clips.Clear(); seen.Clear(); }
+
+		/// <summary>Plays the clips of every state entered since the last frame.</summary>
+		public static void PlayClips()
+		{
+			foreach (var clip in clips.ToArray())
+			{
+				Animator a = clip.Item1;
+				int last;
+				if (a == null || seen.TryGetValue(a, out last) && last == a.plays) continue;
+				if (a.state == clip.Item2) clip.Item3();
+			}
+			foreach (var clip in clips) if (clip.Item1 != null) seen[clip.Item1] = clip.Item1.plays;
 		}
 
 		public static Transform Inactive(Transform t) { t.gameObject.SetActive(false); return t; }

@@ -88,8 +88,9 @@ namespace UnityEngine
 		public RuntimeAnimatorController runtimeAnimatorController;
 		public string state = "";
 		public readonly List<string> triggers = new List<string>();
-		public void Play(string stateName) { state = stateName; }
-		public void Play(string stateName, int layer) { state = stateName; }
+		public int plays { get; private set; }
+		public void Play(string stateName) { state = stateName; plays++; }
+		public void Play(string stateName, int layer) { Play(stateName); }
 		public void SetTrigger(string name) { triggers.Add(name); }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = state }; }
 	}

@@ -24,6 +24,8 @@ namespace UnityEngine
 		/// <summary>Every error and exception logged since the last <see cref="Reset"/>.</summary>
 		public static readonly List<string> Errors = new List<string>();
 		public static int loadedLevel = -1;
+		/// <summary>The host's part at the end of each frame.</summary>
+		public static Action FrameEnded;
 		public static string loadedLevelName = "";
 
 		public static void RegisterScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
@@ -36,6 +38,7 @@ namespace UnityEngine
 			Errors.Clear();
 			requestedLevel = -1;
 			loadedLevel = -1;
+			FrameEnded = null;
 			Time.time = 0;
 			Input.Clear();
 			PlayerPrefs.DeleteAll();
@@ -101,7 +104,7 @@ namespace UnityEngine
 				if (d.Key <= Time.time) { timedDestroys.Remove(d); frameDestroys.Add(d.Value); }
 			foreach (Object o in frameDestroys.ToArray()) DestroyNow(o);
 			frameDestroys.Clear();
-			Input.EndFrame();
+			if (FrameEnded != null) FrameEnded();
 			if (requestedLevel >= 0) { int level = requestedLevel; requestedLevel = -1; LoadLevel(level); }
 		}
 

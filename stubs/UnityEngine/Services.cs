@@ -61,7 +61,6 @@ namespace UnityEngine
 			mouseDown = nextMouseDown; nextMouseDown = false;
 			if (mouseDown) nextMouseUp = true;
 		}
-		internal static void EndFrame() { }
 		internal static void Clear()
 		{
 			nextDown.Clear(); down.Clear(); touchFrames.Clear(); touches = new Touch[0];
