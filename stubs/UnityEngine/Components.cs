@@ -265,7 +265,9 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		public static void Label(Rect position, string text, GUIStyle style) { }
+		/// <summary>The labels drawn in the last frame's OnGUI.</summary>
+		public static readonly List<string> labels = new List<string>();
+		public static void Label(Rect position, string text, GUIStyle style) { labels.Add(text); }
 	}
 
 	public class Canvas : Behaviour { }

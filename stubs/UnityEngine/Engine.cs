@@ -96,16 +96,27 @@ namespace UnityEngine
 				if (!b.started && b.isActiveAndEnabled) { b.started = true; Lifecycle(b, "Start"); }
 			foreach (MonoBehaviour b in live) if (b.started && b.isActiveAndEnabled) Lifecycle(b, "FixedUpdate");
 			Physics.Step();
+			if (Input.GetMouseButtonDown(0)) MouseDown();
 			foreach (MonoBehaviour b in live) if (b.started && b.isActiveAndEnabled) Lifecycle(b, "Update");
 			foreach (Coroutine c in routines.ToArray()) if (!c.done && Ready(c)) Resume(c);
 			routines.RemoveAll(c => c.done);
 			foreach (MonoBehaviour b in live) if (b.started && b.isActiveAndEnabled) Lifecycle(b, "LateUpdate");
+			GUI.labels.Clear();
+			foreach (MonoBehaviour b in live) if (b.started && b.isActiveAndEnabled) Lifecycle(b, "OnGUI");
 			foreach (var d in timedDestroys.ToArray())
 				if (d.Key <= Time.time) { timedDestroys.Remove(d); frameDestroys.Add(d.Value); }
 			foreach (Object o in frameDestroys.ToArray()) DestroyNow(o);
 			frameDestroys.Clear();
 			if (FrameEnded != null) FrameEnded();
 			if (requestedLevel >= 0) { int level = requestedLevel; requestedLevel = -1; LoadLevel(level); }
+		}
+
+		/// <summary>A click calls OnMouseDown on the object whose collider is under the pointer.</summary>
+		static void MouseDown()
+		{
+			Camera cam = Camera.main;
+			RaycastHit hit;
+			if (cam != null && Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit)) Notify(hit.collider.gameObject, "OnMouseDown", null);
 		}
 
 		static List<MonoBehaviour> Behaviours()
