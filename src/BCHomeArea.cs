@@ -8,4 +8,6 @@ public class BCHomeArea : MonoBehaviour {
 	void Start(){
 		manager.SendMessage("BCCheckDailyGoals");
 	}
+
+	public void BCStartRun(){}
 }
