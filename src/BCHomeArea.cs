@@ -10,4 +10,20 @@ public class BCHomeArea : MonoBehaviour {
 	}
 
 	public void BCStartRun(){}
+
+	public void PressedMissionMode(){
+		GetComponent<Animator>().Play("mmap");
+	}
+
+	public void LetsToEvent(int type){
+		letstoevent = type;
+		PlayerPrefs.SetString("curmission", string.Empty);
+		BCStartRun();
+	}
+
+	public void LetsToMission(string mission){
+		PlayerPrefs.SetString("curmission", mission);
+		letstoevent = 0;
+		BCStartRun();
+	}
 }

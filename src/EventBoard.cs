@@ -71,10 +71,10 @@ public class EventBoard : MonoBehaviour {
 	}
 	IEnumerator WriteEventTime(){
 		string timex = string.Empty;
-		// Each part is counted up from the current time, so at 10:15:20 this shows 14:45:40.
-		int hour = 24 - System.DateTime.Now.Hour;
-		int minute = 60 - System.DateTime.Now.Minute;
-		int second = 60 - System.DateTime.Now.Second;
+		// Time left until local midnight, so at 10:15:20 this shows 13:44:39.
+		int hour = 23 - System.DateTime.Now.Hour;
+		int minute = 59 - System.DateTime.Now.Minute;
+		int second = 59 - System.DateTime.Now.Second;
 		timex = string.Empty + hour;
 		if(hour < 10) timex = "0" + hour;
 		if(minute < 10) timex = timex + ":0" + minute;
@@ -84,9 +84,9 @@ public class EventBoard : MonoBehaviour {
 		timetxt.text = timex;
 		while(true){
 			yield return new WaitForSeconds(1f);
-			hour = 24 - System.DateTime.Now.Hour;
-			minute = 60 - System.DateTime.Now.Minute;
-			second = 60 - System.DateTime.Now.Second;
+			hour = 23 - System.DateTime.Now.Hour;
+			minute = 59 - System.DateTime.Now.Minute;
+			second = 59 - System.DateTime.Now.Second;
 			timex = string.Empty + hour;
 			if(hour < 10) timex = "0" + hour;
 			if(minute < 10) timex = timex + ":0" + minute;

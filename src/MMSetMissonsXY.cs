@@ -13,11 +13,7 @@ public class MMSetMissonsXY : MonoBehaviour {
 	RectTransform[] misses;
 	void Start () {
 
-		// The stored mission is overwritten with 6 before it is read, so every start shows the
-		// layout for mission 6.
-		PlayerPrefs.SetInt("missionId", 6);
-
-		missionId = PlayerPrefs.GetInt("missionId");
+		missionId = PlayerPrefs.GetInt("currmiss");
 		EnableMisses();
 	}
 

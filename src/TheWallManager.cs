@@ -23,16 +23,16 @@ public class TheWallManager : MonoBehaviour {
 		}
 		// This object's tag must hold an integer or int.Parse throws.
 		eventid = int.Parse(tag);
+		eventlimit = iEventsManager.elimits[3];
 		FillLimitBar();
 	}
 	private void FillLimitBar()
 	{
-		string xld = PlayerPrefs.GetString("event"+eventtype);
+		string xld = PlayerPrefs.GetString("event"+eventid);
 		int done = 0;
-		// The count is read from index 11 onward. A stored string 7 to 11 characters long throws
-		// on Substring.
-		if (xld!=null && xld.Length>6) {
-			done = int.Parse(xld.Substring(11,xld.Length-11));
+		// The count starts at index 19 and excludes the trailing ';', as in EventBoard.GetDone.
+		if (xld!=null && xld.Length>19) {
+			done = int.Parse(xld.Substring(19,xld.Length-20));
 		}
 		int gone = eventlimit;
 		BCFillImge(done,gone);
@@ -41,7 +41,6 @@ public class TheWallManager : MonoBehaviour {
 	{
 		float flo = (float)done;
 		float clo = (float)gone;
-		// When gone is 0, float division gives NaN or infinity rather than throwing.
 		transform.Find("bar").Find("mask").GetComponent<Image>().fillAmount = flo/clo;
 		transform.Find("bar").Find("lim").GetComponent<Text>().text = (done+" / "+gone);
 	}
@@ -49,11 +48,10 @@ public class TheWallManager : MonoBehaviour {
 		if (eventimest == 1) {
 			int cdoy, cmo, clo;
 			string crtm = string.Empty;
-			// The values run from 1 to 24, 60 and 60 rather than from 0, so 23:59:30 local time
-			// shows "01:01:30".
-			cdoy = 24 - System.DateTime.Now.Hour;
-			cmo =  60- System.DateTime.Now.Minute;
-			clo =  60- System.DateTime.Now.Second;
+			// Time left until local midnight, e.g. 23:59:30 shows "00:00:29".
+			cdoy = 23 - System.DateTime.Now.Hour;
+			cmo =  59- System.DateTime.Now.Minute;
+			clo =  59- System.DateTime.Now.Second;
 			crtm = string.Empty+cdoy;
 			if (cdoy < 10) {
 				crtm = "0"+cdoy;
@@ -74,7 +72,7 @@ public class TheWallManager : MonoBehaviour {
 	}
 	public void SetEventValues()
 	{
-		string xld = PlayerPrefs.GetString("event"+eventtype);
+		string xld = PlayerPrefs.GetString("event"+eventid);
 		string edd = string.Empty;
 		transform.parent.SendMessage("LetsToPlay");
 	}
