@@ -401,7 +401,7 @@ namespace UnityEngine
 			object w = c.waitingFor;
 			if (w is float) return Time.time >= (float)w - 1e-4f;
 			if (w is int) return Time.frameCount >= (int)w;
-			if (w is WWW) return ((WWW)w).isDone;
+			if (w is WWW) { ((WWW)w).Wait(); return true; }
 			if (w is Coroutine) return ((Coroutine)w).done;
 			return true;
 		}

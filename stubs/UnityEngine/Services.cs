@@ -192,6 +192,8 @@ namespace UnityEngine
 			try { return await client.GetStringAsync(url); }
 			catch (Exception e) { failure = string.IsNullOrEmpty(e.Message) ? "request failed" : e.Message; return null; }
 		}
+		/// <summary>A coroutine that yields the request resumes on the next frame with its answer (or its time-out).</summary>
+		internal void Wait() { request.Wait(); }
 		public string url { get; private set; }
 		public bool isDone { get { return request.IsCompleted; } }
 		public string error { get { return isDone ? failure : null; } }
