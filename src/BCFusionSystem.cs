@@ -284,7 +284,7 @@ public class BCFusionSystem : MonoBehaviour {
 	/// Record layout: name;cost;multiplier;four power card counts;owned flag;. Only the first
 	/// character starts owned, with one card in slot 3.
 	/// </summary>
-	private string BCCDefaultData(int charId) {
+	public static string BCCDefaultData(int charId) {
 		string def = string.Empty;
 		switch(charId) {
 		case 0:

@@ -100,7 +100,13 @@ public class GameShop : MonoBehaviour {
 		{
 			return;
 		}
+		iPaymnetManager.purchase(products[pid]);
 	}
+
+	private static readonly string[] products = {
+		iPaymnetManager.iTitan1, iPaymnetManager.iTitan2, iPaymnetManager.iTitan3,
+		iPaymnetManager.iNeogen1, iPaymnetManager.iNeogen2, iPaymnetManager.iNeogen3,
+		iPaymnetManager.iToken1, iPaymnetManager.iToken2, iPaymnetManager.iToken3 };
 	
 	/// <summary>
 	/// 0 means no warning; 1 and 2 show the warning panel and hide the caption close button, so the
@@ -266,12 +272,9 @@ public class GameShop : MonoBehaviour {
 		SetWarning(2);
 	}
 	
-	/// <summary>
-	/// Closes the warning by hand without resetting warsid, so the back key still treats the
-	/// warning as open.
-	/// </summary>
 	public void ClickedWarningBuy()
 	{
+		warsid=0;
 		transform.Find("warning").gameObject.SetActive(false);
 		transform.Find ("caption").Find("close").gameObject.SetActive(true);
 		// -1 is passed straight to StoreBuPressedDown; its meaning is decided there.

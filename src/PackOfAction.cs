@@ -339,9 +339,9 @@ public class PackOfAction : MonoBehaviour {
 		string[] parseIt;
 		int scorer;
 		for (int i=0; i<caids.Length; i++) {
-			// The record must already exist and hold whole numbers in fields 3 to 6, or int.Parse
-			// fails.
 			making=PlayerPrefs.GetString("character"+caids[i]);
+			if(making.Equals(string.Empty))
+				making=BCFusionSystem.BCCDefaultData(caids[i]);
 			parseIt=BCDataParse(making);
 			switch (cypes[i]) {
 			case 0:

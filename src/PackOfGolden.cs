@@ -424,6 +424,8 @@ public class PackOfGolden : MonoBehaviour {
 		int scorer;
 		for (int i=0; i<caids.Length; i++) {
 			making=PlayerPrefs.GetString("character"+caids[i]);
+			if(making.Equals(string.Empty))
+				making=BCFusionSystem.BCCDefaultData(caids[i]);
 			parseIt=BCDataParse(making);
 			switch (cypes[i]) {
 			case 0:

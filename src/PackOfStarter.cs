@@ -207,8 +207,7 @@ public class PackOfStarter : MonoBehaviour {
 
 
 	/// <summary>
-	/// One stat increment per card. The record format is the same as in the other packs, and the
-	/// record must already hold numbers in fields 3 to 6.
+	/// One stat increment per card. The record format is the same as in the other packs.
 	/// </summary>
 	private void SaveCards() {
 		string making=String.Empty;
@@ -216,6 +215,8 @@ public class PackOfStarter : MonoBehaviour {
 		int scorer;
 		for (int i=0; i<caids.Length; i++) {
 			making=PlayerPrefs.GetString("character"+caids[i]);
+			if(making.Equals(string.Empty))
+				making=BCFusionSystem.BCCDefaultData(caids[i]);
 			parseIt=BCDataParse(making);
 			switch (cypes[i]) {
 			case 0:
