@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using System;
 /// <summary>
 /// Deals a 10-card action pack for the current character, shows it shuffled, and adds one to a stat
-/// in each dealt card's character record as soon as the object is enabled.
+/// in each dealt card's character record when it first starts.
 /// </summary>
 public class PackOfAction : MonoBehaviour {
 
@@ -15,11 +15,7 @@ public class PackOfAction : MonoBehaviour {
 	private int[] carray;
 	private int[] darray;
 
-	/// <summary>
-	/// Each enable deals and saves a new pack, so re-enabling the object grants ten more stat
-	/// points.
-	/// </summary>
-	void OnEnable() {
+	void Start() {
 	
 		
 		// This starts the whole chain: DiffrentArray, then SetCardTypes, ChangeArray, SendChilds

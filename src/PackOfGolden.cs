@@ -14,7 +14,7 @@ public class PackOfGolden : MonoBehaviour {
 	private int[] carray;
 	private int[] darray;
 
-	void OnEnable() {
+	void Start() {
 		
 		
 		DiffrentArray();

@@ -14,7 +14,7 @@ public class PackOfStarter : MonoBehaviour {
 
 	private int[] carray;
 
-	void OnEnable() {
+	void Start() {
 		
 	
 		SetCardTypes();

@@ -161,5 +161,21 @@ namespace Tests
 			Assert.True(Shown(Scroller + "/cagroup"));
 			Assert.Empty(Engine.Errors);
 		}
+
+		[Fact]
+		public void APackIsDealtOnceThoughTheShopIsLeftAndOpenedAgainWhileItShows()
+		{
+			Open("send home PressedAddCard");
+			AndroidInAppPurchaseManager.Client.PayNextPurchase();
+			host.Execute("send " + Scroller + "/cagroup/scp ProductPreDown");
+			host.Execute("tick 0.1");
+			Assert.Equal(6, Cards());
+
+			host.Execute("send home/shop PressedClose");
+			host.Execute("send home PressedAddCard");
+			Assert.True(Shown(Scroller + "/spack"));
+			Assert.Equal(6, Cards());
+			Assert.Empty(Engine.Errors);
+		}
 	}
 }
