@@ -8,11 +8,9 @@ public class BCPlatformManager : MonoBehaviour
 	private string[] etags;
 	private Vector3[] obpos;
 
-	/// <summary>
-	/// Awake is empty, so this class never calls BCGetObjects itself.
-	/// </summary>
 	private void Awake()
 	{
+		BCGetObjects();
 	}
 
 	private void BCGetObjects()

@@ -124,8 +124,8 @@ public class OXmlManager : MonoBehaviour {
 				obAso.localScale=new Vector3(1.32f,1.32f,1.32f);
 				obAso.gameObject.SetActive(true);
 				// Hill clones get a fixed 1.32 scale, and their parsed scale is passed to
-				// BCSetHill instead.
-				obAso.SendMessage("BCSetHill",oscales[iss]);
+				// BCSetHill as the hill count.
+				obAso.SendMessage("BCSetHill",(int)oscales[iss]);
 			}
 			else{
 				// A parsed scale of -1 (stored as -100) mirrors the piece on z.
