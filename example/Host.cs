@@ -20,6 +20,7 @@ namespace Example
 		{
 			this.output = output;
 			MainScene.Register();
+			SampleScene.Register();
 			Engine.FrameEnded = SceneKit.PlayClips;
 		}
 
@@ -38,7 +39,7 @@ namespace Example
 			if (words.Length == 0) return true;
 			switch (words[0])
 			{
-				case "scene": LoadMain(); break;
+				case "scene": if (words.Length > 1 && words[1] == "sample") LoadSample(); else LoadMain(); break;
 				case "tick": Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture), FrameTime); break;
 				case "send": Send(words); break;
 				case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); Engine.Step(FrameTime); break;
@@ -49,6 +50,8 @@ namespace Example
 				case "prefs": foreach (var p in PlayerPrefs.All) output.WriteLine(p.Key + " = " + p.Value); break;
 				case "dump": Dump(words.Length > 1 ? SceneKit.Find(words[1]) : null); break;
 				case "quit": return false;
+				case "click": Click(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)); break;
+				case "gui": Gui(); break;
 				default: output.WriteLine("unknown command: " + words[0]); break;
 			}
 			return !Application.quitRequested;
@@ -129,6 +132,30 @@ namespace Example
 			string comps = string.Join(", ", t.gameObject.AllComponents().Where(c => !(c is Transform)).Select(c => c.GetType().Name));
 			output.WriteLine(indent + t.name + (t.gameObject.activeSelf ? "" : " [inactive]") + (t.tag != "Untagged" ? " #" + t.tag : "") + (comps.Length > 0 ? " (" + comps + ")" : ""));
 			foreach (Transform c in t) DumpTree(c, indent + "  ");
+		}
+
+		/// <summary>Loads the effects sample and runs its first frame.</summary>
+		public void LoadSample()
+		{
+			Engine.LoadLevel(SampleScene.Level);
+			Engine.Step(FrameTime);
+		}
+
+		/// <summary>A tap at that screen point: mouse button and a touch down in one frame, up in the next.</summary>
+		public static void Click(float x, float y)
+		{
+			Vector2 at = new Vector2(x, y);
+			Input.Click(at);
+			Input.QueueTouches(new[] { new Touch { position = at, phase = TouchPhase.Began } }, new[] { new Touch { position = at, phase = TouchPhase.Ended } });
+			for (int i = 0; i < 2; i++) Engine.Step(FrameTime);
+		}
+
+		/// <summary>The labels drawn by OnGUI in the last frame and the active GUITexts.</summary>
+		void Gui()
+		{
+			foreach (string label in GUI.labels) output.WriteLine("label: " + label);
+			foreach (GameObject go in Engine.Objects.Where(o => o.activeInHierarchy).ToList())
+				foreach (GUIText t in go.GetComponents<GUIText>()) output.WriteLine(go.name + ": " + t.text);
 		}
 
 		/// <summary>The home screen: the active texts of the home canvas.</summary>

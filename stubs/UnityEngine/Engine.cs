@@ -197,7 +197,7 @@ namespace UnityEngine
 				if (m.awoken) Lifecycle(m, "OnDestroy");
 			}
 			c.destroyed = true;
-			if (!(c is Transform)) c.gameObject.components.Remove(c);
+			if (!(c is Transform)) c.gameObject.components.RemoveAll(x => ReferenceEquals(x, c));
 		}
 
 		// ---- Instantiate ----
