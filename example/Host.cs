@@ -15,6 +15,7 @@ namespace Example
 	{
 		public const float FrameTime = 1f / 30;
 		readonly TextWriter output;
+		int urlsShown = Application.openedUrls.Count;
 
 		public Host(TextWriter output)
 		{
@@ -49,8 +50,10 @@ namespace Example
 				case "prefs": foreach (var p in PlayerPrefs.All) output.WriteLine(p.Key + " = " + p.Value); break;
 				case "dump": Dump(words.Length > 1 ? SceneKit.Find(words[1]) : null); break;
 				case "quit": return false;
+				case "play": Play(words); break;
 				default: output.WriteLine("unknown command: " + words[0]); break;
 			}
+			while (urlsShown < Application.openedUrls.Count) output.WriteLine("open " + Application.openedUrls[urlsShown++]);
 			return !Application.quitRequested;
 		}
 
@@ -60,6 +63,16 @@ namespace Example
 			if (t == null) { output.WriteLine("no object " + words[1]); return; }
 			if (words.Length > 3) t.SendMessage(words[2], Argument(words[3]));
 			else t.SendMessage(words[2]);
+			Engine.Step(FrameTime);
+		}
+
+		/// <summary>A button wired straight to an animator: plays that state, then runs a frame.</summary>
+		void Play(string[] words)
+		{
+			Transform t = SceneKit.Find(words[1]);
+			Animator a = t == null ? null : t.GetComponent<Animator>();
+			if (a == null) { output.WriteLine("no animator " + words[1]); return; }
+			a.Play(words[2]);
 			Engine.Step(FrameTime);
 		}
 

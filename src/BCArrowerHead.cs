@@ -35,7 +35,7 @@ public class BCArrowerHead : MonoBehaviour {
 		}
 	}
 	public void SetSpinDef(){
-		transform.Find("downbar").SendMessage("SetDefaults");
+		home.Find("downbar").SendMessage("SetDefaults");
 	}
 	public void PressedImg(){
 		cimg.SendMessage("ImgeDown");

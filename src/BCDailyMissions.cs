@@ -100,9 +100,6 @@ public class BCDailyMissions : MonoBehaviour {
 
 			giftArea[i].Find("count").GetComponent<Text>().text = BCTextOfNumber(giftCnt[i]);
 
-			limitArea[i].text = BCTextOfNumber(taked[i])+"/"+BCTextOfNumber(limit[i]);
-
-
 			// Gift type 0 keeps the sprites already on the prefab. Other values index gimge.
 			if(gift[i] != 0){
 
@@ -127,6 +124,8 @@ public class BCDailyMissions : MonoBehaviour {
 				
 				BCFillImge(i,i);
 			}
+
+			limitArea[i].text = BCTextOfNumber(taked[i])+"/"+BCTextOfNumber(limit[i]);
 
 		}
 

@@ -122,9 +122,8 @@ public class BCRewardMachine : MonoBehaviour {
 		tokenArea.text = "x"+cntt;
 		
 		PlayerPrefs.SetInt("spintoken",cntt);
-		// Only the in-memory counter rises here; the saved value is reset to 0 after spins 7 and
-		// 8, and is otherwise never written from this class.
 		tospco++;
+		PlayerPrefs.SetInt("tospco",tospco);
 		isnow = -1;
 		StartCoroutine(StartRolling());
 	}

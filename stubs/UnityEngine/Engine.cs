@@ -43,6 +43,7 @@ namespace UnityEngine
 			Input.Clear();
 			PlayerPrefs.DeleteAll();
 			AndroidInAppPurchaseManager.Reset();
+			Application.Reset();
 		}
 
 		public static void LoadLevel(int index)

@@ -83,6 +83,7 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Engine.RequestLevel(name); }
 		public static void Quit() { quitRequested = true; }
 		public static void OpenURL(string url) { openedUrls.Add(url); }
+		internal static void Reset() { quitRequested = false; openedUrls.Clear(); }
 	}
 
 	public static class Screen
