@@ -9,6 +9,24 @@ public class BCHomeArea : MonoBehaviour {
 		manager.SendMessage("BCCheckDailyGoals");
 	}
 
+	public void BCStartRun(){}
+
+	public void PressedMissionMode(){
+		GetComponent<Animator>().Play("mmap");
+	}
+
+	public void LetsToEvent(int type){
+		letstoevent = type;
+		PlayerPrefs.SetString("curmission", string.Empty);
+		BCStartRun();
+	}
+
+	public void LetsToMission(string mission){
+		PlayerPrefs.SetString("curmission", mission);
+		letstoevent = 0;
+		BCStartRun();
+	}
+
 	public void BCChracacters(){
 		Transform chars = transform.Find("characters");
 		chars.gameObject.SetActive(true);
