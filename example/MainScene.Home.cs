@@ -48,7 +48,9 @@ namespace Example
 			Transform tfusion = arrower.Find("tfusion");
 			fsystem.GetComponent<BCFusionSystem>().tutocard = (RectTransform)tfusion.Find("fusecard/tutocard");
 
-			// Clips that play states of other animators come before the clips of those states.
+			// Clips that play states of other animators come before the clips of those states. The
+			// home canvas's clips come last; "rehome" ends in "bumove" on the next frame, so that the
+			// other areas' clips of "rehome" play too.
 			OnState(charsAnim, "charas", () => chars.SendMessage("BCSendMessage"));
 			foreach (Transform screen in new[] { fusion, tfusion })
 			{
@@ -88,6 +90,7 @@ namespace Example
 				characters.gameObject.SetActive(true);
 				Show(tutorial() ? tfusion : fusion);
 			});
+			OnState(homeAnim, "charsel", () => arrowerAnim.Play("charpress"));
 			OnState(homeAnim, "recsel", () => { characters.gameObject.SetActive(true); Show(fusion); });
 			OnState(homeAnim, "spin", () => Show(spin));
 			OnState(homeAnim, "spinned", () => { if (tutorial()) arrower.Find("tspin").gameObject.SetActive(true); });
@@ -97,9 +100,14 @@ namespace Example
 			{
 				foreach (Transform screen in new[] { characters, fusion, tfusion, spin, dgoals }) if (screen) screen.gameObject.SetActive(false);
 				home.Find("bupper").SendMessage("BCSetValues");
-				homeAnim.Play("bumove");
+				Engine.Post(() => { if (homeAnim.state == "rehome") homeAnim.Play("bumove"); });
 			});
-			OnState(homeAnim, "bumove", () => window.gameObject.SetActive(false));
+			OnState(homeAnim, "bumove", () =>
+			{
+				window.gameObject.SetActive(false);
+				Transform shop = home.Find("shop");
+				if (shop) shop.gameObject.SetActive(false);
+			});
 			homeAnim.Play("bumove");
 		}
 
