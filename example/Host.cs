@@ -15,6 +15,7 @@ namespace Example
 	{
 		public const float FrameTime = 1f / 30;
 		readonly TextWriter output;
+		int urlsShown = Application.openedUrls.Count;
 
 		public Host(TextWriter output)
 		{
@@ -52,8 +53,10 @@ namespace Example
 				case "quit": return false;
 				case "click": Click(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)); break;
 				case "gui": Gui(); break;
+				case "play": Play(words); break;
 				default: output.WriteLine("unknown command: " + words[0]); break;
 			}
+			while (urlsShown < Application.openedUrls.Count) output.WriteLine("open " + Application.openedUrls[urlsShown++]);
 			return !Application.quitRequested;
 		}
 
@@ -63,6 +66,16 @@ namespace Example
 			if (t == null) { output.WriteLine("no object " + words[1]); return; }
 			if (words.Length > 3) t.SendMessage(words[2], Argument(words[3]));
 			else t.SendMessage(words[2]);
+			Engine.Step(FrameTime);
+		}
+
+		/// <summary>A button wired straight to an animator: plays that state, then runs a frame.</summary>
+		void Play(string[] words)
+		{
+			Transform t = SceneKit.Find(words[1]);
+			Animator a = t == null ? null : t.GetComponent<Animator>();
+			if (a == null) { output.WriteLine("no animator " + words[1]); return; }
+			a.Play(words[2]);
 			Engine.Step(FrameTime);
 		}
 

@@ -26,4 +26,15 @@ public class BCHomeArea : MonoBehaviour {
 		letstoevent = 0;
 		BCStartRun();
 	}
+
+	public void BCChracacters(){
+		Transform chars = transform.Find("characters");
+		chars.gameObject.SetActive(true);
+		chars.Find("fsystem").SendMessage("SetDefaultScene");
+	}
+
+	public void BCHomeOfCharacters(){
+		GetComponent<Animator>().Play("rehome");
+		transform.Find("bupper").SendMessage("BCSetValues");
+	}
 }
