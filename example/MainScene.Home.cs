@@ -16,6 +16,7 @@ namespace Example
 			Add<BCMCActivity>(home);
 			BCHomeArea area = Add<BCHomeArea>(home);
 			area.manager = Find("gamecanvas");
+			JoinRun(home);
 
 			Transform buttons = Ui(home, "buttons");
 			Ui<Animator>(buttons, "mmode");

@@ -615,9 +615,7 @@ public class BCCharacterAnims : MonoBehaviour
 	}
 	public void SetAspirin()
 	{
-		// Multiplies the current speed, so repeated calls compound, e.g. 0.5 twice from 1 gives
-		// 0.25.
-		anim.speed = BCTouchManager.aspirin * anim.speed; 
+		anim.speed = BCTouchManager.aspirin;
 	}
 	public void SetDifferentRun()
 	{

@@ -96,7 +96,7 @@ public class BCControll : MonoBehaviour {
 				barier= other.transform.parent;
 				Destroy(other.gameObject);
 			}else if(other.tag.Equals("laser")){
-				transform.parent.SendMessage("BCOpenElectric");
+				transform.parent.SendMessage("BCElectric");
 			}
 		}else if(other.tag.Equals("iso")){
 			// isomx is 2 while the miso power-up runs, so each iso then counts double.

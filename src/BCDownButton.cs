@@ -1,5 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Advertisements;
+using System.Collections;
 
 /// <summary>
 /// Buttons forward to manager with SendMessage. The manager needs matching methods, or Unity logs a
@@ -32,7 +34,10 @@ public class BCDownButton : MonoBehaviour {
 	}
 
 	public void BCWatchVideo(){
-
+		if(Advertisement.IsReady()){
+			Advertisement.Show();
+			RunAfterWatched();
+		}
 	}
 	
 	public void RunAfterWatched(){
@@ -86,7 +91,69 @@ public class BCDownButton : MonoBehaviour {
 
 	private void SetMissionGraphics(){}
 	
-	private void ShowToType(int type){ switch(type){ default:break;} }
+	private void ShowToType(int type){
+		transform.Find("ingame").gameObject.SetActive(false);
+		transform.Find("continue").gameObject.SetActive(false);
+		Transform fcvs = transform.Find("final");
+		fcvs.gameObject.SetActive(true);
+		switch(type){
+		case 1:
+			fcvs.Find("MissionFailed").gameObject.SetActive(true);
+			fcvs.GetComponent<Animator>().Play("failed");
+			break;
+		case 2:
+			fcvs.Find("MissionCom").gameObject.SetActive(true);
+			fcvs.GetComponent<Animator>().Play("completed");
+			break;
+		default:
+			fcvs.Find("GameScore").gameObject.SetActive(true);
+			fcvs.GetComponent<Animator>().Play("gamescore");
+			break;
+		}
+	}
+
+	public void BCRunnerCrashed(int[] values){
+		transform.Find("continue").gameObject.SetActive(true);
+		ConTimeCounter();
+	}
+
+	public void BCMissCompleted(int[] values){
+		transform.Find("complete").gameObject.SetActive(true);
+		ChooseCompText();
+		StartCoroutine(BCShowMissionCom());
+	}
+
+	IEnumerator BCShowMissionCom(){
+		yield return new WaitForSeconds(2);
+		transform.Find("complete").gameObject.SetActive(false);
+		ShowToType(2);
+	}
+
+	public void BCPausedValues(int[] values){
+		transform.Find("pause").SendMessage("FillPauseScene", values);
+	}
+
+	public void DisplayAds(){
+		if(Advertisement.IsReady()){
+			Advertisement.Show();
+		}
+	}
+
+	public void RequestAds(){
+		Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");
+	}
+
+	public void ClearArefs(){
+	}
+
+	public void BCOnDown(){
+	}
+
+	public void HNextAfterHupper(){
+	}
+
+	public void GravitutyVok(){
+	}
 
 	public void ConTimeCounter(){
 		transform.Find("continue").SendMessage("BCSetNewTme");

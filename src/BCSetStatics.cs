@@ -14,6 +14,7 @@ public class BCSetStatics : MonoBehaviour {
 
 	public void BCEnemyHit()
 	{
+		hitencnt++;
 	}
 
 	public void BCCrashed()

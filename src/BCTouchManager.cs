@@ -29,6 +29,7 @@ public class BCTouchManager : MonoBehaviour
 	private int flyfalltime;
 	private Transform actionCam;
 	private int osp;
+	private int psp;
 	//coklu gorev icin degiskenler
 	private int[] dglimits;
 	private int[] dgtypes;
@@ -247,7 +248,7 @@ public class BCTouchManager : MonoBehaviour
 		}
 		
 		
-		runmanager.Find("runner").SendMessage("BCSetDailyGoals");
+		runmanager.Find("runner").Find("body").SendMessage("RunStart");
 		LookMission();
 	}
 
@@ -414,6 +415,7 @@ public class BCTouchManager : MonoBehaviour
 	}
 
 	public void GamePaused(){
+		psp=speed;
 		speed=0;
 		sceneid=0;
 		runmanager.Find("runner").SendMessage("GamePaused");
@@ -422,9 +424,7 @@ public class BCTouchManager : MonoBehaviour
 	}
 	
 	public void GameNoPaused(){
-		// Resuming restores the stage speed in osp rather than the speed held at pause time, so a
-		// slowdown running when the game paused is lost.
-		speed=osp;
+		speed=psp;
 		sceneid=1;
 		runmanager.Find("runner").SendMessage("GameNoPaused");
 		hchild.GetComponent<Animator>().enabled=true;

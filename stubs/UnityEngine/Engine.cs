@@ -196,8 +196,8 @@ namespace UnityEngine
 				m.StopAllCoroutines();
 				if (m.awoken) Lifecycle(m, "OnDestroy");
 			}
-			c.destroyed = true;
 			if (!(c is Transform)) c.gameObject.components.Remove(c);
+			c.destroyed = true;
 		}
 
 		// ---- Instantiate ----
