@@ -167,3 +167,216 @@ namespace Tests
 		}
 	}
 }
+
+namespace Tests
+{
+	public class RunCrashTest : RunTest
+	{
+		[Fact]
+		public void ACrashOffersAContinueForGemsAndWhenTheCountdownRunsOutTheScoreScreenSavesTheRun()
+		{
+			PlayerPrefs.SetInt("tutype", 3);
+			PlayerPrefs.SetInt("gemcnt", 3);
+			StartRun();
+			int ads = Advertisement.shown;
+			Transform objects = Level();
+			Item("iso", 40, objects);
+			Transform barrier = Item("barrier", 100, objects);
+			RunUntilCrash();
+			host.Execute("send " + RunnerPath + " BCShowBoard");
+			Assert.True(Active("gamecanvas/continue"));
+			Assert.Equal("x1", Text("gamecanvas/continue/buttons/gem/price"));
+			Assert.Equal("3", Text("gamecanvas/continue/midd/gems/txt"));
+			Assert.Equal("5", Text("gamecanvas/continue/midd/time"));
+			Assert.True(barrier == null);
+
+			host.Execute("send gamecanvas BCContinue");
+			Assert.Equal(2, PlayerPrefs.GetInt("gemcnt"));
+			Assert.False(Active("gamecanvas/continue"));
+			Assert.Equal("run", State(RunnerPath));
+			float z = At("mainroot").position.z;
+			host.Execute("tick 0.5");
+			Assert.True(At("mainroot").position.z > z + 200);
+
+			Item("barrier", 100, Level());
+			RunUntilCrash();
+			host.Execute("send " + RunnerPath + " BCShowBoard");
+			Assert.Equal("x2", Text("gamecanvas/continue/buttons/gem/price"));
+			host.Execute("tick 4");
+			Assert.Equal("1", Text("gamecanvas/continue/midd/time"));
+			host.Execute("tick 1.5");
+			Assert.False(Active("gamecanvas/continue"));
+			Assert.True(Active("gamecanvas/final/GameScore"));
+			Assert.Equal(ads + 1, Advertisement.shown);
+			string distance = Text("gamecanvas/ingame/score/dist");
+			host.Execute("tick 4");
+			Assert.Equal("1", Text("gamecanvas/final/GameScore/Fronts/mid/iso/txt"));
+			Assert.Equal(distance, Text("gamecanvas/final/GameScore/Fronts/mid/score/txt"));
+			Assert.Equal(1, PlayerPrefs.GetInt("isocnt"));
+			Assert.Equal(int.Parse(distance), PlayerPrefs.GetInt("highest"));
+			Assert.Equal("1;" + distance + ";0;", PlayerPrefs.GetString("dgveri"));
+
+			host.Execute("send gamecanvas BCHomeOfGameS");
+			Assert.True(Active("home"));
+			Assert.False(Active("gamecanvas/ingame"));
+			Assert.Equal(0, At("mainroot").position.z);
+			Assert.Empty(Engine.Errors);
+		}
+
+		[Fact]
+		public void ContinuesCostOneTwoThenFourGemsTheVideoIsFreeAndTooFewGemsLeaveForTheShop()
+		{
+			PlayerPrefs.SetInt("tutype", 3);
+			PlayerPrefs.SetInt("gemcnt", 4);
+			StartRun();
+			int ads = Advertisement.shown;
+			string crash = "send mainroot BCValues 0,0,0,0", board = "send " + RunnerPath + " BCShowBoard";
+			foreach (string line in new[] { crash, board, "send gamecanvas BCContinue", crash, board, "send gamecanvas BCContinue", crash, board })
+				host.Execute(line);
+			Assert.Equal(1, PlayerPrefs.GetInt("gemcnt"));
+			Assert.Equal("x4", Text("gamecanvas/continue/buttons/gem/price"));
+
+			host.Execute("send gamecanvas BCWatchVideo");
+			Assert.Equal(ads + 1, Advertisement.shown);
+			Assert.False(Active("gamecanvas/continue"));
+			Assert.Equal("run", State(RunnerPath));
+
+			host.Execute(crash);
+			host.Execute(board);
+			host.Execute("send gamecanvas BCContinue");
+			host.Execute("tick 0.1");
+			Assert.Equal(1, PlayerPrefs.GetInt("gemcnt"));
+			Assert.True(Active("home"));
+			Assert.Equal("shop", State("home"));
+			Assert.Empty(Engine.Errors);
+		}
+	}
+
+	public class RunPauseTest : RunTest
+	{
+		[Fact]
+		public void PauseStopsTheRunAndShowsTheGoalsWithThisRunResumeRunsOnAndHomeSavesTheTotalsAndTheEvent()
+		{
+			PlayerPrefs.SetInt("thisday", System.DateTime.Now.DayOfYear);
+			PlayerPrefs.SetString("dgveri", "10;100;1;");
+			PlayerPrefs.SetString("event3", "13.12.2026;0;0;0;0;7;");
+			BCHomeArea.letstoevent = 3;
+			host.LoadMain();
+			host.Execute("send home BCStartRun");
+			Item("iso", 40);
+			host.Execute("tick 1");
+			host.Execute("send mainroot GamePaused");
+			Assert.True(Active("gamecanvas/pause/goals"));
+			Assert.False(At<Animator>(RunnerPath).enabled);
+			float z = At("mainroot").position.z;
+			host.Execute("tick 1");
+			Assert.Equal(z, At("mainroot").position.z);
+
+			string[] goals = PlayerPrefs.GetString("willsave").Split(';');
+			int distance = int.Parse(Text("gamecanvas/ingame/score/dist"));
+			Assert.Equal(goals[0], Text("gamecanvas/pause/goals/g0/tag"));
+			Assert.Equal("11/" + goals[1], Text("gamecanvas/pause/goals/g0/bar/green/text"));
+			Assert.Equal(System.Math.Min(100 + distance, int.Parse(goals[6])) + "/" + goals[6], Text("gamecanvas/pause/goals/g1/bar/green/text"));
+
+			host.Execute("send gamecanvas/pause GameNoPaused");
+			Assert.False(Active("gamecanvas/pause"));
+			host.Execute("tick 0.5");
+			Assert.True(At("mainroot").position.z > z + 200);
+
+			host.Execute("send mainroot GamePaused");
+			distance = int.Parse(Text("gamecanvas/ingame/score/dist"));
+			host.Execute("send gamecanvas/pause TurnHome");
+			Assert.Equal("11;" + (100 + distance) + ";1;", PlayerPrefs.GetString("dgveri"));
+			Assert.Equal("13.12.2026;0;0;0;0;" + (7 + distance) + ";", PlayerPrefs.GetString("event3"));
+			Assert.True(Active("home"));
+			Assert.Empty(Engine.Errors);
+		}
+	}
+
+	public class RunMissionTest : RunTest
+	{
+		[Fact]
+		public void ADistanceMissionCompletesToTheCongratulationsAndMissionComThenNextGoesHome()
+		{
+			PlayerPrefs.SetInt("tutype", 3);
+			PlayerPrefs.SetInt("currmiss", 4);
+			PlayerPrefs.SetString("curmission", "RUN 20;20;0;");
+			BCHomeArea.letstoevent = 0;
+			host.LoadMain();
+			host.Execute("send home BCStartRun");
+			Assert.True(Active("gamecanvas/ingame/fordis"));
+			host.Execute("tick 2.5");
+			Assert.Equal(1, At<Image>("gamecanvas/ingame/fordis/green").fillAmount);
+			Assert.True(Active("gamecanvas/complete"));
+			Assert.Equal(5, PlayerPrefs.GetInt("currmiss"));
+			Assert.Equal("Mission Completed", Text("gamecanvas/complete/midd/txt"));
+
+			host.Execute("tick 2");
+			Assert.False(Active("gamecanvas/complete"));
+			Assert.True(Active("gamecanvas/final/MissionCom"));
+			host.Execute("tick 3");
+			Assert.Equal("CONGRULATIONS", Text("gamecanvas/final/MissionCom/Fronts/gm"));
+			Assert.Equal("RUN 20", Text("gamecanvas/final/MissionCom/Fronts/mid/miss/tag"));
+			Assert.InRange(int.Parse(Text("gamecanvas/final/MissionCom/Fronts/mid/score/txt")), 20, 40);
+
+			host.Execute("send gamecanvas BCNextOfMiss");
+			host.Execute("tick 0.1");
+			Assert.True(Active("home"));
+			Assert.Empty(Engine.Errors);
+		}
+
+		[Fact]
+		public void AnIsoMissionCountsInTheHudAndPauseAndACrashInItEndsOnMissionFailed()
+		{
+			PlayerPrefs.SetString("curmission", "ISO 5;5;6;");
+			BCHomeArea.letstoevent = 0;
+			host.LoadMain();
+			host.Execute("send home BCStartRun");
+			Item("iso", 40);
+			host.Execute("tick 0.5");
+			Assert.Equal("1/5", Text("gamecanvas/ingame/mission/mistxt"));
+			host.Execute("send mainroot GamePaused");
+			Assert.True(Active("gamecanvas/pause/mission"));
+			Assert.Equal("ISO 5", Text("gamecanvas/pause/mission/tag"));
+			Assert.Equal("1/5", Text("gamecanvas/pause/mission/bar/green/text"));
+			host.Execute("send gamecanvas/pause GameNoPaused");
+
+			host.Execute("send mainroot BCValues 1,0,0,0");
+			host.Execute("send " + RunnerPath + " BCShowBoard");
+			host.Execute("tick 6");
+			Assert.True(Active("gamecanvas/final/MissionFailed"));
+			Assert.False(Active("gamecanvas/final/GameScore"));
+			Assert.Equal("FAILED !", Text("gamecanvas/final/MissionFailed/Fronts/gm"));
+			Assert.Equal("ISO 5", Text("gamecanvas/final/MissionFailed/Fronts/mid/miss/tag"));
+			Assert.Empty(Engine.Errors);
+		}
+
+		[Fact]
+		public void AnEventRunAddsItsIsosToTheEventAndADailyGoalMetShowsTheBanner()
+		{
+			PlayerPrefs.SetString("event2", "13.12.2026;0;0;0;0;7;");
+			BCHomeArea.letstoevent = 2;
+			host.LoadMain();
+			string[] goals = PlayerPrefs.GetString("willsave").Split(';');
+			goals[6] = "10";
+			PlayerPrefs.SetString("willsave", string.Join(";", goals));
+			host.Execute("send home BCStartRun");
+			Item("iso", 40);
+			Item("iso", 80);
+			host.Execute("tick 1");
+			Assert.True(Active("gamecanvas/dgcod"));
+			Assert.Equal(goals[5], Text("gamecanvas/dgcod/bg/tag"));
+			Assert.Equal("cup1", At<Image>("gamecanvas/dgcod/bg/cup").sprite.name);
+			Assert.Equal("0;2;0;", PlayerPrefs.GetString("dgtaken"));
+			host.Execute("tick 2");
+			Assert.False(Active("gamecanvas/dgcod"));
+
+			host.Execute("send mainroot BCValues 2,0,0,0");
+			host.Execute("send " + RunnerPath + " BCShowBoard");
+			host.Execute("tick 7");
+			Assert.True(Active("gamecanvas/final/GameScore"));
+			Assert.Equal("13.12.2026;0;0;0;0;9;", PlayerPrefs.GetString("event2"));
+			Assert.Empty(Engine.Errors);
+		}
+	}
+}
