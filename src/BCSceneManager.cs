@@ -41,6 +41,10 @@ public class BCSceneManager : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// The run's start, beside BCTouchManager.BCSetRun on the same message: the runner starts running
+	/// and the root glides in; the end of "eglide" calls BCCheckStatus.
+	/// </summary>
 	public void BCSetRun(){
 		runmanager.Find("runner").SendMessage("BCRunRun");
 		GetComponent<Animator>().Play("eglide");

@@ -45,11 +45,11 @@ namespace Tests
 			return objects;
 		}
 
-		/// <summary>Runs until the runner has crashed (it stops moving), at most the given seconds.</summary>
-		protected void RunUntilCrash(float seconds = 3)
+		/// <summary>Runs until the runner plays that crash state, at most three seconds.</summary>
+		protected void RunUntilCrash(string state = "crashed")
 		{
-			for (int i = 0; i < seconds * 30 && State(RunnerPath) != "crashed"; i++) host.Execute("tick 0.03");
-			Assert.Equal("crashed", State(RunnerPath));
+			for (int i = 0; i < 90 && State(RunnerPath) != state; i++) host.Execute("tick 0.03");
+			Assert.Equal(state, State(RunnerPath));
 		}
 	}
 
@@ -198,10 +198,11 @@ namespace Tests
 			host.Execute("tick 0.5");
 			Assert.True(At("mainroot").position.z > z + 200);
 
-			Item("barrier", 100, Level());
-			RunUntilCrash();
-			host.Execute("send " + RunnerPath + " BCShowBoard");
+			Transform laser = Item("laser", 100, Level());
+			RunUntilCrash("electric");
+			host.Execute("send " + RunnerPath + " BCShowFinalUi");
 			Assert.Equal("x2", Text("gamecanvas/continue/buttons/gem/price"));
+			Assert.True(laser == null);
 			host.Execute("tick 4");
 			Assert.Equal("1", Text("gamecanvas/continue/midd/time"));
 			host.Execute("tick 1.5");
@@ -376,6 +377,13 @@ namespace Tests
 			host.Execute("tick 7");
 			Assert.True(Active("gamecanvas/final/GameScore"));
 			Assert.Equal("13.12.2026;0;0;0;0;9;", PlayerPrefs.GetString("event2"));
+
+			host.Execute("send gamecanvas BCReplayOfGameS");
+			host.Execute("tick 0.5");
+			Assert.False(At("home").gameObject.activeSelf);
+			Assert.True(Active("gamecanvas/ingame"));
+			Assert.True(At("mainroot").position.z > 100);
+			Assert.Equal(2, BCHomeArea.letstoevent);
 			Assert.Empty(Engine.Errors);
 		}
 	}
