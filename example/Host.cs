@@ -25,12 +25,11 @@ namespace Example
 			Engine.FrameEnded = SceneKit.PlayClips;
 		}
 
-		/// <summary>Loads main and plays the home canvas's opening animation event.</summary>
+		/// <summary>Loads main and runs its first frame, where the home canvas's opening clip fires SetAllDefaults.</summary>
 		public void LoadMain()
 		{
 			Engine.LoadLevel(0);
 			Engine.Step(FrameTime);
-			SceneKit.Find("home").SendMessage("SetAllDefaults");
 		}
 
 		/// <summary>Runs one command line; false when it was quit.</summary>

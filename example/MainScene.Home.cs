@@ -86,6 +86,7 @@ namespace Example
 
 			Transform characters = fsystem.parent, window = home.Find("exitgame/window");
 			Func<bool> tutorial = () => homeAnim.runtimeAnimatorController != null && homeAnim.runtimeAnimatorController.name == "maintuto";
+			OnState(homeAnim, "open", () => { home.SendMessage("SetAllDefaults"); homeAnim.Play("bumove"); });
 			OnState(homeAnim, "cselect", () =>
 			{
 				characters.gameObject.SetActive(true);
@@ -109,7 +110,7 @@ namespace Example
 				Transform shop = home.Find("shop");
 				if (shop) shop.gameObject.SetActive(false);
 			});
-			homeAnim.Play("bumove");
+			homeAnim.Play("open");
 		}
 
 		/// <summary>A screen moving in: it is shown and its upper bar shows the stored counts.</summary>
@@ -155,19 +156,14 @@ namespace Example
 			Inactive(Ui(window, "bg/imge"));
 		}
 
-		/// <summary>
-		/// The run world's holder of "runner", into which BCFusionSystem swaps the chosen character:
-		/// the parent of the runner that has a "body". Made here only when the run world has none.
-		/// </summary>
-		static Transform MainRoot()
+		/// <summary>A character model with its own renderer "model" and its weapon "weapon".</summary>
+		public static BCCharacterModel CharacterModel(Transform model)
 		{
-			foreach (GameObject go in Engine.Objects)
-				if (go.name == "runner" && go.transform.Find("body") != null) return go.transform.parent;
-			Transform world = Root("runworld", false);
-			Add<AudioSource>(Ui(world, "midpoint"));
-			Transform root = Ui(world, "runmanager");
-			foreach (string part in new[] { "shadow", "body", "smoke" }) Ui(root, "runner/" + part);
-			return root;
+			BCCharacterModel cm = Add<BCCharacterModel>(model);
+			cm.crenderers = new Renderer[] { Ui<MeshRenderer>(model, "model") };
+			Ui<MeshRenderer>(model, "weapon");
+			cm.weapons = new[] { model.Find("weapon") };
+			return cm;
 		}
 
 		/// <summary>The character carousel "characters/fsystem": seven models, lights, weapons.</summary>
@@ -183,7 +179,7 @@ namespace Example
 			{
 				Transform model = Ui(fsystem, i + "");
 				Add<Animator>(model);
-				Add<BCCharacterModel>(model);
+				CharacterModel(model);
 				Ui(model, "shadow");
 				if (i > 0) Inactive(model);
 				Ui<Animator>(characters, "weapons/" + i);
@@ -198,7 +194,7 @@ namespace Example
 			}
 			fs.lights = new[] { Ui<Light>(fsystem, "light0"), Ui<Light>(fsystem, "light1") };
 			fs.weapngs = characters.Find("weapons");
-			fs.mainroot = MainRoot();
+			fs.mainroot = Find("mainroot/hver/hor/runmanager");
 			return fsystem;
 		}
 

@@ -65,10 +65,7 @@ namespace Example
 			Transform runner = Ui(runmanager, "runner");
 			Add<Animator>(runner);
 			Add<BCCharacterAnims>(runner);
-			BCCharacterWeapons model = Add<BCCharacterWeapons>(runner);
-			model.crenderers = new Renderer[] { Ui<MeshRenderer>(runner, "model") };
-			Ui<MeshRenderer>(runner, "weapon");
-			model.weapons = new[] { runner.Find("weapon") };
+			CharacterModel(runner);
 			Ui(runner, "shadow");
 			Ui(runner, "smoke");
 			Transform body = Ui(runner, "body");
