@@ -26,7 +26,6 @@ public class AndroidInAppPurchaseManager
 
 	readonly List<string> products = new List<string>();
 	bool nextPaid;
-	public IList<string> Products { get { return products; } }
 	public List<string> Requested { get; } = new List<string>();
 
 	internal static void Reset()

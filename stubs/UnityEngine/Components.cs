@@ -11,13 +11,10 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
-		public bool loop, mute;
 		public bool isPlaying { get; private set; }
-		public AudioClip lastPlayed { get; private set; }
-		public void Play() { isPlaying = true; lastPlayed = clip; }
+		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip one) { lastPlayed = one; }
-		public void PlayOneShot(AudioClip one, float volumeScale) { lastPlayed = one; }
+		public void PlayOneShot(AudioClip one) { }
 	}
 
 	public class Material : Object
@@ -113,7 +110,7 @@ namespace UnityEngine
 	public class BoxCollider2D : Behaviour
 	{
 		public Vector2 offset;
-		public Vector2 size = Vector2.one;
+		public Vector2 size = new Vector2(1, 1);
 		public bool isTrigger;
 	}
 

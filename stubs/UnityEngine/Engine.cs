@@ -23,10 +23,8 @@ namespace UnityEngine
 
 		/// <summary>Every error and exception logged since the last <see cref="Reset"/>.</summary>
 		public static readonly List<string> Errors = new List<string>();
-		public static int loadedLevel = -1;
 		/// <summary>The host's part at the end of each frame.</summary>
 		public static Action FrameEnded;
-		public static string loadedLevelName = "";
 
 		public static void RegisterScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
 
@@ -37,7 +35,6 @@ namespace UnityEngine
 			scenes.Clear();
 			Errors.Clear();
 			requestedLevel = -1;
-			loadedLevel = -1;
 			FrameEnded = null;
 			Time.time = 0;
 			Input.Clear();
@@ -49,8 +46,6 @@ namespace UnityEngine
 		public static void LoadLevel(int index)
 		{
 			Unload();
-			loadedLevel = index;
-			loadedLevelName = scenes[index].Key;
 			suspended++;
 			try { scenes[index].Value(); }
 			finally { suspended--; }
@@ -238,7 +233,7 @@ namespace UnityEngine
 			if (st is RectTransform)
 			{
 				RectTransform sr = (RectTransform)st, cr = (RectTransform)ct;
-				cr.sizeDelta = sr.sizeDelta; cr.anchorMin = sr.anchorMin; cr.anchorMax = sr.anchorMax; cr.pivot = sr.pivot;
+				cr.sizeDelta = sr.sizeDelta;
 			}
 			map[source] = go;
 			map[st] = ct;
@@ -382,19 +377,12 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { owner = owner, methodName = MethodName(routine) };
+			Coroutine c = new Coroutine { owner = owner };
 			c.stack.Push(routine);
 			owner.coroutines.Add(c);
 			routines.Add(c);
 			Resume(c);
 			return c;
-		}
-
-		static string MethodName(IEnumerator routine)
-		{
-			string n = routine.GetType().Name;
-			int a = n.IndexOf('<'), b = n.IndexOf('>');
-			return a >= 0 && b > a ? n.Substring(a + 1, b - a - 1) : n;
 		}
 
 		static bool Ready(Coroutine c)

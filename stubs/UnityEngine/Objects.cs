@@ -72,7 +72,6 @@ namespace UnityEngine
 			selfActive = value;
 			Engine.RefreshTree(transform);
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(string className) { return AddComponent(Engine.FindType(className)); }
@@ -159,10 +158,6 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, methodName, null, false)); }
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in coroutines.ToArray()) if (c.methodName == methodName) c.done = true;
-		}
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; coroutines.Clear(); }
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -173,7 +168,6 @@ namespace UnityEngine
 	{
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal MonoBehaviour owner;
-		internal string methodName;
 		internal bool done;
 		internal object waitingFor;
 	}

@@ -23,7 +23,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
@@ -76,7 +75,6 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.NotReachable;
-		public static int loadedLevel { get { return Engine.loadedLevel; } }
 		public static bool quitRequested { get; private set; }
 		public static readonly List<string> openedUrls = new List<string>();
 		public static void LoadLevel(int index) { Engine.RequestLevel(index); }
@@ -131,9 +129,7 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteAll() { values.Clear(); Save(); }
 		public static void Save()
 		{
@@ -152,7 +148,6 @@ namespace UnityEngine
 	public class Sprite : Object { }
 	public class AudioClip : Object { }
 	public class RuntimeAnimatorController : Object { }
-	public class Font : Object { }
 
 	public static class Resources
 	{
@@ -185,7 +180,6 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
 			request = Fetch(url);
 		}
 		async Task<string> Fetch(string url)
@@ -195,7 +189,6 @@ namespace UnityEngine
 		}
 		/// <summary>A coroutine that yields the request resumes on the next frame with its answer (or its time-out).</summary>
 		internal void Wait() { request.Wait(); }
-		public string url { get; private set; }
 		public bool isDone { get { return request.IsCompleted; } }
 		public string error { get { return isDone ? failure : null; } }
 		public string text { get { return isDone ? request.Result ?? "" : ""; } }

@@ -19,10 +19,7 @@ namespace UnityEngine.UI
 		public float fillAmount = 1;
 	}
 
-	public class Button : Behaviour
-	{
-		public bool interactable = true;
-	}
+	public class Button : Behaviour { }
 
 	public class Scrollbar : Behaviour
 	{
