@@ -615,7 +615,9 @@ public class BCCharacterAnims : MonoBehaviour
 	}
 	public void SetAspirin()
 	{
-		anim.speed = BCTouchManager.aspirin;
+		// Multiplies the current speed, so repeated calls compound, e.g. 0.5 twice from 1 gives
+		// 0.25.
+		anim.speed = BCTouchManager.aspirin * anim.speed; 
 	}
 	public void SetDifferentRun()
 	{

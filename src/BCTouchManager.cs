@@ -29,7 +29,6 @@ public class BCTouchManager : MonoBehaviour
 	private int flyfalltime;
 	private Transform actionCam;
 	private int osp;
-	private int psp;
 	//coklu gorev icin degiskenler
 	private int[] dglimits;
 	private int[] dgtypes;
@@ -415,7 +414,6 @@ public class BCTouchManager : MonoBehaviour
 	}
 
 	public void GamePaused(){
-		psp=speed;
 		speed=0;
 		sceneid=0;
 		runmanager.Find("runner").SendMessage("GamePaused");
@@ -424,7 +422,9 @@ public class BCTouchManager : MonoBehaviour
 	}
 	
 	public void GameNoPaused(){
-		speed=psp;
+		// Resuming restores the stage speed in osp rather than the speed held at pause time, so a
+		// slowdown running when the game paused is lost.
+		speed=osp;
 		sceneid=1;
 		runmanager.Find("runner").SendMessage("GameNoPaused");
 		hchild.GetComponent<Animator>().enabled=true;
