@@ -66,6 +66,7 @@ namespace Example
 			Transform spinWarning = spin.Find("warning");
 			Animator spinAnim = spin.GetComponent<Animator>();
 			OnState(spinWarning.GetComponent<Animator>(), "cclose", () => spinWarning.SendMessage("PressedClose"));
+			OnState(spinAnim, "done", () => spin.SendMessage("SpinPressedNoRolly"));
 			OnState(spinAnim, "openwar", () => spinWarning.gameObject.SetActive(true));
 			OnState(spinAnim, "closewar", () => spinWarning.gameObject.SetActive(false));
 			OnState(spinAnim, "given", () => spin.SendMessage("GoneGift"));

@@ -65,10 +65,11 @@ namespace Tests
 			At("home/buttons/events").tag = "Untagged";
 			At<Animator>("home").Play("bumove");
 			host.Execute("send home/buttons/events PressedDown");
-			for (int i = 0; i < 100 && At<Animator>("home").state != "mswaropen"; i++) host.Execute("tick 0.1");
+			host.Execute("tick 0.1");
 
 			Assert.Equal("mswaropen", At<Animator>("home").state);
 			Assert.Equal("2", At("home/exitgame").tag);
+			Assert.Empty(Engine.Errors);
 		}
 
 		[Fact]
@@ -140,6 +141,10 @@ namespace Tests
 
 			Assert.Equal(1, BCHomeArea.letstoevent);
 			Assert.Equal("", PlayerPrefs.GetString("curmission"));
+			Assert.False(At("home").gameObject.activeSelf);
+			Assert.True(At("gamecanvas/ingame").gameObject.activeSelf);
+			host.Execute("tick 2");
+			Assert.NotEqual("", At<Text>("gamecanvas/ingame/score/dist").text);
 			Assert.Empty(Engine.Errors);
 		}
 	}

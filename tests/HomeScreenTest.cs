@@ -129,11 +129,11 @@ namespace Tests
 			Assert.False(Active("home/spin"));
 			Assert.Equal("3000", Text("home/bupper/objects/neogen/text"));
 
-			Run("send home/downbar MachinePressed", "send home/spin SpinPressedDown", "send home/spin SpinPressedNoRolly");
+			Run("send home/downbar MachinePressed", "send home/spin SpinPressedDown");
 			Assert.True(Active("home/spin/warning"));
 			Run("key Escape", "tick 0.1");
 			Assert.False(Active("home/spin/warning"));
-			Run("send home/spin SpinPressedNoRolly", "send home/spin/warning PressedBuy");
+			Run("send home/spin SpinPressedDown", "send home/spin/warning PressedBuy");
 			Assert.Equal("shop", State("home"));
 			Assert.Empty(Engine.Errors);
 		}

@@ -52,6 +52,8 @@ namespace Tests
 			host.Execute("send home/mmap/head PressedPlay");
 			Assert.Equal("Defeat 5 enemies;5;5;", PlayerPrefs.GetString("curmission"));
 			Assert.Equal(0, BCHomeArea.letstoevent);
+			Assert.False(At("home").gameObject.activeSelf);
+			Assert.True(At("gamecanvas/ingame").gameObject.activeSelf);
 			Assert.Empty(Engine.Errors);
 		}
 	}
