@@ -127,6 +127,10 @@ public class BCControll : MonoBehaviour {
 			misstxt.text= collmiss + "/" + mislimit;
 			// check mission
 			MissionCheck(collmiss);
+		}else if(other.tag.Equals("hele")){	// the elevator's cabin carries the runner root
+			Transform mroot= transform.root;
+			mroot.parent= other.transform;
+			mroot.SendMessage("EnterOfHele");
 		}else if(other.tag.Equals("sec")){
 			transform.root.SendMessage("BCSCS", -1);	// shield controll
 		}else if(other.tag.Equals("miso")){

@@ -143,16 +143,36 @@ public class BCDownButton : MonoBehaviour {
 		Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");
 	}
 
+	/// <summary>
+	/// The areas the elevators lead to, in the order they are reached: each ride shows the next one,
+	/// and ClearArefs hides those already shown when the upper elevator leaves them.
+	/// </summary>
+	public Transform[] arefs;
+	private int arefcnt;
+
 	public void ClearArefs(){
+		for(int i=0;i<arefcnt;i++){
+			arefs[i].gameObject.SetActive(false);
+		}
 	}
 
 	public void BCOnDown(){
+		BCShowAref();
 	}
 
 	public void HNextAfterHupper(){
+		BCShowAref();
+	}
+
+	private void BCShowAref(){
+		if(arefcnt < arefs.Length){
+			arefs[arefcnt].gameObject.SetActive(true);
+			arefcnt++;
+		}
 	}
 
 	public void GravitutyVok(){
+		EndGravityTurorial();
 	}
 
 	public void ConTimeCounter(){

@@ -37,6 +37,22 @@ public class BCNoGravityMoves : MonoBehaviour
 		touchmood = 9;
 	}
 
+	public void CheckedGraZoTu()
+	{
+		tutotate = 1;
+		hordistance = 0f;
+		verdistance = 0f;
+		SetAccParameters();
+	}
+
+	public void CheckedGraZoVer()
+	{
+		tutotate = 2;
+		hordistance = 0f;
+		verdistance = 0f;
+		SetAccParameters();
+	}
+
 	public void BCOpenMove()
 	{
 		sendedAnimId = 0;
@@ -100,7 +116,7 @@ public class BCNoGravityMoves : MonoBehaviour
 			if (sdtime == 0)
 			{
 				SetVerMiddle(18f);
-				touchmood = 0;
+				touchmood = 3;
 			}
 		}
 		if (touchmood == 3)
@@ -189,6 +205,25 @@ public class BCNoGravityMoves : MonoBehaviour
 				{
 					verdistance = 0f;
 				}
+			}
+		}
+		else if (touchmood == 9)
+		{
+			// In the tutorial the runner holds still; the move its current step asks for ends the
+			// step.
+			float num10 = (Input.acceleration.x - _horAcc) * 96f;
+			float num11 = (Input.acceleration.y - _verAcc) * 96f;
+			if (tutotate == 1 && (Mathf.Abs(hordistance) > 4f || Mathf.Abs(num10) > 4f))
+			{
+				tutotate = 0;
+				hordistance = 0f;
+				base.transform.root.SendMessage("GravitutyHok");
+			}
+			else if (tutotate == 2 && (Mathf.Abs(verdistance) > 4f || Mathf.Abs(num11) > 4f))
+			{
+				tutotate = 0;
+				verdistance = 0f;
+				base.transform.root.SendMessage("GravitutyVok");
 			}
 		}
 		else if (touchmood == 1)

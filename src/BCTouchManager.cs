@@ -806,12 +806,13 @@ public class BCTouchManager : MonoBehaviour
 	}
 	
 	public void BCSetGravityTurorial(){
+		runmanager.Find("runner").SendMessage("TuSlower");
 		StartCoroutine(ASlower());
 	}
 
 	public void EndGravityTurorial(){
 		runmanager.SendMessage("BCOpenMove");
-		runmanager.Find("runner").SendMessage("EndGravityTutorial");
+		runmanager.Find("runner").SendMessage("BCTurnHard");
 		sceneid=1;
 		gspd=400;
 	}

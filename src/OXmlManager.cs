@@ -192,6 +192,20 @@ public class OXmlManager : MonoBehaviour {
 			}
 		}
 	}
+	/// <summary>
+	/// Removes visible non-hill pieces within 1280 units of the player, clearing the path after a
+	/// continue.
+	/// </summary>
+	public void BCFroClear(){
+		foreach(Transform ch0 in transform){
+			if(!ch0.tag.Equals("hill") && ch0.gameObject.activeSelf){
+				int dd=(int)Vector3.Distance(ch0.position,refpoint.position);
+				if(Mathf.Abs(dd)<1280){
+					Destroy(ch0.gameObject);
+				}
+			}
+		}
+	}
 	void BCSetMissionOtherObject(Transform obj){
 		// Every sibling except "mo" is removed, so this slot can hold only the mission item.
 		foreach(Transform tre in obj){
