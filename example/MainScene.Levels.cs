@@ -10,7 +10,7 @@ namespace Example
 	public static partial class MainScene
 	{
 		/// <summary>Where the level sections start along the track (world z) and the lower level's height.</summary>
-		public const float LabZ = 1000, ZeroGravityZ = 18500, HangarZ = 22500, IndoorZ = 27000, ShaftZ = 29500, HeroZ = 31000, LowerY = -400;
+		public const float LabZ = 1000, ZeroGravityZ = 18500, HangarZ = 24000, IndoorZ = 28500, ShaftZ = 31000, HeroZ = 32500, LowerY = -400;
 
 		/// <summary>
 		/// The level sections ahead of the runner, each a root whose scripts build it from the XML
@@ -58,8 +58,8 @@ namespace Example
 			return Place(Root(name, false), new Vector3(0, y, z), -90, scale);
 		}
 
-		/// <summary>A point of a section: that far along the track, that high, that far to the side (world x).</summary>
-		static Vector3 Track(float along, float up = 0, float side = 0) { return new Vector3(along, up, -side); }
+		/// <summary>A point of a section that far along the track.</summary>
+		static Vector3 Track(float along) { return new Vector3(along, 0, 0); }
 
 		static Transform Template(Transform parent, string path, Vector3 at)
 		{
@@ -102,7 +102,7 @@ namespace Example
 			LevelClip clip = t.gameObject.AddComponent<LevelClip>();
 			clip.state = state;
 			clip.receiver = receiver;
-			clip.times = timedEvents.Where((x, i) => i % 2 == 0).Select(x => System.Convert.ToSingle(x)).ToArray();
+			clip.times = timedEvents.Where((x, i) => i % 2 == 0).Select(x => Convert.ToSingle(x)).ToArray();
 			clip.events = timedEvents.Where((x, i) => i % 2 == 1).Cast<string>().ToArray();
 			clip.length = clip.times.Length > 0 ? clip.times.Max() : 0;
 			return clip;
@@ -130,7 +130,7 @@ namespace Example
 			Transform laser = Template(tref, "laser", Vector3.zero);
 			Stopped(laser);
 			Add<BCLaserAnim>(laser);
-			Box(Ui(laser, "col"), "laser", 1, 2);
+			Box(Ui(laser, "col"), "laser", 3, 2);
 
 			Add<BCLabSecondAreaManager>(Ui(lab, "lsarea"));
 			Add<RightSideArea>(Ui(lab, "rfa"));
@@ -196,10 +196,10 @@ namespace Example
 			Add<BCNoGravityDoor>(Ui(entry, "frame/door"));
 			Place(Zone(Ui(ng, "noground"), "BCNoGround"), Track(300));
 			Transform exit = Ui(ng, "exit");
-			Place(exit, Track(3400));
+			Place(exit, Track(5000));
 			Add<Animator>(exit);
 			Add<BCNoGravityExitDoor>(Ui(exit, "frame/door"));
-			Place(Zone(Ui(ng, "exited"), "BCNoGravityExited"), Track(3500));
+			Place(Zone(Ui(ng, "exited"), "BCNoGravityExited"), Track(5100));
 
 			Transform runmanager = root.Find("hver/hor/runmanager");
 			Clip(runmanager, "flyfall", root, 1f, "BCWakeUped");
@@ -213,7 +213,7 @@ namespace Example
 			BoxCollider box = Add<BoxCollider>(t);
 			box.size = new Vector3(240, 400, 40);
 			box.center = new Vector3(0, 100, 0);
-			return box.transform;
+			return t;
 		}
 
 		/// <summary>
@@ -380,13 +380,16 @@ namespace Example
 		/// <summary>
 		/// The upper elevator at the lower level's end, in a shaft turned like the sections: its door opens
 		/// as the camera nears, its clip carries the cabin up, and halfway it moves itself (BCSetPosThis)
-		/// to the top of the shaft, at the upper level 1024 further on.
+		/// to (1024,-896,-864) in the shaft. The shaft stands 864 to the side and so high that this spot is
+		/// the top, on the runner's line at the upper level, 1024 further on; the elevator starts on the
+		/// same line at the lower level (its cabin 5 below it, like the hangar's).
 		/// </summary>
 		static void BuildUpperElevator()
 		{
-			Transform shaft = Place(Root("shaft", false), new Vector3(-864, 901, ShaftZ), -90);
+			const float shaftY = 896 + 5;
+			Transform shaft = Place(Root("shaft", false), new Vector3(-864, shaftY, ShaftZ), -90);
 			Transform hupper = Ui(shaft, "hupper");
-			Place(hupper, new Vector3(0, LowerY + 5 - 901, -864));
+			Place(hupper, new Vector3(0, LowerY + 5 - shaftY, -864));
 			Stopped(hupper);
 			Add<HupperElevator>(hupper).sfx = Add<AudioSource>(hupper);
 			Transform door = Ui(hupper, "door");

@@ -1,0 +1,207 @@
+using System;
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>The level sections ahead of the runner, run into from the run's start.</summary>
+	public abstract class LevelTest : RunTest
+	{
+		protected const string RunManagerPath = "mainroot/hver/hor/runmanager";
+		protected Transform root, runmanager;
+
+		protected void StartLevelRun(int tutype)
+		{
+			PlayerPrefs.SetInt("tutype", tutype);
+			StartRun();
+			root = At("mainroot");
+			runmanager = At(RunManagerPath);
+		}
+
+		/// <summary>Runs frames until the condition holds, at most that many seconds.</summary>
+		protected void RunUntil(Func<bool> done, float seconds)
+		{
+			for (float t = 0; t < seconds && !done(); t += 0.1f) host.Execute("tick 0.1");
+			Assert.True(done());
+		}
+
+		protected string RunnerState { get { return runmanager.Find("runner").GetComponent<Animator>().state; } }
+	}
+
+	public class LevelSectionsTest : LevelTest
+	{
+		[Fact]
+		public void SectionsAreBuiltFromTheirLayoutsShownAsTheRunnerNearsAndAPowerUpComesOnceItsTimeHasCome()
+		{
+			StartLevelRun(0);
+			Transform lab = At("lab"), midpoint = At("mainroot/hver/hor/midpoint");
+			Transform[] grounds = lab.Cast<Transform>().Where(t => t.name.StartsWith("grnds")).ToArray();
+			Assert.Equal(2, grounds.Length);
+			Transform[] pieces = grounds.SelectMany(g => g.Cast<Transform>()).ToArray();
+			Assert.Equal(8, pieces.Length);
+			Assert.All(pieces, p => Assert.EndsWith("(Clone)", p.name));
+			foreach (Transform p in pieces.Where(p => p.tag != "hill"))
+			{
+				float d = Vector3.Distance(p.position, midpoint.position);
+				if (d < 2900) Assert.True(p.gameObject.activeSelf, p.name + " near");
+				if (d > 3072) Assert.False(p.gameObject.activeSelf, p.name + " far");
+			}
+			Transform laser = pieces.First(p => p.name == "laser(Clone)" && p.gameObject.activeSelf);
+			Assert.True(laser.GetComponent<Animator>().enabled);
+			Assert.Equal(new[] { "enemy(Clone)", "idhill(Clone)", "isos(Clone)", "liquid(Clone)" }, At("lab/scobjs").Cast<Transform>().Select(t => t.name).OrderBy(n => n));
+			Assert.Equal(5, At("lab/sa").childCount);
+			Assert.NotNull(At("hangar/fead/group0"));
+			Assert.NotNull(At("hangar/fead/helev"));
+			Assert.True(At("hangar/fead/sides").childCount > 3);
+			Assert.False(At("nogravity/objects").gameObject.activeSelf);
+			Assert.False(At("indoor").gameObject.activeSelf);
+
+			host.Execute("key D");
+			host.Execute("send mainroot GamePaused");
+			host.Execute("tick 32");
+			host.Execute("send gamecanvas/pause GameNoPaused");
+			RunUntil(() => Active("gamecanvas/ingame/objbar"), 10);
+			Assert.Equal(1, PlayerPrefs.GetInt("aokind"));
+			Assert.Contains(new[] { "miso", "magn", "shid" }[BCTouchManager.objtyp], At<UnityEngine.UI.Image>("gamecanvas/ingame/objbar/imge").sprite.name);
+			Assert.Equal("arsmy", At("lab/scobjs/enemy(Clone)").GetComponent<Animator>().state);
+			Assert.Empty(Engine.Errors);
+		}
+	}
+
+	public class LevelClearTest : LevelTest
+	{
+		[Fact]
+		public void AfterAContinueTheObstacleHitAndThoseAheadAreClearedThroughTheSectionsRoot()
+		{
+			PlayerPrefs.SetInt("gemcnt", 3);
+			StartLevelRun(3);
+			host.Execute("key A");
+			Transform enemy = At("lab/scobjs/enemy(Clone)");
+			RunUntil(() => RunnerState == "crashed", 10);
+			Assert.True(enemy.gameObject.activeSelf);
+			host.Execute("send " + RunnerPath + " BCShowBoard");
+			Assert.True(enemy == null);
+			host.Execute("send gamecanvas BCContinue");
+
+			Transform laser = At("lab").Cast<Transform>().SelectMany(g => g.Cast<Transform>()).Single(p => p.name == "laser(Clone)" && p.position.z < 5000);
+			RunUntil(() => RunnerState == "electric", 3);
+			Assert.True(laser.gameObject.activeSelf);
+			host.Execute("send " + RunnerPath + " BCShowFinalUi");
+			Assert.True(laser == null);
+			host.Execute("send gamecanvas BCContinue");
+			float z = root.position.z;
+			host.Execute("tick 1");
+			Assert.Equal("run", RunnerState);
+			Assert.True(root.position.z > z + 400);
+			Assert.Equal(0, PlayerPrefs.GetInt("gemcnt"));
+			Assert.Empty(Engine.Errors);
+		}
+	}
+
+	public class LevelZeroGravityTest : LevelTest
+	{
+		[Fact]
+		public void TheDoorLetsTheRunnerFlyKeysMoveItInItsBoxWithTheCameraAndTheExitReturnsItToRunning()
+		{
+			StartLevelRun(7);
+			Transform camgravity = At("mainroot/hver/camgravity");
+			RunUntil(() => RunnerState == "standed", 45);
+			Assert.NotNull(runmanager.GetComponent<BCNoGravityMoves>());
+			Assert.NotNull(camgravity.GetComponent<BCFollowRunner>());
+			Assert.InRange(root.position.z, MainScene.ZeroGravityZ, MainScene.ZeroGravityZ + 600);
+			float z = root.position.z;
+			host.Execute("tick 1.5");
+			Assert.True(root.position.z > z + 500);
+			Assert.True(runmanager.localPosition.y > 40);
+
+			Vector3 cam = camgravity.localPosition - runmanager.localPosition;
+			host.Execute("key D");
+			host.Execute("tick 1");
+			Assert.InRange(runmanager.localPosition.x, 30, 41);
+			Assert.InRange((camgravity.localPosition - runmanager.localPosition - cam).magnitude, 0, 1.5f);
+
+			RunUntil(() => RunnerState == "flyfalling", 12);
+			Assert.Null(camgravity.GetComponent<BCFollowRunner>());
+			Assert.Equal(At(RunManagerPath + "/actioncam"), Camera.main.transform.parent);
+			RunUntil(() => RunnerState == "run", 3);
+			host.Execute("tick 0.5");
+			Assert.Null(runmanager.GetComponent<BCNoGravityMoves>());
+			Assert.Equal(camgravity, Camera.main.transform.parent);
+			Assert.Equal(Vector3.zero, runmanager.localPosition);
+			z = root.position.z;
+			host.Execute("tick 0.5");
+			Assert.True(root.position.z > z + 200);
+			Assert.Empty(Engine.Errors);
+		}
+	}
+
+	public class LevelElevatorTest : LevelTest
+	{
+		[Fact]
+		public void TheDownElevatorCarriesTheRunnerToTheLowerAreaAndTheUpperOneBackUpAStageFaster()
+		{
+			StartLevelRun(7);
+			Transform cabin = null;
+			RunUntil(() => (cabin = root.parent) != null, 60);
+			Assert.Equal("wiff", RunnerState);
+			Assert.Equal("hele", cabin.tag);
+			Assert.Equal("helev", cabin.parent.name);
+			Assert.False(At("indoor").gameObject.activeSelf);
+			RunUntil(() => At<Animator>("hangar/fead/helev").state == "down", 6);
+			Assert.Equal("hacame", root.Find("hver").GetComponent<Animator>().state);
+			RunUntil(() => root.parent == null, 3);
+			Assert.True(At("indoor").gameObject.activeSelf);
+			Assert.Equal(MainScene.LowerY, root.position.y, 1);
+			Assert.DoesNotContain(At("hangar/fead").Cast<Transform>(), t => t.name.StartsWith("group"));
+			Assert.Equal("run", RunnerState);
+
+			RunUntil(() => (cabin = root.parent) != null, 20);
+			Assert.Equal("hupper", cabin.parent.name);
+			RunUntil(() => root.parent == null, 6);
+			Assert.False(At("indoor").gameObject.activeSelf);
+			Assert.True(At("hero").gameObject.activeSelf);
+			Assert.Equal(0, root.position.y, 1);
+			Assert.True(root.position.z > MainScene.ShaftZ + 900);
+			float z = root.position.z;
+			host.Execute("tick 1");
+			Assert.True(root.position.z - z > 559);
+			host.Execute("tick 1.5");
+			Assert.False(cabin.parent.gameObject.activeSelf);
+			Assert.Contains(At("hero").Cast<Transform>(), t => t.name == "armed(Clone)" && t.gameObject.activeSelf);
+			Assert.Empty(Engine.Errors);
+		}
+	}
+
+	public class LevelGravityTutorialTest : LevelTest
+	{
+		[Fact]
+		public void TheFirstZeroGravitySectionStopsForTheTutorialWhoseStepsEndInFreeFlight()
+		{
+			StartLevelRun(0);
+			RunUntil(() => Active("gamecanvas/tutui"), 45);
+			Assert.Equal("gright", State("gamecanvas/tutui"));
+			host.Execute("tick 0.6");
+			Assert.Equal(0, At<Animator>(RunnerPath).speed);
+			float z = root.position.z;
+			host.Execute("send gamecanvas SendTFInfo");
+			host.Execute("key D");
+			Assert.Equal("gup", State("gamecanvas/tutui"));
+			Assert.Equal(0, runmanager.localPosition.x, 1);
+			host.Execute("send gamecanvas CheckedGraZoVer");
+			host.Execute("key W");
+			Assert.False(Active("gamecanvas/tutui"));
+			Assert.Equal(7, PlayerPrefs.GetInt("tutype"));
+			Assert.Equal(z, root.position.z, 1);
+
+			host.Execute("tick 0.5");
+			Assert.True(root.position.z > z + 150);
+			Assert.Equal(1, At<Animator>(RunnerPath).speed);
+			host.Execute("key A");
+			host.Execute("tick 0.5");
+			Assert.True(runmanager.localPosition.x < -20);
+			Assert.Empty(Engine.Errors);
+		}
+	}
+}
