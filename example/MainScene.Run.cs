@@ -51,7 +51,7 @@ namespace Example
 			Add<Animator>(hver);
 			Add<AudioSource>(hver);
 			Transform camgravity = Ui(hver, "camgravity");
-			Transform cam = Ui(camgravity, "Main Camera");
+			Transform cam = Ui(camgravity, "camera");
 			cam.tag = "MainCamera";
 			cam.localPosition = new Vector3(0, 14, -8);
 			Add<Camera>(cam);

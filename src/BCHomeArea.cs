@@ -19,6 +19,7 @@ public class BCHomeArea : MonoBehaviour {
 	public void BCStartRun(){
 		gameObject.SetActive(false);
 		manager.Find("ingame").gameObject.SetActive(true);
+		manager.SendMessage("WriteXFactor");
 		mainroot.SendMessage("BCSetRun");
 	}
 

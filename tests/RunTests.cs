@@ -71,6 +71,7 @@ namespace Tests
 			Assert.False(At("home").gameObject.activeSelf);
 			Assert.True(Active("gamecanvas/ingame"));
 			Assert.Equal("1.200", Text("gamecanvas/ingame/score/dist"));
+			Assert.Equal("x40", Text("gamecanvas/ingame/score/xfactor"));
 			Assert.Equal("run", State(RunnerPath));
 
 			host.Execute("tick 31");
