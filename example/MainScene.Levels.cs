@@ -34,7 +34,7 @@ namespace Example
 			Add<AudioSource>(hero);
 			Add<BCPlatformManager>(hero).midpoint = midpoint;
 			Inactive(Ui(hero, "armed"));
-			Inactive(Ui(hero, "shiled"));
+			Box(Inactive(Ui(hero, "shiled")), "shid", 12, 24);
 			Find("gamecanvas").GetComponent<BCDownButton>().arefs = new[] { indoor, hero };
 			Add<BCTutUi>(Find("gamecanvas/tutui"));
 			foreach (Action place in placements) place();
@@ -185,7 +185,7 @@ namespace Example
 			Vector3 away = new Vector3(0, 8000, 0);
 			Template(objects, "lquad", away);
 			Template(objects, "rquad", away);
-			Add<BCNoGravityBoxAnim>(Template(objects, "box", away));
+			Add<BCNoGravityBoxAnim>(Box(Template(objects, "box", away), "barrier", 16, 16).transform);
 			Transform door = Template(objects, "door", away);
 			Stopped(door);
 			Add<BCNoGPartDoor>(door);
@@ -346,7 +346,7 @@ namespace Example
 			Ui(idhill, "h");
 			Ui(idhill, "end");
 			Pickups(objects, away, 12);
-			Add<BCiDBoxAnim>(Ui(Template(objects, "box", away), "crate"));
+			Add<BCiDBoxAnim>(Box(Ui(Template(objects, "box", away), "crate"), "barrier", 32, 24).transform);
 			Add<MeshRenderer>(objects.Find("box/crate"));
 			Transform bomb = Template(objects, "bomb", away);
 			Add<AudioSource>(bomb);

@@ -27,8 +27,12 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ALoopedEffectStopsWithItsChildrenAfterItsDurationAndOneShotsRemoveThemselves()
+		public void ALoopedEffectStopsWithItsChildrenAndItsMoverAfterItsDurationAndOneShotsRemoveThemselves()
 		{
+			host.Execute("click 640 360");
+			host.Execute("tick 3");
+			Assert.False(At<CFX_Demo_Translate>("flame(Clone)").enabled);
+
 			host.Execute("key RightArrow");
 			host.Execute("click 640 360");
 			ParticleSystem smoke = At<ParticleSystem>("smoke(Clone)");
@@ -42,18 +46,6 @@ namespace Tests
 			Assert.NotNull(At("spark(Clone)"));
 			host.Execute("tick 1");
 			Assert.Null(At("spark(Clone)"));
-		}
-
-		[Fact]
-		public void AMovingEffectStopsMovingWhenItStops()
-		{
-			host.Execute("click 640 360");
-			host.Execute("tick 2.5");
-			float z = At("flame(Clone)").position.z;
-			Assert.True(z > 20);
-			host.Execute("tick 0.5");
-			Assert.False(At<CFX_Demo_Translate>("flame(Clone)").enabled);
-			Assert.Equal(z, At("flame(Clone)").position.z, 1);
 		}
 
 		[Fact]

@@ -98,6 +98,76 @@ namespace Tests
 			Assert.Equal(0, PlayerPrefs.GetInt("gemcnt"));
 			Assert.Empty(Engine.Errors);
 		}
+
+		[Fact]
+		public void InTheZeroGravityAndIndoorSectionsTheirHeadsClearThePiecesAroundTheBoxHit()
+		{
+			PlayerPrefs.SetInt("gemcnt", 3);
+			StartLevelRun(7);
+			Transform body = At(RunnerPath + "/body"), objects = At("nogravity/objects");
+			RunUntil(() => RunnerState == "standed", 45);
+			// A box goes 6 s after the camera nears it, before the runner gets there: one is put in its way.
+			Transform[] shown = objects.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToArray();
+			Assert.True(shown.Length > 1);
+			shown.First(t => t.name == "box(Clone)").position = body.position + new Vector3(0, 14, 40);
+			RunUntil(() => RunnerState == "flycrash", 1);
+			host.Execute("send " + RunnerPath + " BCShowBoard");
+			Assert.All(shown, t => Assert.True(t == null));
+			host.Execute("send gamecanvas BCContinue");
+			float z = root.position.z;
+			host.Execute("tick 0.5");
+			Assert.Equal("flying", RunnerState);
+			Assert.True(root.position.z > z + 200);
+
+			// Likewise a crate, which slides 256 towards the runner and then removes its box.
+			objects = At("indoor/objects");
+			Transform box = null;
+			RunUntil(() => root.position.y < MainScene.LowerY + 1 && (box = objects.Cast<Transform>().FirstOrDefault(t => t.name == "box(Clone)" && t.gameObject.activeSelf)) != null, 30);
+			box.position += body.position + new Vector3(0, 0, 40) - box.Find("crate").position;
+			RunUntil(() => RunnerState == "crashed", 1);
+			host.Execute("send " + RunnerPath + " BCShowBoard");
+			Assert.True(box == null);
+			host.Execute("send gamecanvas BCContinue");
+			host.Execute("tick 0.5");
+			Assert.Equal("run", RunnerState);
+			Assert.Equal(0, PlayerPrefs.GetInt("gemcnt"));
+			Assert.Empty(Engine.Errors);
+		}
+	}
+
+	public class LevelMissionItemTest : LevelTest
+	{
+		[Fact]
+		public void InAMissionAHolderShownOnceItsTimeHasComeHoldsTheMissionItemThatCountsWhenTouched()
+		{
+			PlayerPrefs.SetInt("tutype", 7);
+			PlayerPrefs.SetString("curmission", "Collect 5 laptops;5;1;");
+			Transform item = null;
+			// When the power-up's time has come at the same check too (one run in 16), OXmlManager puts both in the holder and both go.
+			for (int run = 0; run < 4 && item == null; run++)
+			{
+				host.LoadMain();
+				host.Execute("send home BCStartRun");
+				host.Execute("tick 1");
+				host.Execute("key D");
+				Transform midpoint = At("mainroot/hver/hor/midpoint");
+				Transform isos = At("lab").Cast<Transform>().Where(g => g.name.StartsWith("grnds")).SelectMany(g => g.Cast<Transform>()).Where(t => t.name == "isos(Clone)").OrderBy(t => t.position.z).First();
+				RunUntil(() => Vector3.Distance(isos.position, midpoint.position) < 3200, 5);
+				host.Execute("send mainroot GamePaused");
+				while (Time.timeSinceLevelLoad < 16.6f) host.Execute("tick 0.1");
+				host.Execute("send gamecanvas/pause GameNoPaused");
+				RunUntil(() => isos.gameObject.activeSelf, 1);
+				host.Execute("tick 0.1");
+				item = isos.childCount == 1 ? isos.GetChild(0) : null;
+			}
+			Assert.Equal("mo", item.name);
+			Assert.Equal("laptop", item.tag);
+			Assert.True(item.gameObject.activeSelf);
+			Assert.Equal("0/5", Text("gamecanvas/ingame/mission/mistxt"));
+			RunUntil(() => item == null, 8);
+			Assert.Equal("1/5", Text("gamecanvas/ingame/mission/mistxt"));
+			Assert.Empty(Engine.Errors);
+		}
 	}
 
 	public class LevelZeroGravityTest : LevelTest
@@ -170,6 +240,8 @@ namespace Tests
 			host.Execute("tick 1.5");
 			Assert.False(cabin.parent.gameObject.activeSelf);
 			Assert.Contains(At("hero").Cast<Transform>(), t => t.name == "armed(Clone)" && t.gameObject.activeSelf);
+			Assert.DoesNotContain(At("hero").Cast<Transform>(), t => t.name == "shiled(Clone)");
+			Assert.Equal("shid", At<UnityEngine.UI.Image>("gamecanvas/ingame/objbar/imge").sprite.name);
 			Assert.Empty(Engine.Errors);
 		}
 	}
