@@ -75,6 +75,15 @@ namespace Example
 			return box;
 		}
 
+		/// <summary>The template "idhill" that BCscHillCrea grows: its hill piece "h" and its "end".</summary>
+		static void HillTemplate(Transform parent, Vector3 at)
+		{
+			Transform idhill = Template(parent, "idhill", at);
+			Add<BCscHillCrea>(idhill);
+			Ui(idhill, "h");
+			Ui(idhill, "end");
+		}
+
 		/// <summary>A pickup holder "isos": a power-up "ao" and a mission item "mo", each touched by its box.</summary>
 		static void Pickups(Transform parent, Vector3 at, float size)
 		{
@@ -145,10 +154,7 @@ namespace Example
 			Add<AudioSource>(objs);
 			Add<SecLabObjManager>(objs);
 			Vector3 away = new Vector3(0, 0, -4000);
-			Transform idhill = Template(objs, "idhill", away);
-			Add<BCscHillCrea>(idhill);
-			Ui(idhill, "h");
-			Ui(idhill, "end");
+			HillTemplate(objs, away);
 			Pickups(objs, away, 24);
 			Transform enemy = Template(objs, "enemy", away);
 			Add<Animator>(enemy);
@@ -341,10 +347,7 @@ namespace Example
 			Add<AudioSource>(objects);
 			Add<BCInDoorManager>(objects).midpoint = midpoint;
 			Vector3 away = new Vector3(0, 0, -4000);
-			Transform idhill = Template(objects, "idhill", away);
-			Add<BCscHillCrea>(idhill);
-			Ui(idhill, "h");
-			Ui(idhill, "end");
+			HillTemplate(objects, away);
 			Pickups(objects, away, 12);
 			Add<BCiDBoxAnim>(Box(Ui(Template(objects, "box", away), "crate"), "barrier", 32, 24).transform);
 			Add<MeshRenderer>(objects.Find("box/crate"));
