@@ -119,10 +119,10 @@ namespace Tests
 			Assert.Equal("flying", RunnerState);
 			Assert.True(root.position.z > z + 200);
 
-			// Likewise a crate, which slides 256 towards the runner and then removes its box.
+			// Likewise a crate, which slides 256 towards the runner and then removes its box: one with most of its slide ahead.
 			objects = At("indoor/objects");
 			Transform box = null;
-			RunUntil(() => root.position.y < MainScene.LowerY + 1 && (box = objects.Cast<Transform>().FirstOrDefault(t => t.name == "box(Clone)" && t.gameObject.activeSelf)) != null, 30);
+			RunUntil(() => root.position.y < MainScene.LowerY + 1 && (box = objects.Cast<Transform>().FirstOrDefault(t => t.name == "box(Clone)" && t.gameObject.activeSelf && t.Find("crate").localPosition.x > -200)) != null, 30);
 			box.position += body.position + new Vector3(0, 0, 40) - box.Find("crate").position;
 			RunUntil(() => RunnerState == "crashed", 1);
 			host.Execute("send " + RunnerPath + " BCShowBoard");
