@@ -25,7 +25,7 @@ namespace Example
 			Engine.FrameEnded = SceneKit.PlayClips;
 		}
 
-		/// <summary>Loads main and runs its first frame, where the home canvas's opening clip fires SetAllDefaults.</summary>
+		/// <summary>Loads main and runs its first frame, where the home canvas's opening clip fires SetAllDefaults and CheckTutorial.</summary>
 		public void LoadMain()
 		{
 			Engine.LoadLevel(0);

@@ -62,10 +62,12 @@ namespace Example
 				OnState(anim, "cdscome", () => cards.gameObject.SetActive(true));
 				OnState(anim, "cdsgo", () => cards.gameObject.SetActive(false));
 				OnState(anim, "fusing", () => { cards.gameObject.SetActive(false); Fuse(screen); });
+				OnState(anim, "alldeact", () => cards.gameObject.SetActive(false));
 			}
 			Transform spinWarning = spin.Find("warning");
 			Animator spinAnim = spin.GetComponent<Animator>();
 			OnState(spinWarning.GetComponent<Animator>(), "cclose", () => spinWarning.SendMessage("PressedClose"));
+			OnState(spinAnim, "nodone", () => spin.SendMessage("SpinPressedUp"));
 			OnState(spinAnim, "done", () => spin.SendMessage("SpinPressedNoRolly"));
 			OnState(spinAnim, "openwar", () => spinWarning.gameObject.SetActive(true));
 			OnState(spinAnim, "closewar", () => spinWarning.gameObject.SetActive(false));
@@ -83,11 +85,15 @@ namespace Example
 			{
 				tfusion.gameObject.SetActive(false);
 				homeAnim.Play("rehome");
+				home.SendMessage("BCSetNormalized");
 			});
+			BCFusionSystem carousel = fsystem.GetComponent<BCFusionSystem>();
+			OnTrigger(fsystem.GetComponent<Animator>(), "Gol", () => { fsystem.SendMessage("BCGol"); AfterClip(carousel, 0.5f, () => fsystem.SendMessage("BCCamel")); });
+			OnTrigger(fsystem.GetComponent<Animator>(), "Gor", () => { fsystem.SendMessage("BCGor"); AfterClip(carousel, 0.5f, () => fsystem.SendMessage("BCCamer")); });
 
 			Transform characters = fsystem.parent, window = home.Find("exitgame/window");
 			Func<bool> tutorial = () => homeAnim.runtimeAnimatorController != null && homeAnim.runtimeAnimatorController.name == "maintuto";
-			OnState(homeAnim, "open", () => { home.SendMessage("SetAllDefaults"); homeAnim.Play("bumove"); });
+			OnState(homeAnim, "open", () => { home.SendMessage("SetAllDefaults"); homeAnim.Play("bumove"); home.SendMessage("CheckTutorial"); });
 			OnState(homeAnim, "cselect", () =>
 			{
 				characters.gameObject.SetActive(true);
@@ -102,7 +108,7 @@ namespace Example
 			OnState(homeAnim, "rehome", () =>
 			{
 				foreach (Transform screen in new[] { characters, fusion, tfusion, spin, dgoals }) if (screen) screen.gameObject.SetActive(false);
-				home.Find("bupper").SendMessage("BCSetValues");
+				home.SendMessage("SetAllDefaults");
 				Engine.Post(() => { if (homeAnim.state == "rehome") homeAnim.Play("bumove"); });
 			});
 			OnState(homeAnim, "bumove", () =>

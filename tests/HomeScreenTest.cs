@@ -50,7 +50,7 @@ namespace Tests
 			Assert.Equal("SELECTED", Text("home/fusion/cost/select"));
 			Assert.Equal("70000", Text("home/fusion/bupper/objects/neogen/text"));
 
-			Run(Fsystem + "BCCLeft", Fsystem + "BCGol", Fsystem + "BCCamel");
+			Run(Fsystem + "BCCLeft", "tick 0.6");
 			Assert.Equal("60,000", Text("home/fusion/cost/boryum/text"));
 			Assert.True(Active("home/characters/fsystem/1"));
 			Run("send home/fusion/cost AddCard");
@@ -70,7 +70,7 @@ namespace Tests
 
 			Run("send home/buttons/chars PressedCharDown", "tick 0.1");
 			Assert.Equal("SELECT", Text("home/fusion/cost/select"));
-			Run(Fsystem + "BCGol", Fsystem + "BCCamel", Fsystem + "BCGol", Fsystem + "BCCamel", "send home/fusion/cost AddCard");
+			Run(Fsystem + "BCCLeft", "tick 0.6", Fsystem + "BCCLeft", "tick 0.6", "send home/fusion/cost AddCard");
 			Assert.Equal("SHADOW NINJA;125000;1;0;0;0;0;0;", PlayerPrefs.GetString("character2"));
 			Assert.True(Active("home/fusion/warning/bg/shop"));
 			Assert.StartsWith("You don't have enough NEOGEN!", Text("home/fusion/warning/bg/text"));
@@ -96,9 +96,10 @@ namespace Tests
 			Assert.False(Active("home/fusion/cards"));
 			Assert.DoesNotContain(At("home/fusion").Cast<Transform>(), t => t.GetComponent<FussionCard>() != null);
 
-			Run(Fsystem + "BCGol", Fsystem + "BCCamel", "send home/fusion/fusecard/add PressedAC", "tick 0.1", "send home/fusion/cards CheckedCosted m2");
+			Run(Fsystem + "BCCLeft", "tick 0.6", "send home/fusion/fusecard/add PressedAC", "tick 0.1", "send home/fusion/cards CheckedCosted m2");
 			Assert.StartsWith("You didn't get this character!", Text("home/fusion/warning/bg/text"));
 			Assert.False(Active("home/fusion/warning/bg/shop"));
+			Assert.False(Active("home/fusion/cards"));
 			Assert.Equal("COBRA MAC;60000;1;0;0;0;1;0;", PlayerPrefs.GetString("character1"));
 
 			Run("send home/fusion/warning PressedClose", "send home/fusion/fusecard/add PressedAC", "tick 0.1", "send home/fusion/cards CheckedCosted a2");
@@ -117,7 +118,7 @@ namespace Tests
 			Run("send home/downbar MachinePressed", "tick 0.1");
 			Assert.Equal("x1", Text("home/spin/caption/grouptoken/count"));
 
-			Run("send home/spin SpinPressedDown", "send home/spin SpinPressedUp");
+			Run("send home/spin SpinPressedDown");
 			Assert.Equal(0, PlayerPrefs.GetInt("spintoken"));
 			Assert.Equal(4, PlayerPrefs.GetInt("tospco"));
 			Run("tick 3");
@@ -128,6 +129,7 @@ namespace Tests
 			Run("key Escape", "tick 0.1");
 			Assert.False(Active("home/spin"));
 			Assert.Equal("3000", Text("home/bupper/objects/neogen/text"));
+			Assert.False(At("home/downbar/token").gameObject.activeSelf);
 
 			Run("send home/downbar MachinePressed", "send home/spin SpinPressedDown");
 			Assert.True(Active("home/spin/warning"));
@@ -135,6 +137,18 @@ namespace Tests
 			Assert.False(Active("home/spin/warning"));
 			Run("send home/spin SpinPressedDown", "send home/spin/warning PressedBuy");
 			Assert.Equal("shop", State("home"));
+			Assert.Empty(Engine.Errors);
+		}
+
+		[Fact]
+		public void ASpinPressWithoutTokensOnlyWarns()
+		{
+			Load(3);
+			Run("send home/downbar MachinePressed", "send home/spin SpinPressedDown", "tick 3");
+			Assert.True(Active("home/spin/warning"));
+			Assert.Equal(0, PlayerPrefs.GetInt("spintoken"));
+			Assert.Equal(0, PlayerPrefs.GetInt("isocnt"));
+			Assert.False(Active("home/spin/given"));
 			Assert.Empty(Engine.Errors);
 		}
 
@@ -209,32 +223,39 @@ namespace Tests
 			PlayerPrefs.SetInt("gemcnt", 5);
 			Load(1);
 			Assert.Equal(0, PlayerPrefs.GetInt("gemcnt"));
-			Run("send home CheckTutorial", "send home/downbar MachinePressed", "send home/spin SpinPressedDown", "send home/spin SpinPressedUp", "tick 3");
+			Assert.Equal(1, PlayerPrefs.GetInt("spintoken"));
+			Run("send home/downbar MachinePressed", "send home/spin SpinPressedDown", "tick 3");
 			Assert.Equal("maintuto", At<Animator>("home").runtimeAnimatorController.name);
 			Assert.Equal(3, PlayerPrefs.GetInt("gemcnt"));
+			Assert.Equal(0, PlayerPrefs.GetInt("spintoken"));
 			Assert.True(Active("home/arrower/tspin/spwar"));
+			Run("send home/spin SpinPressedDown", "tick 3");
+			Assert.True(Active("home/spin/warning"));
+			Assert.Equal(0, PlayerPrefs.GetInt("spintoken"));
+			Assert.Equal(3, PlayerPrefs.GetInt("gemcnt"));
 
 			Run("send home/arrower/tspin/spwar PressedClose", "tick 0.1");
 			Assert.Equal(2, PlayerPrefs.GetInt("tutype"));
 			Assert.False(Active("home/spin"));
-			Run("send home CheckTutorial", "send home/arrower PressedImg", "tick 0.1");
-			Assert.Equal("charpress", State("home/arrower"));
+			Run("send home/arrower PressedImg", "tick 0.1");
 			Assert.True(Active("home/arrower/tfusion"));
 			Assert.False(Active("home/fusion"));
 
 			Run("send home/arrower/tfusion/trah/tfh TurnHome", "tick 0.1");
 			Assert.Equal("charpress", State("home/arrower"));
-			Run("send home CheckTutorial", "send home/arrower PressedImg", "tick 0.1", "send home/arrower/tfusion/fusecard/add PressedAC", "tick 0.1",
+			Run("send home/arrower PressedImg", "tick 0.1", "send home/arrower/tfusion/fusecard/add PressedAC", "tick 0.1",
 				"send home/arrower/tfusion/cards CheckedCosted a1", "tick 1.5");
 			Assert.Equal("EAGLE HEAD;0;2;0;0;0;0;1;", PlayerPrefs.GetString("character0"));
 			Assert.Equal("x2", Text("home/arrower/tfusion/sfactor/mull/multxt"));
 			Assert.Equal("You can raise the score level of your character by using the power cards.", Text("home/arrower/tfusion/hint/fwar/bg/text"));
 
-			Run("send home/arrower/tfusion/hint/fwar PressedClose", "tick 0.1", "send home BCSetNormalized", "tick 0.1");
+			Run("send home/arrower/tfusion/hint/fwar PressedClose", "tick 0.1");
 			Assert.Equal(3, PlayerPrefs.GetInt("tutype"));
 			Assert.Equal("bumove", State("home"));
 			Assert.Equal("MainCanvas", At<Animator>("home").runtimeAnimatorController.name);
 			Assert.Null(At("home/arrower"));
+			Run("send home/buttons/chars PressedCharDown", "tick 0.1");
+			Assert.True(Active("home/fusion"));
 			Assert.Empty(Engine.Errors);
 		}
 	}
