@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's services: Time, Input (set by the host for the next frame), Application,
 // Screen, Debug, PlayerPrefs (in memory, written through to a file when the host names one), Resources
-// (text assets from the game's Resources folder, blank placeholders for art) and WWW (a real request).
+// (text assets from the game's Resources folder, blank placeholders for art) and WWW (a real request; with the
+// environment variable WWW_BASE set, it goes to that base instead of the named host, keeping path and query).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -180,7 +181,14 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			request = Fetch(url);
+			request = Fetch(Redirected(url));
+		}
+		static string Redirected(string url)
+		{
+			string target = Environment.GetEnvironmentVariable("WWW_BASE");
+			Uri named;
+			if (string.IsNullOrEmpty(target) || !Uri.TryCreate(url, UriKind.Absolute, out named)) return url;
+			return target.TrimEnd('/') + named.PathAndQuery;
 		}
 		async Task<string> Fetch(string url)
 		{
