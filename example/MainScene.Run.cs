@@ -11,6 +11,9 @@ namespace Example
 		/// <summary>Lane offsets of the horizontal lane child's "left", "middle" and "right" states.</summary>
 		public const float LaneWidth = 32;
 
+		/// <summary>How high the vertical child's jump clips lift the runner at their peak (twice a barrier's height).</summary>
+		public const float JumpHeight = 48;
+
 		/// <summary>The run world and the in-game canvas.</summary>
 		static partial void BuildRun()
 		{
@@ -37,7 +40,9 @@ namespace Example
 		/// The runner root "mainroot" (moved forward by BCTouchManager, run screens by BCSceneManager) with
 		/// "head", "hver" (jumps, the camera under "camgravity") and the horizontal lane child "hver/hor",
 		/// which holds the runner manager "runmanager" (the runner "runner" with its "body", the shield
-		/// "shid", "light", "actioncam") and, beside it, "midpoint" and "cofgiy".
+		/// "shid", "light", "actioncam") and, beside it, "midpoint" and "cofgiy". The clips of "hver" lift the
+		/// runner; the runner's jump and duck clips end back on "run" (the duck lowers the body's box meanwhile),
+		/// and its crash clips end by opening the continue screen.
 		/// </summary>
 		static Transform BuildRunner()
 		{
@@ -48,7 +53,7 @@ namespace Example
 			Ui(root, "head").localPosition = new Vector3(0, 24, 0);
 
 			Transform hver = Ui(root, "hver");
-			Add<Animator>(hver);
+			Animator vertical = Add<Animator>(hver);
 			Add<AudioSource>(hver);
 			Transform camgravity = Ui(hver, "camgravity");
 			Transform cam = Ui(camgravity, "camera");
@@ -63,8 +68,8 @@ namespace Example
 			Add<Animator>(runmanager).enabled = false;
 			AudioSource objsfx = Add<AudioSource>(runmanager);
 			Transform runner = Ui(runmanager, "runner");
-			Add<Animator>(runner);
-			Add<BCCharacterAnims>(runner);
+			Animator anims = Add<Animator>(runner);
+			BCCharacterAnims character = Add<BCCharacterAnims>(runner);
 			CharacterModel(runner);
 			Ui(runner, "shadow");
 			Ui(runner, "smoke");
@@ -90,7 +95,8 @@ namespace Example
 			cofgiy.localPosition = new Vector3(0, 12, 8);
 			Add<BCClearAhead>(cofgiy);
 
-			Add<BCVerticalManager>(hver).runmanager = runmanager;
+			BCVerticalManager verticalManager = Add<BCVerticalManager>(hver);
+			verticalManager.runmanager = runmanager;
 			Add<BCHorizontalManager>(hor).runmanager = runmanager;
 			touch.vchild = hver;
 			touch.hchild = hor;
@@ -102,7 +108,50 @@ namespace Example
 			OnState(lanes, "left", () => hor.localPosition = new Vector3(-LaneWidth, 0, 0));
 			OnState(lanes, "middle", () => hor.localPosition = Vector3.zero);
 			OnState(lanes, "right", () => hor.localPosition = new Vector3(LaneWidth, 0, 0));
+			foreach (var lift in new[] { Tuple.Create("jump", 0.7f), Tuple.Create("jump2", 0.7f), Tuple.Create("upup", 0.5f),
+				Tuple.Create("longup", 0.9f), Tuple.Create("gjump", 0.8f), Tuple.Create("lump", 0.8f) })
+				OnState(vertical, lift.Item1, () =>
+				{
+					float from = hver.localPosition.y;
+					Playing(verticalManager, vertical, lift.Item2, s => hver.localPosition = new Vector3(0, from * (1 - s) + JumpHeight * 4 * s * (1 - s), 0));
+				});
+			OnState(anims, "jump", () => Playing(character, anims, 0.7f, null, () => anims.Play("run")));
+			OnState(anims, "gjump", () => Playing(character, anims, 0.8f, null, () => anims.Play("run")));
+			OnState(anims, "down", () =>
+			{
+				body.SendMessage("BCSetDown");
+				Playing(character, anims, 0.6f, null, () => { body.SendMessage("BCSetNormal"); anims.Play("run"); }, () => body.SendMessage("BCSetNormal"));
+			});
+			OnState(anims, "crashed", () => Playing(character, anims, 1f, null, () => runner.SendMessage("BCShowBoard")));
+			OnState(anims, "electric", () => Playing(character, anims, 1f, null, () => runner.SendMessage("BCShowFinalUi")));
 			return root;
+		}
+
+		/// <summary>
+		/// A clip of that length playing on the animator (at its speed, held while it is disabled): each frame
+		/// <paramref name="frame"/> gets the share played; at its end <paramref name="clipEnd"/> runs, or
+		/// <paramref name="cut"/> when another state is played first.
+		/// </summary>
+		static void Playing(MonoBehaviour owner, Animator a, float length, Action<float> frame, Action clipEnd = null, Action cut = null)
+		{
+			owner.StartCoroutine(ClipTime(a, length, frame, clipEnd, cut));
+		}
+
+		static IEnumerator ClipTime(Animator a, float length, Action<float> frame, Action clipEnd, Action cut)
+		{
+			int play = a.plays;
+			for (float t = 0; t < length; )
+			{
+				yield return null;
+				if (a.plays != play)
+				{
+					if (cut != null) cut();
+					yield break;
+				}
+				if (a.enabled) t += Time.deltaTime * a.speed;
+				if (frame != null) frame(Mathf.Min(1, t / length));
+			}
+			if (clipEnd != null) clipEnd();
 		}
 
 		/// <summary>The in-game canvas's HUD "ingame": score, distance, isos, mission progress, power-up bar.</summary>
@@ -189,6 +238,7 @@ namespace Example
 			Transform goals = pause.Find("goals"), mission = Inactive(pause.Find("mission"));
 			OnState(anim, "default", () => { goals.gameObject.SetActive(true); mission.gameObject.SetActive(false); });
 			OnState(anim, "mispause", () => { goals.gameObject.SetActive(false); mission.gameObject.SetActive(true); });
+			OnTrigger(anim, "Resume", () => pause.SendMessage("GameNoPaused"));
 		}
 
 		/// <summary>

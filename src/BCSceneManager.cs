@@ -3,13 +3,13 @@ using System.Collections;
 
 /// <summary>
 /// The run's manager, beside BCTouchManager on the runner root: the run's start and end screens,
-/// continues, pause, and leaving the run (home, replay, next mission, the shop).
+/// continues, pause, and leaving the run (home, replay, next mission).
 /// </summary>
 public class BCSceneManager : MonoBehaviour {
 
 	public static int stareaid;
 	public static float speedrate;
-	// what to open once main has loaded again: 1 replay, 2 mission map, 3 shop
+	// what to open once main has loaded again: 1 replay, 2 mission map
 	private static int afterload;
 
 	public Transform home;
@@ -34,9 +34,6 @@ public class BCSceneManager : MonoBehaviour {
 			break;
 		case 2:
 			home.SendMessage("PressedMissionMode");
-			break;
-		case 3:
-			home.GetComponent<Animator>().Play("shop");
 			break;
 		}
 	}
@@ -85,8 +82,6 @@ public class BCSceneManager : MonoBehaviour {
 		}
 		int gemcnt = PlayerPrefs.GetInt("gemcnt");
 		if(gemcnt < price){
-			afterload = 3;
-			Application.LoadLevel(0);
 			return;
 		}
 		PlayerPrefs.SetInt("gemcnt", gemcnt - price);
