@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The run: started from the home canvas's run button, driven by keys, swipes, trigger boxes and animation events.</summary>
+	/// <summary>The run: started from the home canvas's run button, driven by keys, swipes, taps and trigger boxes.</summary>
 	public abstract class RunTest : GameTest
 	{
 		protected const string RunnerPath = "mainroot/hver/hor/runmanager/runner";
@@ -23,12 +23,12 @@ namespace Tests
 		protected static string Text(string path) { return At<Text>(path).text; }
 		protected static bool Active(string path) { return At(path).gameObject.activeInHierarchy; }
 
-		/// <summary>A box tagged <paramref name="tag"/> in the runner's way, that far ahead of it.</summary>
-		protected static Transform Item(string tag, float ahead, Transform parent = null, float x = 0)
+		/// <summary>A box tagged <paramref name="tag"/> in the runner's way, that far ahead of it (32 high, its centre at <paramref name="y"/>).</summary>
+		protected static Transform Item(string tag, float ahead, Transform parent = null, float x = 0, float y = 12)
 		{
 			GameObject go = new GameObject(tag) { tag = tag };
 			if (parent != null) go.transform.parent = parent;
-			go.transform.position = new Vector3(x, 12, At("mainroot").position.z + ahead);
+			go.transform.position = new Vector3(x, y, At("mainroot").position.z + ahead);
 			go.AddComponent<BoxCollider>().size = new Vector3(16, 32, 16);
 			return go.transform;
 		}
@@ -50,6 +50,14 @@ namespace Tests
 		{
 			for (int i = 0; i < 90 && State(RunnerPath) != state; i++) host.Execute("tick 0.03");
 			Assert.Equal(state, State(RunnerPath));
+		}
+
+		/// <summary>Runs into a barrier put in the runner's way and on to the end of the crash clip.</summary>
+		protected void Crash()
+		{
+			Item("barrier", 100, Level());
+			RunUntilCrash();
+			host.Execute("tick 1.1");
 		}
 	}
 
@@ -105,6 +113,8 @@ namespace Tests
 			Assert.Equal("jump", State("mainroot/hver"));
 			host.Execute("swipe down");
 			Assert.Equal("down", State(RunnerPath));
+			host.Execute("tick 0.8");
+			Assert.Equal("run", State(RunnerPath));
 
 			host.Execute("key D");
 			Assert.Equal(MainScene.LaneWidth, lanes.localPosition.x);
@@ -114,6 +124,40 @@ namespace Tests
 			host.Execute("tick 0.4");
 			Assert.Equal("gjump", State(RunnerPath));
 			Assert.Equal("gjump", State("mainroot/hver"));
+			Assert.Empty(Engine.Errors);
+		}
+	}
+
+	public class RunJumpTest : RunTest
+	{
+		[Fact]
+		public void AJumpLiftsTheRunnerOverABarrierAndLandsWhileRunningStraightIntoOneCrashes()
+		{
+			StartRun();
+			Item("barrier", 150, Level());
+			host.Execute("key W");
+			host.Execute("tick 0.3");
+			Assert.True(At("mainroot/hver").position.y > 28);
+			host.Execute("tick 0.5");
+			Assert.Equal(0, At("mainroot/hver").position.y);
+			Assert.Equal("run", State(RunnerPath));
+
+			Item("barrier", 150, Level());
+			RunUntilCrash();
+			Assert.Empty(Engine.Errors);
+		}
+
+		[Fact]
+		public void ADuckPassesUnderAHighBarrierAndStandsUpWhileRunningStraightIntoOneCrashes()
+		{
+			StartRun();
+			Item("barrier", 150, Level(), 0, 36);
+			host.Execute("swipe down");
+			host.Execute("tick 0.8");
+			Assert.Equal("run", State(RunnerPath));
+
+			Item("barrier", 150, Level(), 0, 36);
+			RunUntilCrash();
 			Assert.Empty(Engine.Errors);
 		}
 	}
@@ -184,7 +228,8 @@ namespace Tests
 			Item("iso", 40, objects);
 			Transform barrier = Item("barrier", 100, objects);
 			RunUntilCrash();
-			host.Execute("send " + RunnerPath + " BCShowBoard");
+			Assert.False(Active("gamecanvas/continue"));
+			host.Execute("tick 1.1");
 			Assert.True(Active("gamecanvas/continue"));
 			Assert.Equal("x1", Text("gamecanvas/continue/buttons/gem/price"));
 			Assert.Equal("3", Text("gamecanvas/continue/midd/gems/txt"));
@@ -201,7 +246,7 @@ namespace Tests
 
 			Transform laser = Item("laser", 100, Level());
 			RunUntilCrash("electric");
-			host.Execute("send " + RunnerPath + " BCShowFinalUi");
+			host.Execute("tick 1.1");
 			Assert.Equal("x2", Text("gamecanvas/continue/buttons/gem/price"));
 			Assert.True(laser == null);
 			host.Execute("tick 4");
@@ -226,15 +271,17 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ContinuesCostOneTwoThenFourGemsTheVideoIsFreeAndTooFewGemsLeaveForTheShop()
+		public void ContinuesCostOneTwoThenFourGemsTheVideoIsFreeAndTooFewGemsLeaveTheCountdownToEndTheRun()
 		{
 			PlayerPrefs.SetInt("tutype", 3);
 			PlayerPrefs.SetInt("gemcnt", 4);
 			StartRun();
 			int ads = Advertisement.shown;
-			string crash = "send mainroot BCValues 0,0,0,0", board = "send " + RunnerPath + " BCShowBoard";
-			foreach (string line in new[] { crash, board, "send gamecanvas BCContinue", crash, board, "send gamecanvas BCContinue", crash, board })
-				host.Execute(line);
+			Crash();
+			host.Execute("send gamecanvas BCContinue");
+			Crash();
+			host.Execute("send gamecanvas BCContinue");
+			Crash();
 			Assert.Equal(1, PlayerPrefs.GetInt("gemcnt"));
 			Assert.Equal("x4", Text("gamecanvas/continue/buttons/gem/price"));
 
@@ -243,13 +290,15 @@ namespace Tests
 			Assert.False(Active("gamecanvas/continue"));
 			Assert.Equal("run", State(RunnerPath));
 
-			host.Execute(crash);
-			host.Execute(board);
+			Crash();
 			host.Execute("send gamecanvas BCContinue");
-			host.Execute("tick 0.1");
 			Assert.Equal(1, PlayerPrefs.GetInt("gemcnt"));
-			Assert.True(Active("home"));
-			Assert.Equal("shop", State("home"));
+			Assert.True(Active("gamecanvas/continue"));
+			Assert.Equal("crashed", State(RunnerPath));
+			host.Execute("tick 6");
+			Assert.True(Active("gamecanvas/final/GameScore"));
+			host.Execute("tick 2");
+			Assert.Equal(int.Parse(Text("gamecanvas/ingame/score/dist")), PlayerPrefs.GetInt("highest"));
 			Assert.Empty(Engine.Errors);
 		}
 	}
@@ -280,7 +329,7 @@ namespace Tests
 			Assert.Equal("11/" + goals[1], Text("gamecanvas/pause/goals/g0/bar/green/text"));
 			Assert.Equal(System.Math.Min(100 + distance, int.Parse(goals[6])) + "/" + goals[6], Text("gamecanvas/pause/goals/g1/bar/green/text"));
 
-			host.Execute("send gamecanvas/pause GameNoPaused");
+			host.Execute("key Escape");
 			Assert.False(Active("gamecanvas/pause"));
 			host.Execute("tick 0.5");
 			Assert.True(At("mainroot").position.z > z + 200);
@@ -341,10 +390,9 @@ namespace Tests
 			Assert.True(Active("gamecanvas/pause/mission"));
 			Assert.Equal("ISO 5", Text("gamecanvas/pause/mission/tag"));
 			Assert.Equal("1/5", Text("gamecanvas/pause/mission/bar/green/text"));
-			host.Execute("send gamecanvas/pause GameNoPaused");
+			host.Execute("key Escape");
 
-			host.Execute("send mainroot BCValues 1,0,0,0");
-			host.Execute("send " + RunnerPath + " BCShowBoard");
+			Crash();
 			host.Execute("tick 6");
 			Assert.True(Active("gamecanvas/final/MissionFailed"));
 			Assert.False(Active("gamecanvas/final/GameScore"));
@@ -373,11 +421,11 @@ namespace Tests
 			host.Execute("tick 2");
 			Assert.False(Active("gamecanvas/dgcod"));
 
-			host.Execute("send mainroot BCValues 2,0,0,0");
-			host.Execute("send " + RunnerPath + " BCShowBoard");
+			Crash();
+			int isos = int.Parse(Text("gamecanvas/ingame/isos/txt"));
 			host.Execute("tick 7");
 			Assert.True(Active("gamecanvas/final/GameScore"));
-			Assert.Equal("13.12.2026;0;0;0;0;9;", PlayerPrefs.GetString("event2"));
+			Assert.Equal("13.12.2026;0;0;0;0;" + (7 + isos) + ";", PlayerPrefs.GetString("event2"));
 
 			host.Execute("send gamecanvas BCReplayOfGameS");
 			host.Execute("tick 0.5");
