@@ -10,7 +10,7 @@ namespace Example
 	public static partial class MainScene
 	{
 		/// <summary>Where the level sections start along the track (world z) and the lower level's height.</summary>
-		public const float LabZ = 1000, ZeroGravityZ = 18500, HangarZ = 24000, IndoorZ = 28500, ShaftZ = 31000, HeroZ = 32500, LowerY = -400;
+		public const float LabZ = 1000, ZeroGravityZ = 23500, HangarZ = 29000, IndoorZ = 33500, ShaftZ = 36000, HeroZ = 37500, LowerY = -400, HangarObjsBack = 6000;
 
 		/// <summary>
 		/// The level sections ahead of the runner, each a root whose scripts build it from the XML
@@ -35,6 +35,7 @@ namespace Example
 			Add<BCPlatformManager>(hero).midpoint = midpoint;
 			Inactive(Ui(hero, "armed"));
 			Box(Inactive(Ui(hero, "shiled")), "shid", 12, 24);
+			Place(Zone(Ui(hero, "end"), "BCNoAnyThing"), new Vector3(0, 0, 1024));
 			Find("gamecanvas").GetComponent<BCDownButton>().arefs = new[] { indoor, hero };
 			Add<BCTutUi>(Find("gamecanvas/tutui"));
 			foreach (Action place in placements) place();
@@ -84,7 +85,10 @@ namespace Example
 			Ui(idhill, "end");
 		}
 
-		/// <summary>A pickup holder "isos": a power-up "ao" and a mission item "mo", each touched by its box.</summary>
+		/// <summary>
+		/// A pickup holder "isos": a power-up "ao" and a mission item "mo", each touched by its box, and
+		/// ahead of them a row of isos, built like the pile's so that the magnet pulls them.
+		/// </summary>
 		static void Pickups(Transform parent, Vector3 at, float size)
 		{
 			Transform isos = Template(parent, "isos", at);
@@ -95,6 +99,16 @@ namespace Example
 				Box(item, null, size, size * 2);
 				Add<MeshRenderer>(item);
 				Ui<MeshRenderer>(item, "imge");
+			}
+			for (int i = 1; i <= 5; i++)
+			{
+				Transform iso = Ui(isos, "iso" + i);
+				Place(iso, new Vector3(i * 4 * size, 0, 0));
+				Stopped(iso);
+				Add<BCIsoAnim>(iso);
+				Ui<MeshRenderer>(iso, "iso/Laser");
+				Add<MeshRenderer>(iso.Find("iso"));
+				Box(iso, "iso", size, size * 2).center = Vector3.zero;
 			}
 		}
 
@@ -140,6 +154,7 @@ namespace Example
 			Stopped(laser);
 			Add<BCLaserAnim>(laser);
 			Box(Ui(laser, "col"), "laser", 3, 2);
+			EnemyTemplates(tref, Vector3.zero, 12);
 
 			Add<BCLabSecondAreaManager>(Ui(lab, "lsarea"));
 			Add<RightSideArea>(Ui(lab, "rfa"));
@@ -156,15 +171,7 @@ namespace Example
 			Vector3 away = new Vector3(0, 0, -4000);
 			HillTemplate(objs, away);
 			Pickups(objs, away, 24);
-			Transform enemy = Template(objs, "enemy", away);
-			Add<Animator>(enemy);
-			Add<BCEnemy>(enemy);
-			Transform arm = Ui(enemy, "arm");
-			Box(arm, "enemy", 32, 48);
-			Add<Animator>(arm);
-			Inactive(Ui(arm, "arrows"));
-			Ui<ParticleSystem>(enemy, "efe");
-			Ui<ParticleSystem>(enemy, "bolt");
+			Enemy(objs, "enemy", away, 0.5f);
 			Transform liquid = Template(objs, "liquid", away);
 			Stopped(liquid);
 			Add<BCGrLiq>(liquid);
@@ -241,7 +248,9 @@ namespace Example
 			Add<HangarGround>(grnd);
 			Inactive(Ui(grnd, "ds"));
 			Inactive(Ui(grnd, "si"));
-			Transform objs = Inactive(Ui(gref, "objs"));
+			// The row "objs" lies far behind its group (its layouts place their pieces that much further on), so that
+			// it wakes early enough for its power-up time to come before its holders come into reach.
+			Transform objs = Place(Inactive(Ui(gref, "objs")), Track(-HangarObjsBack));
 			Transform sbrk = Template(gref, "sbrk", Vector3.zero);
 			Add<AudioSource>(sbrk);
 			Add<SetSbrk>(sbrk).objs = objs;
@@ -406,11 +415,11 @@ namespace Example
 	}
 
 	/// <summary>
-	/// The host's stand-in for one animation clip of an object's Animator (cloned with its object, so
-	/// it works for templates too): it starts when the animator plays <see cref="state"/> ("" for the
-	/// default clip, which starts when the animator is enabled) or, when watching, when the trigger is
-	/// set on the watched child's animator; it sends its events at their times to the receiver (this
-	/// object when none), moves the mover, and at its end plays the state that follows.
+	/// The host's stand-in for one animation clip of an object's Animator, or of the child's it watches
+	/// (cloned with its object, so it works for templates too): it starts when the animator plays
+	/// <see cref="state"/> ("" for the default clip, which starts when the animator is enabled) or,
+	/// when it waits for a trigger, when that trigger is set; it sends its events at their times to the receiver (the
+	/// animator's object when none), moves the mover, and at its end plays the state that follows.
 	/// </summary>
 	public class LevelClip : MonoBehaviour
 	{
@@ -457,7 +466,7 @@ namespace Example
 
 		IEnumerator Play(Animator a)
 		{
-			Transform to = receiver != null ? receiver : transform;
+			Transform to = receiver != null ? receiver : a.transform;
 			Vector3 from = mover != null ? mover.localPosition : Vector3.zero;
 			float t = 0;
 			int next = 0;

@@ -21,6 +21,7 @@ namespace Example
 			Add<GoogleAnalytics>(Root("analytics", false));
 			Add<iPaymnetManager>(Root("payments", false));
 			BuildRun();
+			BuildEnemies();
 			BuildHome();
 			BuildShop(Find("home"));
 			BuildEvents(Find("home"));
@@ -28,6 +29,7 @@ namespace Example
 		}
 
 		static partial void BuildRun();
+		static partial void BuildEnemies();
 		static partial void BuildShop(Transform home);
 		static partial void BuildEvents(Transform home);
 		static partial void BuildLevels();

@@ -27,20 +27,35 @@ namespace Tests
 			Assert.True(done());
 		}
 
+		/// <summary>Starts that mission from the mission map (the player's progress there set to it).</summary>
+		protected void StartMission(int index)
+		{
+			PlayerPrefs.SetInt("tutype", 7);
+			PlayerPrefs.SetInt("currmiss", index);
+			host.LoadMain();
+			foreach (string line in new[] { "send home/buttons/mmode PressedDown", "send home/buttons/mmode PressedUp", "tick 0.1",
+				"send home/mmap/missions/" + index + "/imge PressedUp", "send home/mmap/head PressedPlay", "tick 1" })
+				host.Execute(line);
+			root = At("mainroot");
+			runmanager = At(RunManagerPath);
+		}
+
+		protected int Isos { get { int n; return int.TryParse(Text("gamecanvas/ingame/isos/txt"), out n) ? n : 0; } }
+
 		protected string RunnerState { get { return runmanager.Find("runner").GetComponent<Animator>().state; } }
 	}
 
 	public class LevelSectionsTest : LevelTest
 	{
 		[Fact]
-		public void SectionsAreBuiltFromTheirLayoutsShownAsTheRunnerNearsAndAPowerUpComesOnceItsTimeHasCome()
+		public void SectionsAreBuiltFromTheirLayoutsAndShownAsTheRunnerNears()
 		{
 			StartLevelRun(0);
 			Transform lab = At("lab"), midpoint = At("mainroot/hver/hor/midpoint");
 			Transform[] grounds = lab.Cast<Transform>().Where(t => t.name.StartsWith("grnds")).ToArray();
 			Assert.Equal(2, grounds.Length);
 			Transform[] pieces = grounds.SelectMany(g => g.Cast<Transform>()).ToArray();
-			Assert.Equal(8, pieces.Length);
+			Assert.Equal(40, pieces.Length);
 			Assert.All(pieces, p => Assert.EndsWith("(Clone)", p.name));
 			foreach (Transform p in pieces.Where(p => p.tag != "hill"))
 			{
@@ -58,14 +73,7 @@ namespace Tests
 			Assert.False(At("nogravity/objects").gameObject.activeSelf);
 			Assert.False(At("indoor").gameObject.activeSelf);
 
-			host.Execute("key D");
-			host.Execute("send mainroot GamePaused");
-			host.Execute("tick 32");
-			host.Execute("send gamecanvas/pause GameNoPaused");
-			RunUntil(() => Active("gamecanvas/ingame/objbar"), 10);
-			Assert.Equal(1, PlayerPrefs.GetInt("aokind"));
-			Assert.Contains(new[] { "miso", "magn", "shid" }[BCTouchManager.objtyp], At<UnityEngine.UI.Image>("gamecanvas/ingame/objbar/imge").sprite.name);
-			Assert.Equal("arsmy", At("lab/scobjs/enemy(Clone)").GetComponent<Animator>().state);
+			RunUntil(() => At("lab/scobjs/enemy(Clone)").GetComponent<Animator>().state == "arsmy", 5);
 			Assert.Empty(Engine.Errors);
 		}
 	}
@@ -105,7 +113,7 @@ namespace Tests
 			PlayerPrefs.SetInt("gemcnt", 3);
 			StartLevelRun(7);
 			Transform body = At(RunnerPath + "/body"), objects = At("nogravity/objects");
-			RunUntil(() => RunnerState == "standed", 45);
+			RunUntil(() => RunnerState == "standed", 55);
 			// A box goes 6 s after the camera nears it, before the runner gets there: one is put in its way.
 			Transform[] shown = objects.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToArray();
 			Assert.True(shown.Length > 1);
@@ -135,37 +143,25 @@ namespace Tests
 		}
 	}
 
-	public class LevelMissionItemTest : LevelTest
+	public class LevelPickupTest : LevelTest
 	{
 		[Fact]
-		public void InAMissionAHolderShownOnceItsTimeHasComeHoldsTheMissionItemThatCountsWhenTouched()
+		public void InTheHoldersLaneARunCollectsTheirIsosAndInACollectMissionMeetsAMissionItemAndAPowerUp()
 		{
-			PlayerPrefs.SetInt("tutype", 7);
-			PlayerPrefs.SetString("curmission", "Collect 5 laptops;5;1;");
-			Transform item = null;
-			// When the power-up's time has come at the same check too (one run in 16), OXmlManager puts both in the holder and both go.
-			for (int run = 0; run < 4 && item == null; run++)
+			bool item = false, powerUp = false;
+			for (int run = 0; run < 3 && !(item && powerUp); run++)
 			{
-				host.LoadMain();
-				host.Execute("send home BCStartRun");
-				host.Execute("tick 1");
+				StartMission(1);
 				host.Execute("key D");
-				Transform midpoint = At("mainroot/hver/hor/midpoint");
-				Transform isos = At("lab").Cast<Transform>().Where(g => g.name.StartsWith("grnds")).SelectMany(g => g.Cast<Transform>()).Where(t => t.name == "isos(Clone)").OrderBy(t => t.position.z).First();
-				RunUntil(() => Vector3.Distance(isos.position, midpoint.position) < 3200, 5);
-				host.Execute("send mainroot GamePaused");
-				while (Time.timeSinceLevelLoad < 16.6f) host.Execute("tick 0.1");
-				host.Execute("send gamecanvas/pause GameNoPaused");
-				RunUntil(() => isos.gameObject.activeSelf, 1);
-				host.Execute("tick 0.1");
-				item = isos.childCount == 1 ? isos.GetChild(0) : null;
+				RunUntil(() => Isos > 0, 19);
+				for (float t = 0; t < 60 && !(item && powerUp); t += 0.5f)
+				{
+					host.Execute("tick 0.5");
+					item |= Text("gamecanvas/ingame/mission/mistxt") == "1/5";
+					powerUp |= Active("gamecanvas/ingame/objbar");
+				}
 			}
-			Assert.Equal("mo", item.name);
-			Assert.Equal("laptop", item.tag);
-			Assert.True(item.gameObject.activeSelf);
-			Assert.Equal("0/5", Text("gamecanvas/ingame/mission/mistxt"));
-			RunUntil(() => item == null, 8);
-			Assert.Equal("1/5", Text("gamecanvas/ingame/mission/mistxt"));
+			Assert.True(item && powerUp);
 			Assert.Empty(Engine.Errors);
 		}
 	}
@@ -177,7 +173,7 @@ namespace Tests
 		{
 			StartLevelRun(7);
 			Transform camgravity = At("mainroot/hver/camgravity");
-			RunUntil(() => RunnerState == "standed", 45);
+			RunUntil(() => RunnerState == "standed", 55);
 			Assert.NotNull(runmanager.GetComponent<BCNoGravityMoves>());
 			Assert.NotNull(camgravity.GetComponent<BCFollowRunner>());
 			Assert.InRange(root.position.z, MainScene.ZeroGravityZ, MainScene.ZeroGravityZ + 600);
@@ -210,11 +206,11 @@ namespace Tests
 	public class LevelElevatorTest : LevelTest
 	{
 		[Fact]
-		public void TheDownElevatorCarriesTheRunnerToTheLowerAreaAndTheUpperOneBackUpAStageFaster()
+		public void TheDownElevatorCarriesTheRunnerToTheLowerAreaTheUpperOneBackUpAStageFasterAndTheRunEndsPastTheHeroPlatform()
 		{
 			StartLevelRun(7);
 			Transform cabin = null;
-			RunUntil(() => (cabin = root.parent) != null, 60);
+			RunUntil(() => (cabin = root.parent) != null, 70);
 			Assert.Equal("wiff", RunnerState);
 			Assert.Equal("hele", cabin.tag);
 			Assert.Equal("helev", cabin.parent.name);
@@ -242,6 +238,13 @@ namespace Tests
 			Assert.Contains(At("hero").Cast<Transform>(), t => t.name == "armed(Clone)" && t.gameObject.activeSelf);
 			Assert.DoesNotContain(At("hero").Cast<Transform>(), t => t.name == "shiled(Clone)");
 			Assert.Equal("shid", At<UnityEngine.UI.Image>("gamecanvas/ingame/objbar/imge").sprite.name);
+
+			// Past the platform's end the runner falls into nothing, and the run ends on its screens.
+			RunUntil(() => RunnerState == "noany", 10);
+			Assert.True(root.position.z > MainScene.HeroZ + 1000);
+			RunUntil(() => Active("gamecanvas/continue"), 2);
+			RunUntil(() => Active("gamecanvas/final/GameScore"), 8);
+			RunUntil(() => PlayerPrefs.GetInt("highest") > 0, 5);
 			Assert.Empty(Engine.Errors);
 		}
 	}
@@ -252,7 +255,7 @@ namespace Tests
 		public void TheFirstZeroGravitySectionStopsForTheTutorialWhoseStepsEndInFreeFlight()
 		{
 			StartLevelRun(0);
-			RunUntil(() => Active("gamecanvas/tutui"), 45);
+			RunUntil(() => Active("gamecanvas/tutui"), 55);
 			Assert.Equal("gright", State("gamecanvas/tutui"));
 			host.Execute("tick 0.6");
 			Assert.Equal(0, At<Animator>(RunnerPath).speed);

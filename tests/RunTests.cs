@@ -140,7 +140,7 @@ namespace Tests
 			Assert.True(Active("gamecanvas/ingame/objbar"));
 			Assert.True(Active("mainroot/hver/hor/runmanager/shid"));
 			Assert.Equal("run", State(RunnerPath));
-			Assert.Null(Engine.Objects.FirstOrDefault(o => o.tag == "iso" || o.tag == "ogem"));
+			Assert.Null(Engine.Objects.FirstOrDefault(o => (o.tag == "iso" || o.tag == "ogem") && o.transform.parent == null));
 
 			host.Execute("tick 11");
 			Assert.False(Active("gamecanvas/ingame/objbar"));
