@@ -1,0 +1,53 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>The cops that the lab's layouts put in its left lane, met in a run.</summary>
+	public class EnemyTest : LevelTest
+	{
+		/// <summary>The arm of the next cop of that kind ahead.</summary>
+		Transform Next(string tag)
+		{
+			return At("lab").Cast<Transform>().SelectMany(g => g.Cast<Transform>()).Where(p => p.name.EndsWith("(Clone)"))
+				.Select(p => p.Find("arm")).Where(a => a != null && a.tag == tag && Ahead(a) > 0).OrderBy(Ahead).First();
+		}
+
+		float Ahead(Transform t) { return t.position.z - At("mainroot/hver/hor/midpoint").position.z; }
+
+		[Fact]
+		public void AsACopNearsTheSlideClearsOneTheHitDefeatsOneAndDoingNothingCrashes()
+		{
+			StartMission(3);
+			host.Execute("key A");
+			Transform cop = Next("enemy");
+			RunUntil(() => Ahead(cop) < 200, 10);
+			host.Execute("swipe down");
+			host.Execute("tick 0.3");
+			Assert.Equal("hitit", cop.tag);
+			Assert.StartsWith("dohi", cop.parent.GetComponent<Animator>().state);
+			host.Execute("key D");
+
+			cop = Next("redcop");
+			RunUntil(() => Ahead(cop) < 400, 30);
+			host.Execute("key A");
+			RunUntil(() => Ahead(cop) < 300, 1);
+			host.Execute("swipe up");
+			RunUntil(() => cop.tag == "hitit", 1);
+			Assert.Equal("1/5", Text("gamecanvas/ingame/mission/mistxt"));
+			host.Execute("key D");
+			host.Execute("send mainroot GamePaused");
+			Assert.Equal("1/5", Text("gamecanvas/pause/mission/bar/green/text"));
+			host.Execute("send gamecanvas/pause GameNoPaused");
+			Assert.NotEqual("crashed", RunnerState);
+
+			cop = Next("redcop");
+			RunUntil(() => Ahead(cop) < 400, 30);
+			host.Execute("key A");
+			RunUntil(() => RunnerState == "crashed", 2);
+			Assert.Equal("redcop", cop.tag);
+			Assert.Empty(Engine.Errors);
+		}
+	}
+}
