@@ -17,7 +17,7 @@ namespace Example
 		/// layouts by cloning its template children: the lab (from z 1000; its obstacles and pickups
 		/// keep to the side lanes), the zero-gravity section, the hangar ending in the down elevator, and
 		/// below it the indoor section and the upper elevator, which brings the runner up to the hero
-		/// platform. The areas the elevators lead to stay hidden until the canvas shows them (its arefs).
+		/// platform, past whose end a zone drops the runner into nothing. The areas the elevators lead to stay hidden until the canvas shows them (its arefs).
 		/// Sections lie along world z, turned so that a layout's x runs along the track and its z across.
 		/// </summary>
 		static partial void BuildLevels()

@@ -7,11 +7,10 @@ namespace Tests
 	/// <summary>The cops that the lab's layouts put in its left lane, met in a run.</summary>
 	public class EnemyTest : LevelTest
 	{
-		/// <summary>The arm of the next cop of that kind ahead.</summary>
-		Transform Next(string tag)
+		/// <summary>The next piece of the lab's layouts of that kind ahead.</summary>
+		Transform Next(string name)
 		{
-			return At("lab").Cast<Transform>().SelectMany(g => g.Cast<Transform>()).Where(p => p.name.EndsWith("(Clone)"))
-				.Select(p => p.Find("arm")).Where(a => a != null && a.tag == tag && Ahead(a) > 0).OrderBy(Ahead).First();
+			return At("lab").Cast<Transform>().SelectMany(g => g.Cast<Transform>()).Where(p => p.name == name + "(Clone)" && Ahead(p) > 0).OrderBy(Ahead).First();
 		}
 
 		float Ahead(Transform t) { return t.position.z - At("mainroot/hver/hor/midpoint").position.z; }
@@ -21,7 +20,7 @@ namespace Tests
 		{
 			StartMission(3);
 			host.Execute("key A");
-			Transform cop = Next("enemy");
+			Transform cop = Next("enemy").Find("arm");
 			RunUntil(() => Ahead(cop) < 200, 10);
 			host.Execute("swipe down");
 			host.Execute("tick 0.3");
@@ -29,7 +28,7 @@ namespace Tests
 			Assert.StartsWith("dohi", cop.parent.GetComponent<Animator>().state);
 			host.Execute("key D");
 
-			cop = Next("redcop");
+			cop = Next("redcop").Find("arm");
 			RunUntil(() => Ahead(cop) < 400, 30);
 			host.Execute("key A");
 			RunUntil(() => Ahead(cop) < 300, 1);
@@ -40,13 +39,32 @@ namespace Tests
 			host.Execute("send mainroot GamePaused");
 			Assert.Equal("1/5", Text("gamecanvas/pause/mission/bar/green/text"));
 			host.Execute("send gamecanvas/pause GameNoPaused");
+			RunUntil(() => Ahead(cop) < -50, 1);
 			Assert.NotEqual("crashed", RunnerState);
 
-			cop = Next("redcop");
+			cop = Next("redcop").Find("arm");
 			RunUntil(() => Ahead(cop) < 400, 30);
 			host.Execute("key A");
 			RunUntil(() => RunnerState == "crashed", 2);
 			Assert.Equal("redcop", cop.tag);
+			Assert.Empty(Engine.Errors);
+		}
+
+		[Theory]
+		[InlineData("gbh", "gjump")]
+		[InlineData("ero", "juwit")]
+		[InlineData("lump", "lump")]
+		public void ASwipeUpAsALowWallOrALumpNearsLeapsOrVaultsIt(string name, string state)
+		{
+			StartLevelRun(7);
+			Transform piece = Next(name);
+			RunUntil(() => Ahead(piece) < 400, 40);
+			host.Execute("key A");
+			RunUntil(() => Ahead(piece) < 300, 1);
+			host.Execute("swipe up");
+			RunUntil(() => RunnerState == state, 1);
+			RunUntil(() => Ahead(piece) < -80, 2);
+			Assert.NotEqual("crashed", RunnerState);
 			Assert.Empty(Engine.Errors);
 		}
 	}
