@@ -419,7 +419,8 @@ namespace Example
 	/// (cloned with its object, so it works for templates too): it starts when the animator plays
 	/// <see cref="state"/> ("" for the default clip, which starts when the animator is enabled) or,
 	/// when it waits for a trigger, when that trigger is set; it sends its events at their times to the receiver (the
-	/// animator's object when none), moves the mover, and at its end plays the state that follows.
+	/// animator's object when none), moves the mover, and at its end plays the state that follows. It runs at the
+	/// animator's speed, holds while the animator is disabled, and stops when another state is played.
 	/// </summary>
 	public class LevelClip : MonoBehaviour
 	{
@@ -469,11 +470,12 @@ namespace Example
 			Transform to = receiver != null ? receiver : a.transform;
 			Vector3 from = mover != null ? mover.localPosition : Vector3.zero;
 			float t = 0;
-			int next = 0;
+			int next = 0, play = a.plays;
 			while (t < length || next < events.Length)
 			{
 				yield return null;
-				t += Time.deltaTime;
+				if (a.plays != play) yield break;
+				if (a.enabled) t += Time.deltaTime * a.speed;
 				if (mover != null) mover.localPosition = from + move * Mathf.Min(1, t / length);
 				for (; next < events.Length && times[next] <= t + 1e-4f; next++) to.SendMessage(events[next]);
 			}

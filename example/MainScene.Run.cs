@@ -68,8 +68,8 @@ namespace Example
 			Add<Animator>(runmanager).enabled = false;
 			AudioSource objsfx = Add<AudioSource>(runmanager);
 			Transform runner = Ui(runmanager, "runner");
-			Animator anims = Add<Animator>(runner);
-			BCCharacterAnims character = Add<BCCharacterAnims>(runner);
+			Add<Animator>(runner);
+			Add<BCCharacterAnims>(runner);
 			CharacterModel(runner);
 			Ui(runner, "shadow");
 			Ui(runner, "smoke");
@@ -115,43 +115,34 @@ namespace Example
 					float from = hver.localPosition.y;
 					Playing(verticalManager, vertical, lift.Item2, s => hver.localPosition = new Vector3(0, from * (1 - s) + JumpHeight * 4 * s * (1 - s), 0));
 				});
-			OnState(anims, "jump", () => Playing(character, anims, 0.7f, null, () => anims.Play("run")));
-			OnState(anims, "gjump", () => Playing(character, anims, 0.8f, null, () => anims.Play("run")));
-			OnState(anims, "down", () =>
-			{
-				body.SendMessage("BCSetDown");
-				Playing(character, anims, 0.6f, null, () => { body.SendMessage("BCSetNormal"); anims.Play("run"); }, () => body.SendMessage("BCSetNormal"));
-			});
-			OnState(anims, "crashed", () => Playing(character, anims, 1f, null, () => runner.SendMessage("BCShowBoard")));
-			OnState(anims, "electric", () => Playing(character, anims, 1f, null, () => runner.SendMessage("BCShowFinalUi")));
+			RunnerClip(runmanager, "jump", null, "run").length = 0.7f;
+			RunnerClip(runmanager, "gjump", null, "run").length = 0.8f;
+			RunnerClip(runmanager, "down", body, "run", 0f, "BCSetDown", 0.6f, "BCSetNormal");
+			RunnerClip(runmanager, "crashed", null, null, 1f, "BCShowBoard");
+			RunnerClip(runmanager, "electric", null, null, 1f, "BCShowFinalUi");
+			RunnerClip(runmanager, "flycrash", null, null, 1f, "BCShowBoard");
 			return root;
 		}
 
 		/// <summary>
-		/// A clip of that length playing on the animator (at its speed, held while it is disabled): each frame
-		/// <paramref name="frame"/> gets the share played; at its end <paramref name="clipEnd"/> runs, or
-		/// <paramref name="cut"/> when another state is played first.
+		/// A clip of that length playing on the animator (at its speed, held while it is disabled, stopped when
+		/// another state is played): each frame <paramref name="frame"/> gets the share played.
 		/// </summary>
-		static void Playing(MonoBehaviour owner, Animator a, float length, Action<float> frame, Action clipEnd = null, Action cut = null)
+		static void Playing(MonoBehaviour owner, Animator a, float length, Action<float> frame)
 		{
-			owner.StartCoroutine(ClipTime(a, length, frame, clipEnd, cut));
+			owner.StartCoroutine(ClipTime(a, length, frame));
 		}
 
-		static IEnumerator ClipTime(Animator a, float length, Action<float> frame, Action clipEnd, Action cut)
+		static IEnumerator ClipTime(Animator a, float length, Action<float> frame)
 		{
 			int play = a.plays;
 			for (float t = 0; t < length; )
 			{
 				yield return null;
-				if (a.plays != play)
-				{
-					if (cut != null) cut();
-					yield break;
-				}
+				if (a.plays != play) yield break;
 				if (a.enabled) t += Time.deltaTime * a.speed;
-				if (frame != null) frame(Mathf.Min(1, t / length));
+				frame(Mathf.Min(1, t / length));
 			}
-			if (clipEnd != null) clipEnd();
 		}
 
 		/// <summary>The in-game canvas's HUD "ingame": score, distance, isos, mission progress, power-up bar.</summary>

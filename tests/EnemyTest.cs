@@ -38,7 +38,7 @@ namespace Tests
 			host.Execute("key D");
 			host.Execute("send mainroot GamePaused");
 			Assert.Equal("1/5", Text("gamecanvas/pause/mission/bar/green/text"));
-			host.Execute("send gamecanvas/pause GameNoPaused");
+			host.Execute("key Escape");
 			RunUntil(() => Ahead(cop) < -50, 1);
 			Assert.NotEqual("crashed", RunnerState);
 

@@ -89,14 +89,14 @@ namespace Tests
 			Transform enemy = At("lab/scobjs/enemy(Clone)");
 			RunUntil(() => RunnerState == "crashed", 10);
 			Assert.True(enemy.gameObject.activeSelf);
-			host.Execute("send " + RunnerPath + " BCShowBoard");
+			host.Execute("tick 1.1");
 			Assert.True(enemy == null);
 			host.Execute("send gamecanvas BCContinue");
 
 			Transform laser = At("lab").Cast<Transform>().SelectMany(g => g.Cast<Transform>()).Single(p => p.name == "laser(Clone)" && p.position.z < 5000);
 			RunUntil(() => RunnerState == "electric", 3);
 			Assert.True(laser.gameObject.activeSelf);
-			host.Execute("send " + RunnerPath + " BCShowFinalUi");
+			host.Execute("tick 1.1");
 			Assert.True(laser == null);
 			host.Execute("send gamecanvas BCContinue");
 			float z = root.position.z;
@@ -119,7 +119,7 @@ namespace Tests
 			Assert.True(shown.Length > 1);
 			shown.First(t => t.name == "box(Clone)").position = body.position + new Vector3(0, 14, 40);
 			RunUntil(() => RunnerState == "flycrash", 1);
-			host.Execute("send " + RunnerPath + " BCShowBoard");
+			host.Execute("tick 1.1");
 			Assert.All(shown, t => Assert.True(t == null));
 			host.Execute("send gamecanvas BCContinue");
 			float z = root.position.z;
@@ -133,7 +133,7 @@ namespace Tests
 			RunUntil(() => root.position.y < MainScene.LowerY + 1 && (box = objects.Cast<Transform>().FirstOrDefault(t => t.name == "box(Clone)" && t.gameObject.activeSelf && t.Find("crate").localPosition.x > -200)) != null, 30);
 			box.position += body.position + new Vector3(0, 0, 40) - box.Find("crate").position;
 			RunUntil(() => RunnerState == "crashed", 1);
-			host.Execute("send " + RunnerPath + " BCShowBoard");
+			host.Execute("tick 1.1");
 			Assert.True(box == null);
 			host.Execute("send gamecanvas BCContinue");
 			host.Execute("tick 0.5");
