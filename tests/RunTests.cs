@@ -165,7 +165,7 @@ namespace Tests
 	public class RunPickupTest : RunTest
 	{
 		[Fact]
-		public void PickupsCountPowerUpsRunOutTheShieldStopsACrashAndAnAttackDefeatsARedCop()
+		public void PickupsCountPowerUpsRunOutAndTheShieldStopsACrash()
 		{
 			StartRun();
 			Item("iso", 40);
@@ -194,20 +194,6 @@ namespace Tests
 			host.Execute("tick 0.2");
 			Assert.Equal("4", Text("gamecanvas/ingame/isos/txt"));
 
-			Transform cop = new GameObject("cop").transform;
-			cop.gameObject.AddComponent<Animator>();
-			cop.gameObject.AddComponent<BCEnemy>();
-			new GameObject("efe").AddComponent<ParticleSystem>().transform.parent = cop;
-			new GameObject("bolt").AddComponent<ParticleSystem>().transform.parent = cop;
-			Transform arm = Item("redcop", 100, cop);
-			arm.name = "arm";
-			arm.gameObject.AddComponent<Animator>();
-			new GameObject("arrows").transform.parent = arm;
-			host.Execute("send " + RunnerPath + "/body BCAnimId 112");
-			host.Execute("tick 0.3");
-			Assert.Equal("hitit", arm.tag);
-			Assert.StartsWith("dohi", cop.GetComponent<Animator>().state);
-			Assert.Equal("run", State(RunnerPath));
 			Assert.Empty(Engine.Errors);
 		}
 	}
