@@ -114,10 +114,10 @@ namespace Tests
 			StartLevelRun(7);
 			Transform body = At(RunnerPath + "/body"), objects = At("nogravity/objects");
 			RunUntil(() => RunnerState == "standed", 55);
-			// A box goes 6 s after the camera nears it, before the runner gets there: one is put in its way.
+			// A box goes 6 s after the camera nears it, before the runner gets there: the one it neared last is put in its way.
 			Transform[] shown = objects.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToArray();
 			Assert.True(shown.Length > 1);
-			shown.First(t => t.name == "box(Clone)").position = body.position + new Vector3(0, 14, 40);
+			shown.Where(t => t.name == "box(Clone)").OrderBy(t => t.position.z).Last().position = body.position + new Vector3(0, 14, 40);
 			RunUntil(() => RunnerState == "flycrash", 1);
 			host.Execute("tick 1.1");
 			Assert.All(shown, t => Assert.True(t == null));
