@@ -87,9 +87,8 @@ namespace Example
 				homeAnim.Play("rehome");
 				home.SendMessage("BCSetNormalized");
 			});
-			BCFusionSystem carousel = fsystem.GetComponent<BCFusionSystem>();
-			OnTrigger(fsystem.GetComponent<Animator>(), "Gol", () => { fsystem.SendMessage("BCGol"); AfterClip(carousel, 0.5f, () => fsystem.SendMessage("BCCamel")); });
-			OnTrigger(fsystem.GetComponent<Animator>(), "Gor", () => { fsystem.SendMessage("BCGor"); AfterClip(carousel, 0.5f, () => fsystem.SendMessage("BCCamer")); });
+			Clip(fsystem, null, null, 0f, "BCGol", 0.5f, "BCCamel").Watch("", "Gol", null, 0.5f);
+			Clip(fsystem, null, null, 0f, "BCGor", 0.5f, "BCCamer").Watch("", "Gor", null, 0.5f);
 
 			Transform characters = fsystem.parent, window = home.Find("exitgame/window");
 			Func<bool> tutorial = () => homeAnim.runtimeAnimatorController != null && homeAnim.runtimeAnimatorController.name == "maintuto";

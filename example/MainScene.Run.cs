@@ -229,7 +229,7 @@ namespace Example
 			Transform goals = pause.Find("goals"), mission = Inactive(pause.Find("mission"));
 			OnState(anim, "default", () => { goals.gameObject.SetActive(true); mission.gameObject.SetActive(false); });
 			OnState(anim, "mispause", () => { goals.gameObject.SetActive(false); mission.gameObject.SetActive(true); });
-			OnTrigger(anim, "Resume", () => pause.SendMessage("GameNoPaused"));
+			Clip(pause, null, null, 0f, "GameNoPaused").Watch("", "Resume", null, 0);
 		}
 
 		/// <summary>

@@ -54,16 +54,7 @@ namespace Example
 			clips.Add(Tuple.Create(animator, state, play));
 		}
 
-		static readonly List<Tuple<Animator, string, Action>> triggerClips = new List<Tuple<Animator, string, Action>>();
-		static readonly Dictionary<Tuple<Animator, string, Action>, int> fired = new Dictionary<Tuple<Animator, string, Action>, int>();
-
-		/// <summary>What a clip does when that trigger of the animator is set (the transition the trigger starts).</summary>
-		public static void OnTrigger(Animator animator, string trigger, Action play)
-		{
-			triggerClips.Add(Tuple.Create(animator, trigger, play));
-		}
-
-		public static void ClearClips() { clips.Clear(); seen.Clear(); triggerClips.Clear(); fired.Clear(); }
+		public static void ClearClips() { clips.Clear(); seen.Clear(); }
 
 		/// <summary>Plays the clips of every state entered since the last frame.</summary>
 		public static void PlayClips()
@@ -76,14 +67,6 @@ namespace Example
 				if (a.state == clip.Item2) clip.Item3();
 			}
 			foreach (var clip in clips) if (clip.Item1 != null) seen[clip.Item1] = clip.Item1.plays;
-			foreach (var clip in triggerClips.ToArray())
-			{
-				if (clip.Item1 == null) continue;
-				int set = clip.Item1.triggers.FindAll(x => x == clip.Item2).Count, last;
-				fired.TryGetValue(clip, out last);
-				fired[clip] = set;
-				if (set > last) clip.Item3();
-			}
 		}
 
 		public static Transform Inactive(Transform t) { t.gameObject.SetActive(false); return t; }

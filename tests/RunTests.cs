@@ -316,8 +316,8 @@ namespace Tests
 			Assert.Equal(System.Math.Min(100 + distance, int.Parse(goals[6])) + "/" + goals[6], Text("gamecanvas/pause/goals/g1/bar/green/text"));
 
 			host.Execute("key Escape");
-			Assert.False(Active("gamecanvas/pause"));
 			host.Execute("tick 0.5");
+			Assert.False(Active("gamecanvas/pause"));
 			Assert.True(At("mainroot").position.z > z + 200);
 
 			host.Execute("send mainroot GamePaused");
