@@ -14,8 +14,6 @@ namespace Example
 			Animator canvas = home.GetComponent<Animator>();
 			Transform activities = Inactive(Ui(home, "activities"));
 			Transform mmap = Inactive(Ui(home, "mmap"));
-			// A frame's clips play in the order they were added: the back buttons' clips, which play
-			// "rehome" or "1event", come before those states' clips.
 			BackButton(Ui(activities, "bupper/objects/home"));
 			BackButton(Ui(activities, "wall/back"));
 			BackButton(Ui(mmap, "home"));

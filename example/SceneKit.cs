@@ -56,17 +56,29 @@ namespace Example
 
 		public static void ClearClips() { clips.Clear(); seen.Clear(); }
 
-		/// <summary>Plays the clips of every state entered since the last frame.</summary>
+		/// <summary>
+		/// Plays the clips of every state entered since the last frame; a state that a clip plays gets
+		/// its own clip in a further pass of the same frame (in the next frame after eight passes).
+		/// </summary>
 		public static void PlayClips()
 		{
-			foreach (var clip in clips.ToArray())
+			for (int pass = 0; pass < 8; pass++)
 			{
-				Animator a = clip.Item1;
-				int last;
-				if (a == null || seen.TryGetValue(a, out last) && last == a.plays) continue;
-				if (a.state == clip.Item2) clip.Item3();
+				var entered = new Dictionary<Animator, Tuple<int, string>>();
+				foreach (var clip in clips)
+				{
+					Animator a = clip.Item1;
+					int last;
+					if (a != null && !(seen.TryGetValue(a, out last) && last == a.plays)) entered[a] = Tuple.Create(a.plays, a.state);
+				}
+				if (entered.Count == 0) return;
+				foreach (var e in entered) seen[e.Key] = e.Value.Item1;
+				foreach (var clip in clips.ToArray())
+				{
+					Tuple<int, string> e;
+					if (clip.Item1 != null && entered.TryGetValue(clip.Item1, out e) && e.Item2 == clip.Item2) clip.Item3();
+				}
 			}
-			foreach (var clip in clips) if (clip.Item1 != null) seen[clip.Item1] = clip.Item1.plays;
 		}
 
 		public static Transform Inactive(Transform t) { t.gameObject.SetActive(false); return t; }

@@ -73,6 +73,31 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EscapeFromTheBoardOrTheMapReturnsHomeWithTheCountsAndASecondEscapeOpensTheExitDialog()
+		{
+			PlayerPrefs.SetInt("tutype", 3);
+			Load(2);
+			int gems = 0;
+			foreach (string open in new[] { "send home/buttons/events PressedDown", "send home/buttons/mmode PressedDown" })
+			{
+				host.Execute(open);
+				host.Execute(open.Replace("PressedDown", "PressedUp"));
+				host.Execute("tick 1");
+				PlayerPrefs.SetInt("gemcnt", gems += 7);
+				host.Execute("key Escape");
+				host.Execute("tick 1");
+				Assert.Equal("bumove", At<Animator>("home").state);
+				Assert.Equal("" + gems, Text("home/bupper/objects/titan/text"));
+				host.Execute("key Escape");
+				host.Execute("tick 0.1");
+				Assert.True(At("home/exitgame/window").gameObject.activeInHierarchy);
+				host.Execute("send home/exitgame/window PressedNo");
+				host.Execute("tick 0.1");
+			}
+			Assert.Empty(Engine.Errors);
+		}
+
+		[Fact]
 		public void TappingAReachedGiftSavesItAndTheGiftAnimationUpdatesTheUpperBar()
 		{
 			Load(2, "31.12.2027;0;0;0;0;12000;");
