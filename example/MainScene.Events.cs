@@ -57,6 +57,7 @@ namespace Example
 				Inactive(Ui(slot, "check/tick"));
 				Ui<Image>(slot, "gift");
 				Ui<Animator>(slot, "gift").enabled = false;
+				Clip(slot.Find("gift"), "", activities, 0.5f, "GiftGone");
 				Ui<Text>(slot, "gift/lim");
 				Ui<Image>(slot, "gift/copy");
 				Transform take = Inactive(Ui(slot, "take"));

@@ -111,8 +111,7 @@ namespace Tests
 				Vector2 tap = new Vector2(160 + 320 * slot, 200);
 				Input.QueueTouches(new[] { new Touch { position = tap, phase = TouchPhase.Began } },
 					new[] { new Touch { position = tap, phase = TouchPhase.Ended } });
-				host.Execute("tick 0.1");
-				host.Execute("send home/activities GiftGone");
+				host.Execute("tick 0.7");
 			}
 
 			Assert.Equal(5, PlayerPrefs.GetInt("gemcnt"));
