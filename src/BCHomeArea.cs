@@ -11,9 +11,8 @@ public class BCHomeArea : MonoBehaviour {
 	}
 
 	public void BCGameActive(){
-		PlayerPrefs.SetString("curmission", string.Empty);
 		letstoevent = 0;
-		BCStartRun();
+		BCStartWith(string.Empty);
 	}
 
 	public void BCStartRun(){
@@ -29,14 +28,22 @@ public class BCHomeArea : MonoBehaviour {
 
 	public void LetsToEvent(int type){
 		letstoevent = type;
-		PlayerPrefs.SetString("curmission", string.Empty);
-		BCStartRun();
+		BCStartWith(string.Empty);
 	}
 
 	public void LetsToMission(string mission){
-		PlayerPrefs.SetString("curmission", mission);
 		letstoevent = 0;
-		BCStartRun();
+		BCStartWith(mission);
+	}
+
+	// The levels read curmission as main loads: a changed mission is saved and main reloaded into the run.
+	void BCStartWith(string mission){
+		if(PlayerPrefs.GetString("curmission").Equals(mission)){
+			BCStartRun();
+			return;
+		}
+		PlayerPrefs.SetString("curmission", mission);
+		mainroot.SendMessage("BCReplay");
 	}
 
 	public void BCChracacters(){

@@ -18,15 +18,16 @@ public class BCSceneManager : MonoBehaviour {
 
 	private int[] values;
 	private int concnt;
+	private int aid;
 
 	void Awake(){
 		stareaid = 1;
 		speedrate = 1;
+		aid = afterload;
+		afterload = 0;
 	}
 
 	IEnumerator Start(){
-		int aid = afterload;
-		afterload = 0;
 		yield return null;
 		switch(aid){
 		case 1:

@@ -162,6 +162,7 @@ namespace Tests
 			host.Execute("send home/activities/list/1 PressedDown");
 			host.Execute("send home/activities/list/1 PressedUp");
 			host.Execute("send home/activities PressedPlayUp");
+			host.Execute("tick 0.1");
 
 			Assert.Equal(1, BCHomeArea.letstoevent);
 			Assert.Equal("", PlayerPrefs.GetString("curmission"));

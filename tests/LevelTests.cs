@@ -164,6 +164,22 @@ namespace Tests
 			Assert.True(item && powerUp);
 			Assert.Empty(Engine.Errors);
 		}
+
+		[Fact]
+		public void TheFirstRunOfAMissionFromTheMapShowsItsItemsAndAPlainRunAfterItNone()
+		{
+			StartMission(1);
+			RunUntil(() => Engine.Objects.Any(o => o.tag == "laptop" && o.activeInHierarchy), 70);
+
+			host.Execute("send mainroot GamePaused");
+			host.Execute("send gamecanvas/pause TurnHome");
+			host.Execute("send home/buttons/run UnLimitedRun");
+			host.Execute("tick 1");
+			Assert.Equal("", PlayerPrefs.GetString("curmission"));
+			Assert.Equal("run", State(RunnerPath));
+			Assert.DoesNotContain(Engine.Objects, o => o.tag == "laptop");
+			Assert.Empty(Engine.Errors);
+		}
 	}
 
 	public class LevelZeroGravityTest : LevelTest

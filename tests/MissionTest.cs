@@ -50,6 +50,7 @@ namespace Tests
 			Assert.Equal("5", At<Text>("home/mmap/head/window/limit").text);
 			Assert.Equal("5", At<Image>("home/mmap/head/window/imge").sprite.name);
 			host.Execute("send home/mmap/head PressedPlay");
+			host.Execute("tick 0.1");
 			Assert.Equal("Defeat 5 enemies;5;5;", PlayerPrefs.GetString("curmission"));
 			Assert.Equal(0, BCHomeArea.letstoevent);
 			Assert.False(At("home").gameObject.activeSelf);

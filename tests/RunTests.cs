@@ -68,13 +68,11 @@ namespace Tests
 		{
 			PlayerPrefs.SetInt("curcarId", 2);
 			PlayerPrefs.SetString("character2", "NINJA;500;40;0;0;0;0;1;");
-			PlayerPrefs.SetString("curmission", "RUN 500;500;0;");
 			BCHomeArea.letstoevent = 2;
 			host.LoadMain();
 			host.Execute("send home/buttons/run UnLimitedRun");
 			host.Execute("tick 2");
 
-			Assert.Equal("", PlayerPrefs.GetString("curmission"));
 			Assert.Equal(0, BCHomeArea.letstoevent);
 			Assert.False(At("home").gameObject.activeSelf);
 			Assert.True(Active("gamecanvas/ingame"));
