@@ -134,7 +134,7 @@ namespace Example
 		/// <summary>
 		/// The lab, at half scale: SecondLabManager lays two grounds (clones of "ref", each built by
 		/// OXmlManager from labsecond/grnds0..2, scale 24) and the side scenery and the object row "scobjs"
-		/// build themselves.
+		/// build themselves. A laser's beam lies just off the ground, so a ducked runner passes under it.
 		/// </summary>
 		static void BuildLab(Transform midpoint)
 		{
@@ -153,7 +153,7 @@ namespace Example
 			Transform laser = Template(tref, "laser", Vector3.zero);
 			Stopped(laser);
 			Add<BCLaserAnim>(laser);
-			Box(Ui(laser, "col"), "laser", 3, 2);
+			Box(Ui(laser, "col"), "laser", 3, 1.5f).center = new Vector3(0, 1.25f, 0);
 			EnemyTemplates(tref, Vector3.zero, 12);
 
 			Add<BCLabSecondAreaManager>(Ui(lab, "lsarea"));

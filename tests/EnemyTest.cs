@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The cops that the lab's layouts put in its left lane, met in a run.</summary>
+	/// <summary>The cops and lasers that the lab's layouts put in its left lane, met in a run.</summary>
 	public class EnemyTest : LevelTest
 	{
 		/// <summary>The next piece of the lab's layouts of that kind ahead.</summary>
@@ -47,6 +47,33 @@ namespace Tests
 			host.Execute("key A");
 			RunUntil(() => RunnerState == "crashed", 2);
 			Assert.Equal("redcop", cop.tag);
+			Assert.Empty(Engine.Errors);
+		}
+
+		/// <summary>Steps into the left lane just past what lies before the next laser, and runs on frame by frame until it is 150 ahead.</summary>
+		Transform ToTheNextLaser()
+		{
+			Transform laser = Next("laser");
+			RunUntil(() => Ahead(laser) < 300, 40);
+			host.Execute("key A");
+			for (int i = 0; i < 30 && Ahead(laser) >= 150; i++) host.Execute("tick 0.03");
+			return laser;
+		}
+
+		[Fact]
+		public void TheLabsLaserIsDuckedUnderOrJumpedOverAndRunningStraightIntoItElectrocutes()
+		{
+			StartLevelRun(7);
+			foreach (string move in new[] { "swipe down", "key W" })
+			{
+				Transform laser = ToTheNextLaser();
+				host.Execute(move);
+				RunUntil(() => Ahead(laser) < -80, 1);
+				RunUntil(() => RunnerState == "run", 1);
+				host.Execute("key D");
+			}
+			ToTheNextLaser();
+			RunUntil(() => RunnerState == "electric", 1);
 			Assert.Empty(Engine.Errors);
 		}
 

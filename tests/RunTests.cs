@@ -23,12 +23,12 @@ namespace Tests
 		protected static string Text(string path) { return At<Text>(path).text; }
 		protected static bool Active(string path) { return At(path).gameObject.activeInHierarchy; }
 
-		/// <summary>A box tagged <paramref name="tag"/> in the runner's way, that far ahead of it (32 high, its centre at <paramref name="y"/>).</summary>
-		protected static Transform Item(string tag, float ahead, Transform parent = null, float x = 0, float y = 12)
+		/// <summary>A box tagged <paramref name="tag"/> in the runner's way, that far ahead of it (32 high, its centre 12 off the ground).</summary>
+		protected static Transform Item(string tag, float ahead, Transform parent = null, float x = 0)
 		{
 			GameObject go = new GameObject(tag) { tag = tag };
 			if (parent != null) go.transform.parent = parent;
-			go.transform.position = new Vector3(x, y, At("mainroot").position.z + ahead);
+			go.transform.position = new Vector3(x, 12, At("mainroot").position.z + ahead);
 			go.AddComponent<BoxCollider>().size = new Vector3(16, 32, 16);
 			return go.transform;
 		}
@@ -141,20 +141,6 @@ namespace Tests
 			Assert.Equal("run", State(RunnerPath));
 
 			Item("barrier", 150, Level());
-			RunUntilCrash();
-			Assert.Empty(Engine.Errors);
-		}
-
-		[Fact]
-		public void ADuckPassesUnderAHighBarrierAndStandsUpWhileRunningStraightIntoOneCrashes()
-		{
-			StartRun();
-			Item("barrier", 150, Level(), 0, 36);
-			host.Execute("swipe down");
-			host.Execute("tick 0.8");
-			Assert.Equal("run", State(RunnerPath));
-
-			Item("barrier", 150, Level(), 0, 36);
 			RunUntilCrash();
 			Assert.Empty(Engine.Errors);
 		}
