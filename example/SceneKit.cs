@@ -64,19 +64,20 @@ namespace Example
 		{
 			for (int pass = 0; pass < 8; pass++)
 			{
-				var entered = new Dictionary<Animator, Tuple<int, string>>();
+				var entered = new Dictionary<Animator, string>();
 				foreach (var clip in clips)
 				{
 					Animator a = clip.Item1;
 					int last;
-					if (a != null && !(seen.TryGetValue(a, out last) && last == a.plays)) entered[a] = Tuple.Create(a.plays, a.state);
+					if (a == null || seen.TryGetValue(a, out last) && last == a.plays) continue;
+					entered[a] = a.state;
+					seen[a] = a.plays;
 				}
 				if (entered.Count == 0) return;
-				foreach (var e in entered) seen[e.Key] = e.Value.Item1;
 				foreach (var clip in clips.ToArray())
 				{
-					Tuple<int, string> e;
-					if (clip.Item1 != null && entered.TryGetValue(clip.Item1, out e) && e.Item2 == clip.Item2) clip.Item3();
+					string state;
+					if (clip.Item1 != null && entered.TryGetValue(clip.Item1, out state) && state == clip.Item2) clip.Item3();
 				}
 			}
 		}
