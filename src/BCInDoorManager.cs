@@ -211,16 +211,12 @@ public BCInDoorManager()
                 int dist = (int)Vector3.Distance ( child.position , midpoint.position );
                 if ( Mathf.Abs(dist) < 2560 )
                 {
-                    if ( isMMode == 1 )
+                    // A holder takes one kind: the mission item when it is due, else the power-up.
+                    if ( isMMode == 1 && child.tag.Equals("isos") && miscreatime < Mathf.Round( Time.timeSinceLevelLoad ) )
                     {
-                        // Both pickup kinds can be applied to the same isos holder in one pass.
-                        if ( child.tag.Equals("isos") && miscreatime < Mathf.Round( Time.timeSinceLevelLoad ) )
-                        {
-                            BCSetMissionOtherObject(child);
-                        }
+                        BCSetMissionOtherObject(child);
                     }
-                    
-                    if ( aocreatime < Mathf.Round( Time.timeSinceLevelLoad ) && child.tag.Equals("isos") )
+                    else if ( aocreatime < Mathf.Round( Time.timeSinceLevelLoad ) && child.tag.Equals("isos") )
                     {
                         BCSetAObject(child);
                     }

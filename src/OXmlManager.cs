@@ -178,7 +178,7 @@ public class OXmlManager : MonoBehaviour {
 							if(isMMode==1 && ch0.tag.Equals("isos") && miscreatime<Mathf.Round(Time.timeSinceLevelLoad)){
 								BCSetMissionOtherObject(ch0);
 							}
-							if(aocreatime<Mathf.Round(Time.timeSinceLevelLoad) && ch0.tag.Equals("isos")){
+							else if(aocreatime<Mathf.Round(Time.timeSinceLevelLoad) && ch0.tag.Equals("isos")){
 								BCSetAObject(ch0);
 							}
 							

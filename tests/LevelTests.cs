@@ -166,6 +166,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AfterALongPauseTheNextHolderInTheLabTakesTheMissionItemAndKeepsIt()
+		{
+			StartMission(1);
+			host.Execute("send mainroot GamePaused");
+			host.Execute("tick 35");
+			host.Execute("key Escape");
+			Transform[] hidden = At("lab").Cast<Transform>().Where(g => g.name.StartsWith("grnds")).SelectMany(g => g.Cast<Transform>())
+				.Where(t => t.name == "isos(Clone)" && !t.gameObject.activeSelf).ToArray();
+			Transform next = null;
+			RunUntil(() => (next = hidden.FirstOrDefault(t => t.gameObject.activeSelf)) != null, 10);
+			host.Execute("tick 0.1");
+			Transform mo = next.Find("mo");
+			Assert.True(mo != null && mo.gameObject.activeSelf);
+			Assert.Equal("laptop", mo.tag);
+			Assert.Empty(Engine.Errors);
+		}
+
+		[Fact]
 		public void TheFirstRunOfAMissionFromTheMapShowsItsItemsAndAPlainRunAfterItNone()
 		{
 			StartMission(1);
