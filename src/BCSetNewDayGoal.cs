@@ -185,9 +185,8 @@ public class BCSetNewDayGoal : MonoBehaviour
 	
 	private void BCSaveFirstDate()
 	{
-		// DayOfYear restarts each year, so a saved day equal to today's number a year later is not
-		// treated as a new day.
-		int now = System.DateTime.Now.DayOfYear;
+		// Days are counted from the year 1, so every calendar day is a new day.
+		int now = (System.DateTime.Now.Date - System.DateTime.MinValue).Days;
 		int thisday = PlayerPrefs.GetInt("thisday");
 		if(thisday!=now)
 		{

@@ -279,12 +279,12 @@ public class EventBoard : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Days left is the stored day of year minus today's UTC day; values outside 0 to 5 are treated
-	/// as 0.
+	/// Days left is the stored end day minus today's UTC day, both counted from the year 1; values
+	/// outside 0 to 5 are treated as 0.
 	/// </summary>
 	int CheckEventTime(){
 		int ef = PlayerPrefs.GetInt("doyForEvent");
-		int nf = System.DateTime.UtcNow.Date.DayOfYear;
+		int nf = (System.DateTime.UtcNow.Date - System.DateTime.MinValue).Days;
 		int ff = ef - nf;
 		if(ff < 0 || ff > 5) ff = 0;
 		return ff;

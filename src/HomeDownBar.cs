@@ -36,9 +36,8 @@ public class HomeDownBar : MonoBehaviour {
 	void DisplayFideoBtn() {
 		
 		int fides = PlayerPrefs.GetInt("fideoday");
-		// The day is stored as DayOfYear, so the same day number in a later year reads as already
-		// watched.
-		if (fides != System.DateTime.Now.DayOfYear) {
+		// The day is stored as days since the year 1, so each calendar day gets its own number.
+		if (fides != (System.DateTime.Now.Date - System.DateTime.MinValue).Days) {
 			transform.Find("fideo").gameObject.SetActive(true);
 			moreff.gameObject.SetActive(true);
 		}
@@ -82,7 +81,7 @@ public class HomeDownBar : MonoBehaviour {
 			gbs += 2;
 			PlayerPrefs.SetInt("gemcnt", gbs);
 			upbar.SendMessage("GemGoing");
-			PlayerPrefs.SetInt("fideoday", System.DateTime.Now.DayOfYear);
+			PlayerPrefs.SetInt("fideoday", (System.DateTime.Now.Date - System.DateTime.MinValue).Days);
 			transform.Find("fideo").gameObject.SetActive(false);
 			moreff.gameObject.SetActive(false);
 	 

@@ -139,22 +139,18 @@ public class iEventsManager : MonoBehaviour {
 
 
 		DateTime currentDate = now.Date;
-        cdoy = currentDate.DayOfYear;
+        cdoy = (currentDate - DateTime.MinValue).Days;
 		
 		doy = PlayerPrefs.GetInt("doyForEvent");
 		etype = PlayerPrefs.GetInt("ietype");
 		
 
-		// A new event window begins once the stored day is behind today. It lasts 1 to 4 days
-		// ahead (Range's int max is exclusive), and the event type alternates between 1 and 2.
+		// Days are counted from the year 1, so a window runs on across the year end. A new event
+		// window begins once the stored day is behind today. It lasts 1 to 4 days ahead (Range's
+		// int max is exclusive), and the event type alternates between 1 and 2.
 		// Example: day 100 gives an end day of 101 to 104.
 		if (doy < cdoy) {
 			doyf = cdoy + UnityEngine.Random.Range(1, 5);
-			// Past the year end the stored day becomes 1, so the next check after that starts a
-			// new window.
-			if (doyf > 365) {
-				doyf = 1;
-			}
 			PlayerPrefs.SetInt("doyForEvent",doyf);
 			doy = doyf;
 			switch(etype)

@@ -9,10 +9,12 @@ namespace Tests
 	{
 		public void Dispose() { BCHomeArea.letstoevent = 0; }
 
+		static int Today { get { return (DateTime.UtcNow.Date - DateTime.MinValue).Days; } }
+
 		/// <summary>Loads main inside a running window of event 1, ending <paramref name="days"/> from today.</summary>
 		void Load(int days, string record = null)
 		{
-			PlayerPrefs.SetInt("doyForEvent", DateTime.UtcNow.DayOfYear + days);
+			PlayerPrefs.SetInt("doyForEvent", Today + days);
 			PlayerPrefs.SetInt("ietype", 1);
 			if (record != null) PlayerPrefs.SetString("event1", record);
 			host.LoadMain();
@@ -40,7 +42,7 @@ namespace Tests
 		[Fact]
 		public void AnEndedWindowSwitchesToTheOtherEventAndTheTaggedButtonOpensItsBoard()
 		{
-			PlayerPrefs.SetInt("doyForEvent", DateTime.UtcNow.DayOfYear - 1);
+			PlayerPrefs.SetInt("doyForEvent", Today - 1);
 			PlayerPrefs.SetInt("ietype", 1);
 			host.LoadMain();
 			host.Execute("tick 1.1");
@@ -53,7 +55,7 @@ namespace Tests
 			Assert.Equal("eventpr", At<Animator>("home/buttons/events").state);
 			Assert.True(At("home/activities").gameObject.activeInHierarchy);
 			Assert.Equal("Collector", Text("home/activities/eventimge/tagarea/tag"));
-			int days = PlayerPrefs.GetInt("doyForEvent") - DateTime.UtcNow.DayOfYear;
+			int days = PlayerPrefs.GetInt("doyForEvent") - Today;
 			Assert.Equal(days + " DAYS", Text("home/activities/eventimge/time"));
 			Assert.Empty(Engine.Errors);
 		}

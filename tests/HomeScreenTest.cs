@@ -155,7 +155,7 @@ namespace Tests
 		[Fact]
 		public void DailyGoalsShowTodaysGoalsAndPayAReachedOne()
 		{
-			PlayerPrefs.SetInt("thisday", DateTime.Now.DayOfYear);
+			PlayerPrefs.SetInt("thisday", (DateTime.Now.Date - DateTime.MinValue).Days);
 			PlayerPrefs.SetString("dgveri", "1000;1000;1000;");
 			PlayerPrefs.SetString("dgtaken", "2;0;0;");
 			Load(3);
@@ -208,7 +208,7 @@ namespace Tests
 			Load(3);
 			Run("tick 0.1", "send home/downbar FideoPressed");
 			Assert.Equal(2, PlayerPrefs.GetInt("gemcnt"));
-			Assert.Equal(DateTime.Now.DayOfYear, PlayerPrefs.GetInt("fideoday"));
+			Assert.Equal((DateTime.Now.Date - DateTime.MinValue).Days, PlayerPrefs.GetInt("fideoday"));
 			Assert.Equal("2", Text("home/bupper/objects/titan/text"));
 			Assert.False(Active("home/downbar/fideo"));
 

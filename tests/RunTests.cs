@@ -278,7 +278,7 @@ namespace Tests
 		[Fact]
 		public void PauseStopsTheRunAndShowsTheGoalsWithThisRunResumeRunsOnAndHomeSavesTheTotalsAndTheEvent()
 		{
-			PlayerPrefs.SetInt("thisday", System.DateTime.Now.DayOfYear);
+			PlayerPrefs.SetInt("thisday", (System.DateTime.Now.Date - System.DateTime.MinValue).Days);
 			PlayerPrefs.SetString("dgveri", "10;100;1;");
 			PlayerPrefs.SetString("event3", "13.12.2026;0;0;0;0;7;");
 			BCHomeArea.letstoevent = 3;
