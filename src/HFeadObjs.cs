@@ -36,8 +36,8 @@ public class HFeadObjs : MonoBehaviour {
 		
 		XmlNode nxx = xnl.Item(0);
 
-		// Arrays are sized by all child nodes. Nodes skipped by the catch leave null tags at the
-		// end, which BCSetObjects would then look up.
+		// Arrays are sized by all child nodes. A node that does not parse, such as a comment, is
+		// skipped, and tags is then cut to the nodes read.
 		tags = new string[nxx.ChildNodes.Count];
 		poss = new Vector3[tags.Length];
 		cds = new int[tags.Length];
@@ -52,9 +52,10 @@ public class HFeadObjs : MonoBehaviour {
 				poss[xml_node_pos].z = int.Parse(nx.ChildNodes.Item(3).InnerText) / 100F;
 				cds[xml_node_pos] = int.Parse(nx.ChildNodes.Item(4).InnerText);
 				xml_node_pos++;
-			} catch (XmlException) {
+			} catch (System.Exception) {
 			}
 		}
+		System.Array.Resize(ref tags, xml_node_pos);
 
 		BCSetObjects();
 	}

@@ -76,6 +76,20 @@ namespace Tests
 			RunUntil(() => At("lab/scobjs/enemy(Clone)").GetComponent<Animator>().state == "arsmy", 5);
 			Assert.Empty(Engine.Errors);
 		}
+
+		[Fact]
+		public void AHangarLayoutsNodesThatDoNotParseAreSkippedAndTheOthersPlaced()
+		{
+			StartLevelRun(0);
+			GameObject piece = new GameObject("objsnote");
+			piece.SetActive(false);
+			new GameObject("rock").transform.parent = piece.transform;
+			piece.AddComponent<HFeadObjs>().refpoint = At("mainroot/hver/hor/midpoint");
+			piece.SetActive(true);
+			host.Execute("tick 0.1");
+			Assert.Equal(new[] { 1f, 3f }, piece.transform.Cast<Transform>().Select(t => t.localPosition.x).OrderBy(x => x));
+			Assert.Empty(Engine.Errors);
+		}
 	}
 
 	public class LevelClearTest : LevelTest
