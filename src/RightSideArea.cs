@@ -10,7 +10,7 @@ public class RightSideArea : MonoBehaviour {
 	private Vector3[] obpos;
 	private float[] oscales;
 	
-	void OnEnable(){
+	void Start(){
 		BCGetObjects();
 	}
 	void BCGetObjects(){

@@ -10,7 +10,7 @@ public class SCSideArea : MonoBehaviour {
 	private string[] etags;
 	private Vector3[] obpos;
 	
-	void OnEnable(){
+	void Start(){
 		BCGetObjects();
 	}
 	void BCGetObjects(){
