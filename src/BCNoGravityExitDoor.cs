@@ -21,7 +21,7 @@ public class BCNoGravityExitDoor : MonoBehaviour
 				xmood = 1;
 				Camera.main.transform.root.transform.SendMessage("BCExitGrArea");
 				transform.parent.transform.parent.gameObject.GetComponent<Animator>().Play("opennog");
-				UnityEngine.Object.Destroy(GetComponent("BCNoGravityDoor"));
+				UnityEngine.Object.Destroy(GetComponent("BCNoGravityExitDoor"));
 			}
 		}
 	}

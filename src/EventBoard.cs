@@ -29,12 +29,12 @@ public class EventBoard : MonoBehaviour {
 		// and release.
 		foreach (Touch touch in Input.touches){
 			if(touch.phase == TouchPhase.Began)
-				dis = Input.GetTouch(0).position;
+				dis = touch.position;
 			if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled){
-				int xk = (int) Vector2.Distance(dis, Input.GetTouch(0).position);
+				int xk = (int) Vector2.Distance(dis, touch.position);
 				// Returning here skips any remaining touches for this frame.
 				if(xk > Screen.width/64) return;
-				RaycastHit2D xtik = Physics2D.Raycast(Input.GetTouch(0).position, Vector2.up);
+				RaycastHit2D xtik = Physics2D.Raycast(touch.position, Vector2.up);
 				if(xtik.collider != null){
 					xtik.transform.GetComponent<Animator>().Play("take");
 					sfx.PlayOneShot(sfx.clip);

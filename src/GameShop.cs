@@ -27,7 +27,7 @@ public class GameShop : MonoBehaviour {
 	void OnEnable() {
 		SetLisan ();
 		if(GoogleAnalytics.instance!=null)
-		GoogleAnalytics.instance.LogScreen("Spin Scene");
+		GoogleAnalytics.instance.LogScreen("Shop Scene");
 	}
 
 	public void SetStart()
