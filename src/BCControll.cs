@@ -320,7 +320,7 @@ public class BCControll : MonoBehaviour {
 		dgolds= new int[3];
 		string dgCheck= PlayerPrefs.GetString("dgveri");
 		if((dgCheck == null) || dgCheck.Equals(string.Empty)){
-			dgCheck= "0;0;0;";		// isocnt; deadcnt; cmiss;
+			dgCheck= "0;0;0;";		// isos; distance; dead enemies;
 		}
 		dgolds= IntArrayParse(dgCheck, 3);
 	}
