@@ -34,9 +34,9 @@ public class BCEnemy : MonoBehaviour {
 				aid = 1;
 				BCArmAnim(1);
 			} else if(aid == 1 && cameraDistance < 480){
-				Transform gsfrom =  transform.Find("arm");
+				Transform arm =  transform.Find("arm");
 
-				gsfrom.transform.Find("arrows").gameObject.SetActive(true);
+				arm.transform.Find("arrows").gameObject.SetActive(true);
 
 				BCArmAnim(2);
 

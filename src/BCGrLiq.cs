@@ -13,8 +13,8 @@ public class BCGrLiq : MonoBehaviour {
 			if (Camera.main == null) return;
 			// The distance is truncated to an int, so 1535.9 counts as 1535 and starts the
 			// animation.
-			int a = (int)Vector3.Distance(transform.position, Camera.main.transform.position);
-			if (a < 1536) {
+			int dist = (int)Vector3.Distance(transform.position, Camera.main.transform.position);
+			if (dist < 1536) {
 				// xmood stays 1 afterwards, so the Animator is only enabled once.
 				xmood = 1;
 				gameObject.GetComponent<Animator>().enabled = true;

@@ -21,8 +21,8 @@ public class BCHillCrea : MonoBehaviour {
 			// "end" is placed 3.17 units past the last copy; with cnt 0 or less no copy is made
 			// and it stays put.
 			if (i == cnt-1) {
-				Transform ee = transform.Find("end");
-				ee.localPosition = new Vector3(ctrans.localPosition.x+3.17f, ctrans.localPosition.y, ctrans.localPosition.z);
+				Transform end = transform.Find("end");
+				end.localPosition = new Vector3(ctrans.localPosition.x+3.17f, ctrans.localPosition.y, ctrans.localPosition.z);
 			}
 		}
 	}

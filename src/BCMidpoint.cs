@@ -33,8 +33,8 @@ public class BCMidpoint : MonoBehaviour
 				if ((hit.transform.tag).Equals("gbh"))
 				{
 					// Distance is cut to whole units before the compare, so 159.9 counts as 159.
-					int num = (int)Vector3.Distance(transform.position, hit.point);
-					if (Mathf.Abs(num) < 160f)
+					int dist = (int)Vector3.Distance(transform.position, hit.point);
+					if (Mathf.Abs(dist) < 160f)
 					{
 						runmanager.Find("runner").SendMessage("BCSetEnemyAnim", 13);
 						connid = 0;
@@ -42,10 +42,10 @@ public class BCMidpoint : MonoBehaviour
 				}
 				else if ((hit.transform.tag).Equals("redcop"))
 				{
-					int num2 = (int)Vector3.Distance(transform.position, hit.point);
+					int dist = (int)Vector3.Distance(transform.position, hit.point);
 					// charDis comes from BCSetCharDistance and depends on both the hit type and
 					// the character.
-					if (Mathf.Abs(num2) < charDis)
+					if (Mathf.Abs(dist) < charDis)
 					{
 						runmanager.Find("runner").SendMessage("BCSetEnemyAnim", animId);
 						connid = 0;
@@ -53,8 +53,8 @@ public class BCMidpoint : MonoBehaviour
 				}
 				else if ((hit.transform.tag).Equals("ero"))
 				{
-					int num3 = (int)Vector3.Distance(transform.position, hit.point);
-					if (Mathf.Abs(num3) < 256f)
+					int dist = (int)Vector3.Distance(transform.position, hit.point);
+					if (Mathf.Abs(dist) < 256f)
 					{
 						runmanager.Find("runner").SendMessage("BCSetEnemyAnim", 14);
 						connid = 0;
@@ -70,8 +70,8 @@ public class BCMidpoint : MonoBehaviour
 			{
 				if ((hit2.transform.tag).Equals("lump"))
 				{
-					int num5 = (int)Vector3.Distance(transform.position, hit2.point);
-					if (Mathf.Abs(num5) < 240f)
+					int dist = (int)Vector3.Distance(transform.position, hit2.point);
+					if (Mathf.Abs(dist) < 240f)
 					{
 						runmanager.Find("runner").SendMessage("SetLumpAnim");
 						connid = 0;
@@ -87,22 +87,22 @@ public class BCMidpoint : MonoBehaviour
 	/// </summary>
 	public void BCisThere()
 	{
-		int num = TheGbh3();
-		if (num == -1001)
+		int code = TheGbh3();
+		if (code == -1001)
 		{
 			return;
 		}
-		if (num > 0)
+		if (code > 0)
 		{
-			runmanager.Find("runner").SendMessage("BCSetEnemyAnim", num);
+			runmanager.Find("runner").SendMessage("BCSetEnemyAnim", code);
 			Camera.main.SendMessage("BCEnemyHit");
 		}
-		else if (num == -13 || num == -11 || num == -21 || num == -14)
+		else if (code == -13 || code == -11 || code == -21 || code == -14)
 		{
 			connid = 1;
-			BCSetCharDistance(num);
+			BCSetCharDistance(code);
 		}
-		else if (num == -41)
+		else if (code == -41)
 		{
 			connid = 4;
 		}
@@ -342,11 +342,10 @@ public class BCMidpoint : MonoBehaviour
 			sefx[4] = (Resources.Load("sound/rshot", typeof(AudioClip)) as AudioClip);
 			break;
 		}
-		int num = (int)(PlayerPrefs.GetFloat("sfxvol") * 100f);
-		int num2 = 60;
+		int svol = (int)(PlayerPrefs.GetFloat("sfxvol") * 100f);
 		// Stored volume 0..1 becomes a percentage scaled by 60%. For example, 0.5 gives 50 × 60 /
 		// 10000 = 0.3.
-		base.audio.volume = num2 * num / 10000f;
+		base.audio.volume = 60 * svol / 10000f;
 		runmanager.Find("runner").SendMessage("TakeAsfx", sefx);
 	}
 }

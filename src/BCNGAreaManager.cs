@@ -53,25 +53,25 @@ public class BCNGAreaManager : MonoBehaviour
 	{
 		for (int i = 0; i < etags.Length; i++)
 		{
-			Transform transform = base.transform.Find(etags[i]);
+			Transform tmpl = base.transform.Find(etags[i]);
 			// The clone is placed under the template's parent using local coordinates, so the zero
 			// world position is replaced.
-			Transform transform2 = UnityEngine.Object.Instantiate(transform, new Vector3(0f, 0f, 0f), Quaternion.identity) as Transform;
-			transform2.parent = transform.parent;
-			transform2.localPosition = obpos[i];
-			transform2.localRotation = transform.localRotation;
-			transform2.localScale = new Vector3(oscales[i], oscales[i], oscales[i]);
+			Transform clone = UnityEngine.Object.Instantiate(tmpl, new Vector3(0f, 0f, 0f), Quaternion.identity) as Transform;
+			clone.parent = tmpl.parent;
+			clone.localPosition = obpos[i];
+			clone.localRotation = tmpl.localRotation;
+			clone.localScale = new Vector3(oscales[i], oscales[i], oscales[i]);
 			// Marked static after placement because these clones are not moved afterwards.
-			transform2.gameObject.isStatic = true;
+			clone.gameObject.isStatic = true;
 		}
 		BCAllOfThem();
 	}
 
 	private void BCAllOfThem()
 	{
-		foreach (Transform transform in base.transform)
+		foreach (Transform child in base.transform)
 		{
-			transform.gameObject.SetActive(value: true);
+			child.gameObject.SetActive(value: true);
 		}
 	}
 }

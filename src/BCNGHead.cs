@@ -14,8 +14,8 @@ public class BCNGHead : MonoBehaviour
 			{
 				return;
 			}
-			int num = (int)Vector3.Distance(transform.position, Camera.main.transform.position);
-			if (num < 6144)
+			int dist = (int)Vector3.Distance(transform.position, Camera.main.transform.position);
+			if (dist < 6144)
 			{
 				xmood = 1;
 				transform.Find("ngarea").gameObject.SetActive(value: true);

@@ -12,9 +12,9 @@ public class BCNoGPartDoor : MonoBehaviour
 			{
 				return;
 			}
-			int num = (int)Vector3.Distance(transform.position, Camera.main.transform.position);
+			int dist = (int)Vector3.Distance(transform.position, Camera.main.transform.position);
 			// The door animator runs once, when the camera first comes within 1536 units.
-			if (num < 1536)
+			if (dist < 1536)
 			{
 				xmood = 1;
 				gameObject.GetComponent<Animator>().enabled = true;

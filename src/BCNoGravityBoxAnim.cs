@@ -18,10 +18,10 @@ public class BCNoGravityBoxAnim : MonoBehaviour
 	{
 		if (xmood == 0)
 		{
-			int num = (int)Vector3.Distance(transform.position, Camera.main.transform.position);
+			int dist = (int)Vector3.Distance(transform.position, Camera.main.transform.position);
 			// Once the camera is within 3072 units, the box starts drifting and is destroyed 6
 			// seconds later.
-			if (Mathf.Abs(num) < 3072)
+			if (Mathf.Abs(dist) < 3072)
 			{
 				xmood = 1;
 				UnityEngine.Object.Destroy(gameObject, 6f);

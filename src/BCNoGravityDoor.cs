@@ -12,10 +12,10 @@ public class BCNoGravityDoor : MonoBehaviour
 		{
 			return;
 		}
-		int num = (int)Vector3.Distance(transform.position, Camera.main.transform.position);
+		int dist = (int)Vector3.Distance(transform.position, Camera.main.transform.position);
 		// On first approach within 1280 units, tells the camera root to wait and opens the
 		// grandparent's door animation.
-		if (xmood == 0 && num < 1280)
+		if (xmood == 0 && dist < 1280)
 		{
 			xmood = 1;
 			Camera.main.transform.root.transform.SendMessage("BCGrAreaWait");

@@ -13,10 +13,10 @@ public class BCNoGravityExitDoor : MonoBehaviour
 			{
 				return;
 			}
-			int num = (int)Vector3.Distance(transform.position, Camera.main.transform.position);
+			int dist = (int)Vector3.Distance(transform.position, Camera.main.transform.position);
 			// Same as the entry door, but the trigger distance is 2048 units and it ends the
 			// zero-gravity area.
-			if (num < 2048)
+			if (dist < 2048)
 			{
 				xmood = 1;
 				Camera.main.transform.root.transform.SendMessage("BCExitGrArea");

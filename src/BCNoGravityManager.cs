@@ -16,9 +16,9 @@ public class BCNoGravityManager : MonoBehaviour
 	private void OnEnable()
 	{
 		xsetid = UnityEngine.Random.Range(0, 4);
-		int @int = PlayerPrefs.GetInt("tutype");
+		int tut = PlayerPrefs.GetInt("tutype");
 		// When the tutorial type is below 5, set 9 is used in place of the random sets 0 to 3.
-		if (@int < 5)
+		if (tut < 5)
 		{
 			xsetid = 9;
 		}
@@ -64,36 +64,36 @@ public class BCNoGravityManager : MonoBehaviour
 	{
 		for (int i = 0; i < etags.Length; i++)
 		{
-			Transform transform = base.transform.Find(etags[i]);
-			Transform transform2 = UnityEngine.Object.Instantiate(transform, new Vector3(0f, 0f, 0f), Quaternion.identity) as Transform;
-			transform2.parent = transform.parent;
-			transform2.localPosition = obpos[i];
-			transform2.localRotation = transform.localRotation;
+			Transform tmpl = base.transform.Find(etags[i]);
+			Transform clone = UnityEngine.Object.Instantiate(tmpl, new Vector3(0f, 0f, 0f), Quaternion.identity) as Transform;
+			clone.parent = tmpl.parent;
+			clone.localPosition = obpos[i];
+			clone.localRotation = tmpl.localRotation;
 			// lquad is mirrored on x and z and rquad on x only, so each side faces inward.
 			if (etags[i].Equals("lquad"))
 			{
-				transform2.localScale = new Vector3(-1f, 1f, -1f);
+				clone.localScale = new Vector3(-1f, 1f, -1f);
 			}
 			else if (etags[i].Equals("rquad"))
 			{
-				transform2.localScale = new Vector3(-1f, 1f, 1f);
+				clone.localScale = new Vector3(-1f, 1f, 1f);
 			}
 			else
 			{
-				transform2.localScale = new Vector3(1f, 1f, 1f);
+				clone.localScale = new Vector3(1f, 1f, 1f);
 			}
 		}
 	}
 
 	private void Update()
 	{
-		foreach (Transform transform in base.transform)
+		foreach (Transform child in base.transform)
 		{
-			int num = (int)Vector3.Distance(transform.position, midpoint.position);
+			int dist = (int)Vector3.Distance(child.position, midpoint.position);
 			// Pieces turn on within 3072 units of the midpoint and are never turned off here.
-			if (Mathf.Abs(num) < 3072 && !transform.gameObject.activeSelf)
+			if (Mathf.Abs(dist) < 3072 && !child.gameObject.activeSelf)
 			{
-				transform.gameObject.SetActive(value: true);
+				child.gameObject.SetActive(value: true);
 			}
 		}
 	}
@@ -109,11 +109,11 @@ public class BCNoGravityManager : MonoBehaviour
 	/// </summary>
 	public void BCFroClear()
 	{
-		foreach (Transform transform in base.transform)
+		foreach (Transform child in base.transform)
 		{
-			if (transform.gameObject.activeSelf)
+			if (child.gameObject.activeSelf)
 			{
-				UnityEngine.Object.Destroy(transform.gameObject);
+				UnityEngine.Object.Destroy(child.gameObject);
 			}
 		}
 	}

@@ -123,32 +123,32 @@ public class BCNoGravityMoves : MonoBehaviour
 		{
 			// Tilt change is scaled by 96; a change of 0.1 gives 9.6, which passes the 4 dead
 			// zone.
-			float num = (Input.acceleration.x - _horAcc) * 96f;
-			float num2 = (Input.acceleration.y - _verAcc) * 96f;
-			if (Mathf.Abs(num) > 4f)
+			float htilt = (Input.acceleration.x - _horAcc) * 96f;
+			float vtilt = (Input.acceleration.y - _verAcc) * 96f;
+			if (Mathf.Abs(htilt) > 4f)
 			{
-				HorizontalMoves(num);
+				HorizontalMoves(htilt);
 			}
-			if (Mathf.Abs(num2) > 4f)
+			if (Mathf.Abs(vtilt) > 4f)
 			{
-				VerticalMoves(num2);
+				VerticalMoves(vtilt);
 			}
 			// A sideways animation needs strong tilt that is at least twice the vertical tilt;
 			// tilting right plays -1.
-			if (Mathf.Abs(num) > 8f && Mathf.Abs(num) >= Mathf.Abs(num2) * 2f)
+			if (Mathf.Abs(htilt) > 8f && Mathf.Abs(htilt) >= Mathf.Abs(vtilt) * 2f)
 			{
-				int num3 = 1;
-				if (num > 0f)
+				int anim = 1;
+				if (htilt > 0f)
 				{
-					num3 = -1;
+					anim = -1;
 				}
-				if (sendedAnimId != num3)
+				if (sendedAnimId != anim)
 				{
-					sendedAnimId = num3;
+					sendedAnimId = anim;
 					runner.SendMessage("BCSetFlyAnims", sendedAnimId);
 				}
 			}
-			else if (Mathf.Abs(num2) > 8f && Mathf.Abs(num2) >= Mathf.Abs(num) * 2f && sendedAnimId != 0)
+			else if (Mathf.Abs(vtilt) > 8f && Mathf.Abs(vtilt) >= Mathf.Abs(htilt) * 2f && sendedAnimId != 0)
 			{
 				sendedAnimId = 0;
 				runner.SendMessage("BCSetFlyAnims", sendedAnimId);
@@ -157,22 +157,22 @@ public class BCNoGravityMoves : MonoBehaviour
 			{
 				// Moves 1/36 of what is left each frame, easing out. For example, 64 gives 1.78 on
 				// the first frame.
-				float num4 = hordistance / 36f;
-				hordistance -= num4;
+				float hstep = hordistance / 36f;
+				hordistance -= hstep;
 				if (hordistance > 0f)
 				{
 					// Movement stops at x ±40 but the distance keeps shrinking, so pushing into a
 					// wall is lost.
 					if (base.transform.localPosition.x < 40f)
 					{
-						base.transform.localPosition += new Vector3(num4, 0f, 0f);
+						base.transform.localPosition += new Vector3(hstep, 0f, 0f);
 					}
 				}
 				else if (base.transform.localPosition.x > -40f)
 				{
-					base.transform.localPosition += new Vector3(num4, 0f, 0f);
+					base.transform.localPosition += new Vector3(hstep, 0f, 0f);
 				}
-				if (Mathf.Abs(num4) < 0.5f)
+				if (Mathf.Abs(hstep) < 0.5f)
 				{
 					sendedAnimId = 0;
 					if (runner.gameObject.activeSelf)
@@ -187,21 +187,21 @@ public class BCNoGravityMoves : MonoBehaviour
 			}
 			if (Mathf.Abs(verdistance) > 4f)
 			{
-				float num5 = verdistance / 36f;
-				verdistance -= num5;
+				float vstep = verdistance / 36f;
+				verdistance -= vstep;
 				if (verdistance > 0f)
 				{
 					// Vertical limits are uneven, from -16 up to 96.
 					if (base.transform.localPosition.y < 96f)
 					{
-						base.transform.localPosition += new Vector3(0f, num5, 0f);
+						base.transform.localPosition += new Vector3(0f, vstep, 0f);
 					}
 				}
 				else if (base.transform.localPosition.y > -16f)
 				{
-					base.transform.localPosition += new Vector3(0f, num5, 0f);
+					base.transform.localPosition += new Vector3(0f, vstep, 0f);
 				}
-				if (Mathf.Abs(num5) < 0.5f)
+				if (Mathf.Abs(vstep) < 0.5f)
 				{
 					verdistance = 0f;
 				}
@@ -211,15 +211,15 @@ public class BCNoGravityMoves : MonoBehaviour
 		{
 			// In the tutorial the runner holds still; the move its current step asks for ends the
 			// step.
-			float num10 = (Input.acceleration.x - _horAcc) * 96f;
-			float num11 = (Input.acceleration.y - _verAcc) * 96f;
-			if (tutotate == 1 && (Mathf.Abs(hordistance) > 4f || Mathf.Abs(num10) > 4f))
+			float htilt = (Input.acceleration.x - _horAcc) * 96f;
+			float vtilt = (Input.acceleration.y - _verAcc) * 96f;
+			if (tutotate == 1 && (Mathf.Abs(hordistance) > 4f || Mathf.Abs(htilt) > 4f))
 			{
 				tutotate = 0;
 				hordistance = 0f;
 				base.transform.root.SendMessage("GravitutyHok");
 			}
-			else if (tutotate == 2 && (Mathf.Abs(verdistance) > 4f || Mathf.Abs(num11) > 4f))
+			else if (tutotate == 2 && (Mathf.Abs(verdistance) > 4f || Mathf.Abs(vtilt) > 4f))
 			{
 				tutotate = 0;
 				verdistance = 0f;
@@ -230,21 +230,21 @@ public class BCNoGravityMoves : MonoBehaviour
 		{
 			// Lock mode eases x to 0 and y toward 104, moving 1/24 of the gap per frame, then at y
 			// 100 hands off to the camera and goes back to waiting.
-			float num6 = 0f - base.transform.localPosition.x;
-			if (Mathf.Abs(num6) > 1f)
+			float xgap = 0f - base.transform.localPosition.x;
+			if (Mathf.Abs(xgap) > 1f)
 			{
-				float num7 = num6 / 24f;
-				base.transform.localPosition += new Vector3(num7, 0f, 0f);
+				float xstep = xgap / 24f;
+				base.transform.localPosition += new Vector3(xstep, 0f, 0f);
 				if (Mathf.Abs(base.transform.localPosition.x) <= 2f)
 				{
 					base.transform.localPosition = new Vector3(0f, base.transform.localPosition.y, 0f);
 				}
 			}
-			float num8 = 104f - base.transform.localPosition.y;
+			float ygap = 104f - base.transform.localPosition.y;
 			if (Mathf.Abs(base.transform.localPosition.y) < 104f)
 			{
-				float num9 = num8 / 24f;
-				base.transform.localPosition += new Vector3(0f, num9, 0f);
+				float ystep = ygap / 24f;
+				base.transform.localPosition += new Vector3(0f, ystep, 0f);
 				if (Mathf.Abs(base.transform.localPosition.y) >= 100f)
 				{
 					base.transform.root.SendMessage("BCChangeCamera");

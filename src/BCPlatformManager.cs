@@ -45,11 +45,11 @@ public class BCPlatformManager : MonoBehaviour
 	{
 		for (int i = 0; i < etags.Length; i++)
 		{
-			Transform transform = base.transform.Find(etags[i]);
-			Transform transform2 = UnityEngine.Object.Instantiate(transform, new Vector3(0f, 0f, 0f), Quaternion.identity) as Transform;
-			transform2.parent = transform.parent;
-			transform2.localPosition = obpos[i];
-			transform2.localRotation = transform.localRotation;
+			Transform tmpl = base.transform.Find(etags[i]);
+			Transform clone = UnityEngine.Object.Instantiate(tmpl, new Vector3(0f, 0f, 0f), Quaternion.identity) as Transform;
+			clone.parent = tmpl.parent;
+			clone.localPosition = obpos[i];
+			clone.localRotation = tmpl.localRotation;
 		}
 		// The templates "armed" and "shiled" are destroyed after cloning, so only their copies
 		// remain.
@@ -59,14 +59,14 @@ public class BCPlatformManager : MonoBehaviour
 
 	private void Update()
 	{
-		foreach (Transform transform in base.transform)
+		foreach (Transform child in base.transform)
 		{
-			int num = (int)Vector3.Distance(transform.position, midpoint.position);
+			int dist = (int)Vector3.Distance(child.position, midpoint.position);
 			// SetActive is called every frame for every child within 768 units, including ones
 			// already active.
-			if (Mathf.Abs(num) < 768)
+			if (Mathf.Abs(dist) < 768)
 			{
-				transform.gameObject.SetActive(value: true);
+				child.gameObject.SetActive(value: true);
 			}
 		}
 	}

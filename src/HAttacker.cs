@@ -8,8 +8,8 @@ private int xmood;
 
 		// Scales the clip volume by the saved effects volume, kept as a 0..1 float; going through
 		// a percentage drops fractions below 1%.
-		int sfsd = (int)(PlayerPrefs.GetFloat("sfxvol") * 100);
-		audio.volume = audio.volume * sfsd / 100;
+		int vol = (int)(PlayerPrefs.GetFloat("sfxvol") * 100);
+		audio.volume = audio.volume * vol / 100;
 
 	}
 

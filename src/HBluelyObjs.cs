@@ -132,11 +132,11 @@ public class HBluelyObjs : MonoBehaviour {
 	/// </summary>
 	void SetMissionImge(){
 		isMMode = 0; 
-		string myimge = PlayerPrefs.GetString("curmission");
-		if(myimge == null || myimge.Equals(string.Empty)){
+		string curmis = PlayerPrefs.GetString("curmission");
+		if(curmis == null || curmis.Equals(string.Empty)){
 			return ;
 		}
-		string[] data = BCDataParse(myimge,3);
+		string[] data = BCDataParse(curmis,3);
 		int misid = int.Parse(data[2]);
 		switch(misid){
 		case 1:

@@ -68,7 +68,7 @@ public class HSetSides : MonoBehaviour{
 				accsIns.SendMessage("HSetCode",code[i]);
 			}else if(etags[i].Equals("gree")){
 				// Code holds a z offset in hundredths. Example: 250 gives 2.5.
-				float hy=(int)code[i]/100.0f;
+				float hy=code[i]/100.0f;
 				accsIns.localPosition= new Vector3(xpo[i],0f,hy);
 				accsIns.localRotation= accs.localRotation;
 				accsIns.localScale= new Vector3(1f,1f,scz[i]);
