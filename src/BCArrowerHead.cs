@@ -12,8 +12,8 @@ public class BCArrowerHead : MonoBehaviour {
 			transform.GetComponent<Animator>().Play("charpress");
 		}
 		else if(tutype<2){
-			int clg=PlayerPrefs.GetInt("gemcnt");
-			if(clg>0){
+			int gemcnt=PlayerPrefs.GetInt("gemcnt");
+			if(gemcnt>0){
 				PlayerPrefs.SetInt("gemcnt",0);
 			}
 		}

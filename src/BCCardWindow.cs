@@ -99,33 +99,33 @@ public class BCCardWindow : MonoBehaviour {
 	/// </summary>
 	public void CheckedCosted (string chd)
 	{
-		int not=0;
+		int have=0;
 
 		if(chd.Equals("a1"))
 		{
 			if(ccs[0]>0)
-				not=1;
+				have=1;
 		}
 		else if(chd.Equals("a2"))
 		{
 			if(ccs[1]>0)
-				not=1;
+				have=1;
 		}
 		else if(chd.Equals("a3"))
 		{
 			if(ccs[2]>0)
-				not=1;
+				have=1;
 		}
 		else if(chd.Equals("m2"))
 		{
 			if(ccs[3]>0)
-				not=1;
+				have=1;
 		}
 
 
 		// An owned card is copied only when charCosted is not 0; otherwise the parent is told the
 		// card is owned but not usable.
-		if(not>0)
+		if(have>0)
 			if(charCosted!=0)
 				transform.Find("bg").Find(chd).SendMessage("BCCopy");
 			else

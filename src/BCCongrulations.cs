@@ -15,9 +15,9 @@ public class BCCongrulations : MonoBehaviour
 		{
 			return;
 		}
-		int tex = PlayerPrefs.GetInt("currmiss");
-		tex ++;
-		PlayerPrefs.SetInt("currmiss", tex);
+		int miss = PlayerPrefs.GetInt("currmiss");
+		miss ++;
+		PlayerPrefs.SetInt("currmiss", miss);
 	}
 	void OnEnable()
 	{

@@ -105,14 +105,14 @@ public class BCFusionSystem : MonoBehaviour {
 	public void BCGol() {
 		if(charId >= 6) return;
 		
-		Transform obj = transform.Find(charId + "");
-		obj.parent = transform.Find("left").transform;
-		obj.localPosition = new Vector3(0, obj.localPosition.y, 0);
+		Transform crob = transform.Find(charId + "");
+		crob.parent = transform.Find("left").transform;
+		crob.localPosition = new Vector3(0, crob.localPosition.y, 0);
 		
-		Transform obj2 = transform.Find((charId + 1) + "");
-		obj2.parent = transform.Find("right").transform;
-		obj2.localPosition = new Vector3(0, obj2.localPosition.y, 0);
-		obj2.gameObject.SetActive(true);
+		Transform nxob = transform.Find((charId + 1) + "");
+		nxob.parent = transform.Find("right").transform;
+		nxob.localPosition = new Vector3(0, nxob.localPosition.y, 0);
+		nxob.gameObject.SetActive(true);
 		
 		SendMessage("BCSetDefault");
 		BCSetNameAnims(0);
@@ -144,14 +144,14 @@ public class BCFusionSystem : MonoBehaviour {
 	public void BCGor() {
 		if(charId <= 0) return;
 		
-		Transform obj = transform.Find(charId + "");
-		obj.parent = transform.Find("right").transform;
-		obj.localPosition = new Vector3(0, obj.localPosition.y, 0);
+		Transform crob = transform.Find(charId + "");
+		crob.parent = transform.Find("right").transform;
+		crob.localPosition = new Vector3(0, crob.localPosition.y, 0);
 		
-		Transform obj2 = transform.Find((charId - 1) + "");
-		obj2.parent = transform.Find("left").transform;
-		obj2.localPosition = new Vector3(0, obj2.localPosition.y, 0);
-		obj2.gameObject.SetActive(true);
+		Transform pvob = transform.Find((charId - 1) + "");
+		pvob.parent = transform.Find("left").transform;
+		pvob.localPosition = new Vector3(0, pvob.localPosition.y, 0);
+		pvob.gameObject.SetActive(true);
 		
 		SendMessage("BCSetDefault");
 		BCSetNameAnims(1);
@@ -365,9 +365,9 @@ public class BCFusionSystem : MonoBehaviour {
 	/// "runner" still find it.
 	/// </summary>
 	private void BCSetMainroot() {
-		GameObject lparam = Instantiate(transform.Find(charId + "").gameObject, 
+		GameObject clone = Instantiate(transform.Find(charId + "").gameObject, 
 										new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
-		Transform go = lparam.transform;
+		Transform go = clone.transform;
 		Transform goo = mainroot.Find("runner");
 		
 		Destroy(go.Find("shadow").gameObject);

@@ -52,8 +52,8 @@ public class BCFusionTutorial : MonoBehaviour {
 	/// 2) is shown.
 	/// </summary>
 	public void ThisOwnCards(int[] cc) {
-		int vval = cc[0]+cc[1];
-		if (vval > 0) {
+		int numsum = cc[0]+cc[1];
+		if (numsum > 0) {
 		} else {
 			SetWarningParameters(2);
 		}

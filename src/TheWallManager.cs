@@ -46,15 +46,15 @@ public class TheWallManager : MonoBehaviour {
 	}
 	private void Update () {
 		if (eventimest == 1) {
-			int cdoy, cmo, clo;
+			int chr, cmo, clo;
 			string crtm = string.Empty;
 			// Time left until local midnight, e.g. 23:59:30 shows "00:00:29".
-			cdoy = 23 - System.DateTime.Now.Hour;
+			chr = 23 - System.DateTime.Now.Hour;
 			cmo =  59- System.DateTime.Now.Minute;
 			clo =  59- System.DateTime.Now.Second;
-			crtm = string.Empty+cdoy;
-			if (cdoy < 10) {
-				crtm = "0"+cdoy;
+			crtm = string.Empty+chr;
+			if (chr < 10) {
+				crtm = "0"+chr;
 			}
 			if (cmo < 10) {
 				crtm = crtm+":0"+cmo;
