@@ -194,8 +194,7 @@ public BCMCActivity()
     public void SetMfxsVols()
     {
         int cvol = (int)(PlayerPrefs.GetFloat("muvol") * 100);
-        float orv = orjv;
-        tav = orv * cvol / 100;
+        tav = orjv * cvol / 100;
     }
     
    public void BCButtonAnims()

@@ -234,8 +234,7 @@ public class BCTouchManager : MonoBehaviour
 		}
 		// factor is twice the value in field 2 of that record, so a record with 1 there adds 2
 		// distance per tick.
-		int gfak = BCXFactorParse(btsn, 8);
-		this.factor = 2 * gfak;
+		this.factor = 2 * BCXFactorParse(btsn, 8);
 		hchild.SendMessage("BCSetRunStart");
 		vchild.SendMessage("BCSetDefault");
 		// Only when stareaid is 1 or less does the run start at once at stage 0; otherwise
@@ -483,8 +482,7 @@ public class BCTouchManager : MonoBehaviour
 		if(daos==null || daos.Equals(string.Empty)){
 			daos="0;0;0;";
 		}
-		int[] tksz = ArrayParse(daos,3);
-		return tksz;
+		return ArrayParse(daos,3);
 	}
 
 	private void OldDGData(){

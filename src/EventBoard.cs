@@ -178,13 +178,11 @@ public class EventBoard : MonoBehaviour {
 		if(x != null && x.Length > 16){
 			// Characters 11 to 18 hold the four single-digit flags, so a flag above 9 would shift
 			// these offsets.
-			string a = x.Substring(11,8);
-			gates = IntArrayParse(a, 4);
+			gates = IntArrayParse(x.Substring(11,8), 4);
 		}
 	}
 	float iRate(int i, int j){
-		float x = (float)i / (float)j;
-		return x;
+		return (float)i / (float)j;
 	}
 	public void PressedPlayUp(){
 		transform.Find("wall").SendMessage("SetEventValues");

@@ -327,8 +327,7 @@ public class GamePaused : MonoBehaviour {
 		if (z == null || z.Equals(string.Empty)) {
 			z = "0;0;0;";
 		}
-		int[] tkn = IntArrayParse(z, 3);
-		return tkn;
+		return IntArrayParse(z, 3);
 	}
 
 	/// <summary>
