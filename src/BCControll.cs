@@ -356,8 +356,7 @@ public class BCControll : MonoBehaviour {
 		if((dgData == null) || dgData.Equals(string.Empty)){
 			dgData= "0;0;0;";		// dfpack; dfturn; dfspin;
 		}
-		int[] dgflags= IntArrayParse(dgData, 3);
-		return dgflags;
+		return IntArrayParse(dgData, 3);
 	}
 	public void RedHid(){		// if enemy touch with enemies
 		deadenemy ++;

@@ -96,8 +96,7 @@ public class BCSetNewDayGoal : MonoBehaviour
 		if(taken==null||taken.Equals(string.Empty))
 			taken ="0;0;0;";
 		
-		int [] tkn = IntArrayParse(taken, 3);
-		return tkn;
+		return IntArrayParse(taken, 3);
 	}
 	
 	/// <summary>
@@ -157,14 +156,14 @@ public class BCSetNewDayGoal : MonoBehaviour
 		
 		int l =0;
 		
-		foreach (XmlNode worldstring in nodelist.Item(0)){
+		foreach (XmlNode goal in nodelist.Item(0)){
 			
 			try{ 
-				tag[l]= worldstring.ChildNodes.Item(0).InnerText;
-				limit[l]=int.Parse(worldstring.ChildNodes.Item(1).InnerText);
-				gift[l]=int.Parse(worldstring.ChildNodes.Item(2).InnerText);
-				giftCnt[l]=int.Parse(worldstring.ChildNodes.Item(3).InnerText);
-				dgtypes[l]=int.Parse(worldstring.ChildNodes.Item(4).InnerText);
+				tag[l]= goal.ChildNodes.Item(0).InnerText;
+				limit[l]=int.Parse(goal.ChildNodes.Item(1).InnerText);
+				gift[l]=int.Parse(goal.ChildNodes.Item(2).InnerText);
+				giftCnt[l]=int.Parse(goal.ChildNodes.Item(3).InnerText);
+				dgtypes[l]=int.Parse(goal.ChildNodes.Item(4).InnerText);
 				l++;
 			} catch (XmlException){}
 		}

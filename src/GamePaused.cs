@@ -13,7 +13,7 @@ public class GamePaused : MonoBehaviour {
 
 	private int[] data;
 	private string dailtext = string.Empty;
-	private string isturnell;
+	private string dgtotals;
 	private int mode;
 
 	/// <summary>
@@ -191,7 +191,7 @@ public class GamePaused : MonoBehaviour {
 			SaveEventValues();
 		}
 		//セーブ
-		PlayerPrefs.SetString("dgveri", isturnell);
+		PlayerPrefs.SetString("dgveri", dgtotals);
 		manager.SendMessage("BCHome");
 	}
 	//イベントリ
@@ -211,11 +211,11 @@ public class GamePaused : MonoBehaviour {
 			break;
 		case 2:
 			arecon += curvers[0];
-			//DISTANCE
+			//ISOS
 			break;
 		case 3:
 			arecon += curvers[1];
-			//SJIFT collect
+			//DISTANCE
 			break;
 		}
 		// Throws if the stored value is shorter than 19 characters, since no event record exists
@@ -225,11 +225,11 @@ public class GamePaused : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Adds this run's values (indexes 0, 1 and 3) to the saved totals; isturnell is what TurnHome
+	/// Adds this run's values (indexes 0, 1 and 3) to the saved totals; dgtotals is what TurnHome
 	/// saves.
 	/// </summary>
 	private void SetDailyGoals (int[] vls) {
-		isturnell = string.Empty;
+		dgtotals = string.Empty;
 		int[] addtotal = new int[3];
 
 		string dgst = PlayerPrefs.GetString("dgveri");
@@ -239,14 +239,14 @@ public class GamePaused : MonoBehaviour {
 
 		int[] recieved = IntArrayParse (dgst, 3);
 
-		int bdis = recieved[0] + vls[0];
-		addtotal[0] = bdis;
-		int bjlf = recieved[1] + vls[1];
-		addtotal[1] = bjlf;
-		int craf = recieved[2] + vls[3];
-		addtotal[2] = craf;
+		int isotot = recieved[0] + vls[0];
+		addtotal[0] = isotot;
+		int distot = recieved[1] + vls[1];
+		addtotal[1] = distot;
+		int hittot = recieved[2] + vls[3];
+		addtotal[2] = hittot;
 
-		isturnell = bdis + ";" + bjlf + ";" + craf + ";";
+		dgtotals = isotot + ";" + distot + ";" + hittot + ";";
 
 		BCSetGoalArrayId(addtotal);
 	}
@@ -300,15 +300,15 @@ public class GamePaused : MonoBehaviour {
 		for (int i = 0; i < added.Length; i++) {
 			switch (dgtypes[i]) {
 			case 1:
-				//DIST
+				//ISOS
 				data[i] = added[0];
 				break;
 			case 2:
-				//BOUNCETIMES
+				//DISTANCE
 				data[i] = added[1];
 				break;
 			case 3:
-				//RIPS
+				//ENEMIES
 				data[i] = added[2];
 				break;
 			}
