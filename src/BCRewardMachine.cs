@@ -12,7 +12,7 @@ public class BCRewardMachine : MonoBehaviour {
 	/// Nonzero while the reels are rolling; close, spin and back-key presses are ignored until it
 	/// returns to 0.
 	/// </summary>
-	private int type  = 0;
+	private int rolling  = 0;
 	public RectTransform bupper;
 	
 	/// <summary>
@@ -82,7 +82,7 @@ public class BCRewardMachine : MonoBehaviour {
 
 
 	public void ClosePressedDown(){
-		if(type != 0){
+		if(rolling != 0){
 			return;
 		}
 		closemode = 0;
@@ -100,7 +100,7 @@ public class BCRewardMachine : MonoBehaviour {
 	
 	
 	public void SpinPressedDown(){
-		if(type != 0){
+		if(rolling != 0){
 			return;
 		}
 		int cntt = PlayerPrefs.GetInt("spintoken");
@@ -135,7 +135,7 @@ public class BCRewardMachine : MonoBehaviour {
 	
 	IEnumerator StartRolling(){
 
-		type = 1;
+		rolling = 1;
 		given.gameObject.SetActive(false);
 		sames = new int[3];
 		for(int i = 0; i < 3; i++){
@@ -167,7 +167,7 @@ public class BCRewardMachine : MonoBehaviour {
 		yield return new WaitForSeconds(0.1f);
 		Comes(2);
 		// Input unlocks before scoring so that the "given" animation can be dismissed.
-		type = 0;
+		rolling = 0;
 		LookAnalize();
 		
 		transform.GetComponent<Animator>().Play("given");
@@ -209,9 +209,6 @@ public class BCRewardMachine : MonoBehaviour {
 	}
 	
 	
-	/// <summary>
-	/// This parameter hides the field of the same name, so the lock flag is left unchanged here.
-	/// </summary>
 	void Setgift(int type, int count){
 		string cfn = BCTextOfNumber(count);
 		given.Find("gift").GetComponent<Text>().text = cfn;

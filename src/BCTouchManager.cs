@@ -700,7 +700,7 @@ public class BCTouchManager : MonoBehaviour
 
 	/// <summary>
 	/// Each step takes off a quarter of the current speed, so after five steps about 24% is left.
-	/// For example 640 ends at 151.
+	/// For example 640 ends at 153.
 	/// </summary>
 	public IEnumerator HeleSpeed(){
 		runmanager.Find("runner").SendMessage("Slowedly");

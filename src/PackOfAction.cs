@@ -121,13 +121,13 @@ public class PackOfAction : MonoBehaviour {
 				// darray is a shuffle of 0 to 6. Dropping isme and isme-1 leaves 5 ids, but the
 				// break at 10 keeps only 4 of them, filling slots 6 to 9. For example, isme=3 with
 				// darray {5,3,0,2,6,1,4} gives 5, 0, 6 and 1.
-				int asds=6;
+				int slot=6;
 				for ( int i=0; i<darray.Length; i++) {
 					if(darray[i]!=isme && darray[i]!=(isme-1)){
-						caids[asds]=darray[i];
-						cypes[asds]=UnityEngine.Random.Range(0,4);
-						asds+=1;
-						if(asds>9){
+						caids[slot]=darray[i];
+						cypes[slot]=UnityEngine.Random.Range(0,4);
+						slot+=1;
+						if(slot>9){
 							break;
 						}
 					}

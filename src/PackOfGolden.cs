@@ -65,9 +65,8 @@ public class PackOfGolden : MonoBehaviour {
 				caids[3]=isme;
 				cypes[3]=2;
 
-				// Cards 0 to 7 always go to the current character: two each of bonus 1 and 3, and
-				// three of bonus 2 counting card 2's bonus 0 and card 3's bonus 2. That is,
-				// bonuses 1, 2, 0, 2, 3, 2, 1, 3.
+				// Cards 0 to 7 always go to the current character, with bonuses 1, 2, 0, 2, 3, 2,
+				// 1, 3.
 				caids[4]=isme;
 				cypes[4]=3;
 				caids[5]=isme;
@@ -152,14 +151,14 @@ public class PackOfGolden : MonoBehaviour {
 				// The second pass reuses them in the same order for slots 17 to 19, then stops at
 				// 20. For isme=3 with darray {5,3,0,2,6,1,4}, slots 12 to 19 get 5, 0, 6, 1, 4, 5,
 				// 0, 6.
-				int ieasswe=12;
+				int slot=12;
 				for (int i=0; i<darray.Length; i++) {
 					if(darray[i]!=isme && darray[i]!=(isme-1)){
 						
-						caids[ieasswe]=darray[i];
-						cypes[ieasswe]=UnityEngine.Random.Range(0,4);
-						ieasswe+=1;
-						if(ieasswe>19){
+						caids[slot]=darray[i];
+						cypes[slot]=UnityEngine.Random.Range(0,4);
+						slot+=1;
+						if(slot>19){
 							break;
 						}
 					}
@@ -169,10 +168,10 @@ public class PackOfGolden : MonoBehaviour {
 				for (int i=0; i<darray.Length; i++) {
 					if(darray[i]!=isme && darray[i]!=(isme-1)){
 						
-						caids[ieasswe]=darray[i];
-						cypes[ieasswe]=UnityEngine.Random.Range(0,4);
-						ieasswe+=1;
-						if(ieasswe>19){
+						caids[slot]=darray[i];
+						cypes[slot]=UnityEngine.Random.Range(0,4);
+						slot+=1;
+						if(slot>19){
 							break;
 						}
 					}
