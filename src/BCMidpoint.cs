@@ -26,9 +26,9 @@ public class BCMidpoint : MonoBehaviour
 		// Each fires once, then goes back to 0.
 		if (connid == 1)
 		{
-			Vector3 vector = transform.TransformDirection(Vector3.forward);
+			Vector3 fwd = transform.TransformDirection(Vector3.forward);
 			RaycastHit hit;
-			if (Physics.Raycast(transform.position, vector, out hit, 384f))
+			if (Physics.Raycast(transform.position, fwd, out hit, 384f))
 			{
 				if ((hit.transform.tag).Equals("gbh"))
 				{
@@ -64,9 +64,9 @@ public class BCMidpoint : MonoBehaviour
 		}
 		else if (connid == 4)
 		{
-			Vector3 vector2 = transform.TransformDirection(Vector3.forward);
+			Vector3 fwd = transform.TransformDirection(Vector3.forward);
 			RaycastHit hit2;
-			if (Physics.Raycast(transform.position, vector2, out hit2, 512f))
+			if (Physics.Raycast(transform.position, fwd, out hit2, 512f))
 			{
 				if ((hit2.transform.tag).Equals("lump"))
 				{
@@ -110,8 +110,8 @@ public class BCMidpoint : MonoBehaviour
 		{
 			// With nothing classified ahead, any hit within 32 units sends 1 to BCSetUpDown,
 			// otherwise -1.
-			Vector3 vector = transform.TransformDirection(Vector3.forward);
-			if (Physics.Raycast(transform.position, vector, 32f))
+			Vector3 fwd = transform.TransformDirection(Vector3.forward);
+			if (Physics.Raycast(transform.position, fwd, 32f))
 			{
 				runmanager.Find("runner").SendMessage("BCSetUpDown", 1);
 			}
@@ -158,12 +158,12 @@ public class BCMidpoint : MonoBehaviour
 	/// </summary>
 	private int TheGbh3()
 	{
-		Vector3 vector = transform.TransformDirection(Vector3.forward);
+		Vector3 fwd = transform.TransformDirection(Vector3.forward);
 		hv3 = transform.position;
 		// The ray starts 16 units off along world x, not along the facing direction.
 		hv3 += new Vector3(16f, 0f, 0f);
 		RaycastHit hit;
-		if (Physics.Raycast(hv3, vector, out hit, longCont) && (hit.transform.tag).Equals("gbh"))
+		if (Physics.Raycast(hv3, fwd, out hit, longCont) && (hit.transform.tag).Equals("gbh"))
 		{
 			return -13;
 		}
@@ -172,20 +172,20 @@ public class BCMidpoint : MonoBehaviour
 
 	private int TheRed()
 	{
-		Vector3 vector = transform.TransformDirection(Vector3.forward);
+		Vector3 fwd = transform.TransformDirection(Vector3.forward);
 		hv3 = transform.position;
 		hv3 += new Vector3(0f, 24f, 0f);
 		RaycastHit raycastHit;
 		// A hit within shortCont that is not "redcop" stops the longCont test, so the result is -1
 		// and the lump check is skipped.
-		if (Physics.Raycast(hv3, vector, out raycastHit, shortCont))
+		if (Physics.Raycast(hv3, fwd, out raycastHit, shortCont))
 		{
 			if ((raycastHit.transform.tag).Equals("redcop"))
 			{
 				return -11;
 			}
 		}
-		else if (Physics.Raycast(hv3, vector, out raycastHit, longCont) && (raycastHit.transform.tag).Equals("redcop"))
+		else if (Physics.Raycast(hv3, fwd, out raycastHit, longCont) && (raycastHit.transform.tag).Equals("redcop"))
 		{
 			// For characters 1, 3, 4 and 5 a far red enemy triggers animation 21 at once and skips
 			// the range wait.
@@ -201,11 +201,11 @@ public class BCMidpoint : MonoBehaviour
 
 	private int TheLump()
 	{
-		Vector3 vector = transform.TransformDirection(Vector3.forward);
+		Vector3 fwd = transform.TransformDirection(Vector3.forward);
 		hv3 = transform.position;
 		hv3 += new Vector3(16f, 0f, 0f);
 		RaycastHit hit;
-		if (Physics.Raycast(hv3, vector, out hit, longCont))
+		if (Physics.Raycast(hv3, fwd, out hit, longCont))
 		{
 			if ((hit.transform.tag).Equals("lump"))
 			{
@@ -217,11 +217,11 @@ public class BCMidpoint : MonoBehaviour
 
 	private int TheEro()
 	{
-		Vector3 vector = transform.TransformDirection(Vector3.forward);
+		Vector3 fwd = transform.TransformDirection(Vector3.forward);
 		hv3 = transform.position;
 		hv3 += new Vector3(16f, 0f, 0f);
 		RaycastHit hit;
-		if (Physics.Raycast(hv3, vector, out hit, longCont))
+		if (Physics.Raycast(hv3, fwd, out hit, longCont))
 		{
 			if ((hit.transform.tag).Equals("ero"))
 			{

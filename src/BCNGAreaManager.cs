@@ -23,24 +23,24 @@ public class BCNGAreaManager : MonoBehaviour
 		XmlDocument xmlDocument = new XmlDocument();
 		xmlDocument.LoadXml(textAsset.text);
 		XmlNodeList xmlNodeList = xmlDocument.SelectNodes("/scene0");
-		int num = 0;
+		int pos = 0;
 		XmlNode xmlNode = xmlNodeList.Item(0);
 		// The arrays are sized to the child count, so a skipped child leaves a trailing empty
 		// entry.
 		etags = new string[xmlNode.ChildNodes.Count];
 		obpos = new Vector3[etags.Length];
 		oscales = new float[etags.Length];
-		foreach (XmlNode xmlNode2 in xmlNode)
+		foreach (XmlNode node in xmlNode)
 		{
 			try
 			{
-				etags[num] = xmlNode2.ChildNodes.Item(0).InnerText;
+				etags[pos] = node.ChildNodes.Item(0).InnerText;
 				// Values are stored as integers in hundredths, so 250 becomes 2.5.
-				obpos[num].x = (float)int.Parse(xmlNode2.ChildNodes.Item(1).InnerText) / 100f;
-				obpos[num].y = (float)int.Parse(xmlNode2.ChildNodes.Item(2).InnerText) / 100f;
-				obpos[num].z = (float)int.Parse(xmlNode2.ChildNodes.Item(3).InnerText) / 100f;
-				oscales[num] = (float)int.Parse(xmlNode2.ChildNodes.Item(4).InnerText) / 100f;
-				num++;
+				obpos[pos].x = int.Parse(node.ChildNodes.Item(1).InnerText) / 100f;
+				obpos[pos].y = int.Parse(node.ChildNodes.Item(2).InnerText) / 100f;
+				obpos[pos].z = int.Parse(node.ChildNodes.Item(3).InnerText) / 100f;
+				oscales[pos] = int.Parse(node.ChildNodes.Item(4).InnerText) / 100f;
+				pos++;
 			}
 			catch (XmlException)
 			{

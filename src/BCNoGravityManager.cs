@@ -37,21 +37,21 @@ public class BCNoGravityManager : MonoBehaviour
 		XmlDocument xmlDocument = new XmlDocument();
 		xmlDocument.LoadXml(textAsset.text);
 		XmlNodeList xmlNodeList = xmlDocument.SelectNodes("/scene0");
-		int num = 0;
+		int pos = 0;
 		XmlNode xmlNode = xmlNodeList.Item(0);
 		// Children that fail to parse leave trailing entries, whose empty tag makes Find return
 		// null.
 		etags = new string[xmlNode.ChildNodes.Count];
 		obpos = new Vector3[etags.Length];
-		foreach (XmlNode xmlNode2 in xmlNode)
+		foreach (XmlNode node in xmlNode)
 		{
 			try
 			{
-				etags[num] = xmlNode2.ChildNodes.Item(0).InnerText;
-				obpos[num].x = (float)int.Parse(xmlNode2.ChildNodes.Item(1).InnerText) / 100f;
-				obpos[num].y = (float)int.Parse(xmlNode2.ChildNodes.Item(2).InnerText) / 100f;
-				obpos[num].z = (float)int.Parse(xmlNode2.ChildNodes.Item(3).InnerText) / 100f;
-				num++;
+				etags[pos] = node.ChildNodes.Item(0).InnerText;
+				obpos[pos].x = int.Parse(node.ChildNodes.Item(1).InnerText) / 100f;
+				obpos[pos].y = int.Parse(node.ChildNodes.Item(2).InnerText) / 100f;
+				obpos[pos].z = int.Parse(node.ChildNodes.Item(3).InnerText) / 100f;
+				pos++;
 			}
 			catch (XmlException)
 			{

@@ -19,20 +19,20 @@ public class BCPlatformManager : MonoBehaviour
 		XmlDocument xmlDocument = new XmlDocument();
 		xmlDocument.LoadXml(textAsset.text);
 		XmlNodeList xmlNodeList = xmlDocument.SelectNodes("/scene0");
-		int num = 0;
+		int pos = 0;
 		XmlNode xmlNode = xmlNodeList.Item(0);
 		etags = new string[xmlNode.ChildNodes.Count];
 		obpos = new Vector3[etags.Length];
-		foreach (XmlNode xmlNode2 in xmlNode)
+		foreach (XmlNode node in xmlNode)
 		{
 			try
 			{
-				etags[num] = xmlNode2.ChildNodes.Item(0).InnerText;
+				etags[pos] = node.ChildNodes.Item(0).InnerText;
 				// Unlike the other loaders, positions here are whole units, not hundredths.
-				obpos[num].x = int.Parse(xmlNode2.ChildNodes.Item(1).InnerText);
-				obpos[num].y = int.Parse(xmlNode2.ChildNodes.Item(2).InnerText);
-				obpos[num].z = int.Parse(xmlNode2.ChildNodes.Item(3).InnerText);
-				num++;
+				obpos[pos].x = int.Parse(node.ChildNodes.Item(1).InnerText);
+				obpos[pos].y = int.Parse(node.ChildNodes.Item(2).InnerText);
+				obpos[pos].z = int.Parse(node.ChildNodes.Item(3).InnerText);
+				pos++;
 			}
 			catch (XmlException)
 			{
